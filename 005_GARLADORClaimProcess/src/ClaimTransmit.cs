@@ -1,0 +1,224 @@
+using GlobalData;
+using System;
+using System.IO;
+using System.Diagnostics;
+
+namespace GARLADOR.ClaimProcess
+{
+    public class ClaimTransmit
+    {
+        private General _General = new General();
+        /// <summary>
+        /// Sends one claim and returns the reply text. Any ActiveTransmission other than
+        /// "RelayHealth" (case-insensitive) runs the local tlsclient tool; "RelayHealth" writes the
+        /// claim into the FilePath drop folder and waits for a reply there.
+        /// </summary>
+        public string TransmitRSIClaim(string InputRequest, string FilePath, string ActiveTransmission)
+        {
+            if (ActiveTransmission.ToLower() != ("RelayHealth").ToLower())
+            {
+                string responseMsg = "";
+                string final = "";
+                GlobalVariables.ClaimResponse = "";
+                // Both files sit in the RSI directory, the working directory the tool runs in, so
+                // the relative names on its command line resolve to them.
+                string outFilePath = GlobalVariables.RSIDirectoryPath + @"\out.txt";
+                string tlsrelaylog = GlobalVariables.RSIDirectoryPath + @"\tlsrelay.log";
+                // The old reply and log are removed only when out.txt exists, so a leftover reply
+                // from an earlier run is never read as this one's. A missing log makes
+                // FileInfo.Length throw, and the empty catch swallows it.
+                if (File.Exists(outFilePath) == true)
+                {
+                    try
+                    {
+                        long outFilePathLength = new FileInfo(outFilePath).Length;
+                        if (outFilePathLength > 0)
+                        {
+                            File.Delete(outFilePath);
+                        }
+                        long tlsrelaylogLength = new FileInfo(tlsrelaylog).Length;
+                        if (tlsrelaylogLength > 0)
+                        {
+                            File.Delete(tlsrelaylog);
+                        }
+                    }
+                    catch (Exception ex) { }
+                }
+
+                // The tool reads Request.txt and writes out.txt, both relative to
+                // WorkingDirectory. InputRequest is not written to Request.txt here.
+                ProcessStartInfo processStartInfo = new ProcessStartInfo("cmd", @"/c tlsclient.exe -p tlsrelay.properties Request.txt out.txt");
+                processStartInfo.WorkingDirectory = GlobalVariables.RSIDirectoryPath;
+                processStartInfo.RedirectStandardOutput = true;
+                processStartInfo.UseShellExecute = false;
+                processStartInfo.CreateNoWindow = true;
+                Process process = new Process();
+                process.StartInfo = processStartInfo;
+                process.Start();
+                // Reading stdout to the end blocks until the tool exits, so out.txt is complete
+                // before it is read below.
+                string retst = process.StandardOutput.ReadToEnd();
+                process.Close();
+
+                if (File.Exists(outFilePath))
+                {
+                    long tlsfileLength = new FileInfo(outFilePath).Length;
+                    if (tlsfileLength > 0)
+                        final = File.ReadAllText(outFilePath);
+                    // Only the first 34 characters of the reply are kept.
+                    if (final.Length > 34)
+                        final = final.Substring(0, 34);
+                }
+                try
+                {
+                    // A reply shorter than 8 characters, or the Windows missing-DLL message, is
+                    // reported as "$hlserror$ No Response Generated ".
+                    if (final.Length < 8 || final.Contains(@"The specified module could not be found."))
+                        return "$hlserror$ No Response Generated ";
+                    else return final;
+                }
+                catch (Exception ex)
+                {
+                    GARLADOR.BLL.Errorlog.WriteError("AutoUpdator", "AutoUpdator_Load", ex.Message, ex);
+                    return ex.Message;
+                }
+            }
+            else
+            {
+                StreamWriter stErr = null;
+                string filename = "";
+                try
+                {
+                    // The first 8 digits of the generated ID name both the request file and the
+                    // reply the link is expected to write under the same name.
+                    string inputrequestid = _General.GenerateUniqueIntegerID().ToString().Substring(0, 8);
+                    filename = FilePath + inputrequestid + ".txt";
+                    DirectoryInfo directoryInfo = new DirectoryInfo(FilePath);
+                    // The folder is emptied first so the wait below only sees the reply to this
+                    // request. Files that cannot be deleted are skipped.
+                    foreach (FileInfo file in directoryInfo.GetFiles())
+                    {
+                        try
+                        { file.Delete(); }
+                        catch { }
+                    }
+                    // This runs at most once. A locked request file returns "Refresh RSI" at once
+                    // and nothing is written.
+                    while (IsFileLocked(filename))
+                    {
+                        return "Refresh RSI";
+                    }
+
+                    using (stErr = new StreamWriter(filename))
+                    {
+                        // The claim is sent in upper case.
+                        stErr.Write(InputRequest.ToUpper());
+                        stErr.Close();
+                    }
+                    if (stErr != null)
+                    {
+                        stErr.Close();
+                        stErr = null;
+                    }
+
+                    return GetRSIResponse(FilePath, inputrequestid);
+                }
+                catch (Exception ex)
+                {
+                    // Any failure is returned as text starting with "Refresh RSI : " rather than
+                    // thrown.
+                    return "Refresh RSI : " + ex.Message;
+                }
+                finally
+                {
+                    if (stErr != null)
+                    {
+                        stErr.Close();
+                        stErr = null;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Polls with no delay and no timeout until FilePath + filename + ".txt" exists and can be
+        /// opened exclusively. It then reads the file and empties the whole folder. If the file
+        /// never appears, this never returns.
+        /// </summary>
+        public string GetRSIResponse(string FilePath, string filename)
+        {
+            string responseMsg = "";
+            StreamReader afterr = null;
+            try
+            {
+                filename = FilePath + filename + ".txt";
+                while (true)
+                {
+                    if (File.Exists(filename))
+                    {
+                        if (!IsFileLocked(filename))
+                        {
+                            using (afterr = new StreamReader(filename))
+                            {
+                                responseMsg = afterr.ReadToEnd();
+                                afterr.Close();
+                            }
+                            DirectoryInfo directoryInfo = new DirectoryInfo(FilePath);
+                            foreach (FileInfo file in directoryInfo.GetFiles())
+                            {
+                                try
+                                {
+                                    file.Delete();
+                                }
+                                catch { }
+                            }
+                            break;
+                        }
+                    }
+
+                }
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+            finally
+            {
+                if (afterr != null)
+                {
+                    afterr.Close();
+                    afterr = null;
+                }
+            }
+            return responseMsg;
+        }
+
+        /// <summary>
+        /// Returns true when the file exists but cannot be opened for exclusive read/write, for
+        /// example while another process still writes it. A missing file counts as not locked. Any
+        /// other open failure also counts as locked.
+        /// </summary>
+        public bool IsFileLocked(string filename)
+        {
+            FileStream stream = null;
+
+            try
+            {
+                if (!File.Exists(filename)) return false;
+
+                FileInfo file = new FileInfo(filename);
+                stream = file.Open(FileMode.Open, FileAccess.ReadWrite, FileShare.None);
+            }
+            catch (Exception ex)
+            {
+                return true;
+            }
+            finally
+            {
+                if (stream != null)
+                    stream.Close();
+            }
+            return false;
+        }
+    }
+}
