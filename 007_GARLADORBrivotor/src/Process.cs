@@ -3,8 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
-using GARLADORStructures;
-using GARLADORConstants;
 
 namespace GARLADOR.Brivotor
 {

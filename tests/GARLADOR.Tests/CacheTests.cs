@@ -1,4 +1,5 @@
 // Tests of 003 Cache.
+using System;
 using System.Data;
 using System.Web;
 using GARLADOR.Cache;
@@ -8,8 +9,25 @@ namespace GARLADOR.Tests
 {
     public class CacheTests
     {
+        /// <summary>
+        /// Under Mono, starting HttpRuntime hands the AppDomain's configuration to System.Web, which
+        /// hides the tests' App.config from the other tests; so the cache runs in a domain of its own.
+        /// </summary>
         [Fact]
         public void LoadKeepsTheTableUnderItsKeyAndANullTableLeavesItInPlace()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Cache", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(LoadTwiceAndReadBack);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void LoadTwiceAndReadBack()
         {
             DataTable dt = new DataTable();
             dt.Columns.Add("Name");
