@@ -1930,8 +1930,7 @@ namespace GARLADOR.ZenreNor
             strVal = GenerateMSH("ADT^A21^ADT_A21", GetNCPDP(), GetEmarName(PatientID, "rx_patient"), emarkey, ControlID) +
                      GeneratePID(PatientID) +
                      GeneratePV1(PatientID, PatientClass);
-            // Unlike the other ADT builders, this one returns the text without removing the
-            // BlankField marker or expanding "<CR>". Any caller has to do both itself.
+            strVal = strVal.Replace(BlankField, "").Replace("<CR>", Environment.NewLine);
             return strVal;
         }
         public string GenerateADT_A22(string PatientID, string PatientClass, string ControlID)
@@ -1942,8 +1941,7 @@ namespace GARLADOR.ZenreNor
                       GenerateEVN("A22") +
                      GeneratePID(PatientID) +
                      GeneratePV1(PatientID, PatientClass);
-            // Like GenerateADT_A21, this returns the text with the BlankField marker and the
-            // "<CR>" tokens still in place.
+            strVal = strVal.Replace(BlankField, "").Replace("<CR>", Environment.NewLine);
             return strVal;
         }
         /// <summary>
