@@ -29,6 +29,13 @@ namespace GARLADOR.Example
             Console.WriteLine("007 Brivotor: 850 purchase order");
             Console.WriteLine(new GARLADOR.Brivotor.Process(connectionString).GeneratePurchaseOrderRequest(order, "PO1001", settings).Replace("~", "~" + Environment.NewLine));
 
+            // 006 ZenreNor: an HL7 admit message for the sample patient and a pharmacy order for her Rx.
+            GARLADOR.ZenreNor.Process hl7 = new GARLADOR.ZenreNor.Process(connectionString);
+            Console.WriteLine("006 ZenreNor: HL7 ADT^A01 admit message");
+            Console.Write(hl7.GenerateADT_A01("1", "I", "ADT0001", ""));
+            Console.WriteLine("006 ZenreNor: HL7 RDE pharmacy order");
+            Console.Write(hl7.GenerateRDE("1", "STATION1", "RPH1", "I", "NW", "PO", "", "RDE0001", ""));
+
             // 003 Cache: keep a table in the runtime cache and read it back.
             CacheData.Load(CacheType.Drug.ToString(), order);
             Console.WriteLine("003 Cache: " + CacheType.Drug);
