@@ -28,7 +28,7 @@ namespace GARLADOR.Tests
                 "values (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13, @p14, @p15, @p16, @p17, @p18, @p19, @p20, @p21, @p22)",
                 "Doe", "Jane", "M", "1950-03-05 00:00:00", 879, "12 Elm St", "Apt 4", "Albany", 5, "12207", "518-555-0101", 881, "123456789", "Hypertension", 2, "B", "2", "210", "A", "2024-01-15 00:00:00", "Low salt", 1, 2);
             // Patient 2's home is gone, so the eMAR comes from the history; patient 3's home has none.
-            db.Execute("insert into rx_patient (LName, FName, NursingID) values ('Roe', 'Rick', 9), ('Poe', 'Pam', 3)");
+            db.Execute("insert into rx_patient (LName, FName, NursingID, AdmissionDate) values ('Roe', 'Rick', 9, '2024-02-01 00:00:00'), ('Poe', 'Pam', 3, null)");
             db.Execute("insert into RX_Patient_History (RecordID, NursingID, emarid) values (2, 1, 1)");
             db.Execute("insert into rx_drug (Drug_Name, BrandDrugName, NDC_ProductID, DrugStrength, DrugDosageForm, Unit_Of_Measure, Manufacturer, Pkg_Size) values ('Lisinopril 10 MG Tablet', 'Zestril', '00093-1111-01', '10', 'TABLET', 1201, 'Teva', '100')");
             db.Execute("insert into Lexi_ALLERGY_CLASS (allergy_class_id, Search_name) values (7, 'Sulfonamides')");
@@ -106,7 +106,7 @@ namespace GARLADOR.Tests
             AssertMessage(process.GenerateADT_A01("2", "I", "CTRL1", ""),
                 "MSH|^~\\&|advancedrx|3312345|QUICKMAR|SA01|NOW||ADT^A01|CTRL1|T|2.5||||||ASCII|",
                 "PID|2||2||ROE^RICK|||U|||^^^^|||||||||",
-                "PV1||I|^^^^||||^^^|^^^|||||||||||||||||||||||||||||||||||||||||",
+                "PV1||I|^^^^||||^^^|^^^||||||||||||||||||||||||||||||||||||20240201|||||",
                 "DG1|1||||NOW|A||||||||",
                 "AL1|1||^No Known Allergies|||");
         }
