@@ -73,6 +73,15 @@ namespace GARLADOR
         }
 
         /// <summary>
+        /// True when the text reads as a number.
+        /// </summary>
+        public static bool IsNumeric(string value)
+        {
+            double number;
+            return double.TryParse(value, out number);
+        }
+
+        /// <summary>
         /// Reads a setting from the running program's appSettings; null when it is not set.
         /// </summary>
         public static string ReadConfig(string key)

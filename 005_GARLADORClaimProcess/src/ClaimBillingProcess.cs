@@ -48,7 +48,7 @@ namespace GARLADOR.ClaimProcess
             GroupSeperator = _General.ReadConfig("GroupSep");
             TransactionHeader = new MessageDestination();
             BeneficiaryInformation = new GARLADOR.ClaimProcess.Classes.BeneficiaryInfo();
-            ProviderInfo = new GARLADOR.ClaimProcess.Classes.ProviderInfo();
+            ProviderInfo = new GARLADOR.ClaimProcess.ProviderInfo();
             RequestForDetailRecords = new Classes.RequestForDetailRecords();
             PrescriptionAndProfessionalService = new GARLADOR.ClaimProcess.Classes.PrescriptionAndProfessionalService();
 
@@ -70,7 +70,7 @@ namespace GARLADOR.ClaimProcess
             DataTable DtParentrx = gen.ReturnDataTable("select convert(money,isnull(QtyFilled,'0')) as 'QtyFilled' from RX_Process where RecordID in (select ParentRxID from rx_process where Recordid = '" + SqlText(RxID) + "')");
             if (DtParentrx.Rows.Count > 0)
             {
-                if (DtParentrx.Rows[0]["QtyFilled"].ToString() != "" && gen.IsNumeric(DtParentrx.Rows[0]["QtyFilled"].ToString()))
+                if (DtParentrx.Rows[0]["QtyFilled"].ToString() != "" && ClsGeneral.IsNumeric(DtParentrx.Rows[0]["QtyFilled"].ToString()))
                 {
                     QtyFilledInParent = DtParentrx.Rows[0]["QtyFilled"].ToString();
                 }
@@ -1197,18 +1197,18 @@ namespace GARLADOR.ClaimProcess
             {
                 string PrescriberIDQu = _General.SearchDataField(DtMaster, "RecordID", _General.GetDataField(DtInsuranceMaster, "Provider_ID_Qualifier", 0), "Description", "");
                 string PrescriberIDQuQ = _General.SearchDataField(DtMaster, "RecordID", PrescriberIDQu, "TransmitCode", "00");
-                if (!gen.IsNumeric(PrescriberIDQuQ)) PrescriberIDQuQ = "01";
-                if (gen.IsNumeric(PrescriberIDQuQ) && Convert.ToInt32(PrescriberIDQuQ) == 1)
+                if (!ClsGeneral.IsNumeric(PrescriberIDQuQ)) PrescriberIDQuQ = "01";
+                if (ClsGeneral.IsNumeric(PrescriberIDQuQ) && Convert.ToInt32(PrescriberIDQuQ) == 1)
                 {
                     bClaim.Prescriber.PRESCRIBERIDQUALIFIER = PrescriberIDQuQ;
                     bClaim.Prescriber.PRESCRIBERID = _General.GetDataField(DtPrescriber, "NPI", 0);
                 }
-                else if (gen.IsNumeric(PrescriberIDQuQ) && Convert.ToInt32(PrescriberIDQuQ) == 8)
+                else if (ClsGeneral.IsNumeric(PrescriberIDQuQ) && Convert.ToInt32(PrescriberIDQuQ) == 8)
                 {
                     bClaim.Prescriber.PRESCRIBERIDQUALIFIER = PrescriberIDQuQ;
                     bClaim.Prescriber.PRESCRIBERID = _General.GetDataField(DtPrescriber, "State_License", 0);
                 }
-                else if (gen.IsNumeric(PrescriberIDQuQ) && Convert.ToInt32(PrescriberIDQuQ) == 12)
+                else if (ClsGeneral.IsNumeric(PrescriberIDQuQ) && Convert.ToInt32(PrescriberIDQuQ) == 12)
                 {
                     bClaim.Prescriber.PRESCRIBERIDQUALIFIER = PrescriberIDQuQ;
                     bClaim.Prescriber.PRESCRIBERID = _General.GetDataField(DtPrescriber, "DEA_Number", 0);

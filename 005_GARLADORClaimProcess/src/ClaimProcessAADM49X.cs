@@ -1,5 +1,4 @@
 using System;
-using GARLADOR.Model;
 using System.Data.SqlClient;
 using GlobalData;
 namespace GARLADOR.ClaimProcess
