@@ -1055,7 +1055,7 @@ namespace GARLADOR.ClaimProcess
             if (_General.GetDataField(dtTemp, "Other_cov_Code", 0).Trim() == "0" || _General.GetDataField(dtTemp, "Other_cov_Code", 0).Trim() == "")
                 gen.ReturnDataTable("update rx_process set Other_cov_Code = " + ((IsDirectCOBTransmisstion == true) ? "171" : "410") + "  where recordid='" + SqlText(RxID) + "'");
             ClaimBillingProcess oBilProcess = new ClaimBillingProcess(BillingType.Billing, ConnectionString);
-            oBilProcess.BillingClaims = new BillingClaim[1];
+            oBilProcess.BillingClaims = new BillingClaim[] { oBilProcess.bClaim };
             oBilProcess.GenerateRequest(new string[] { RxID }, "");
             DtInsurancePlan = gen.ReturnDataTable("Select * from RX_InsurancePlan Where RecordID ='" + SqlText(NewInsPlanID) + "'");
 
