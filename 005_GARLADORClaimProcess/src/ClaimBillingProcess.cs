@@ -836,7 +836,7 @@ namespace GARLADOR.ClaimProcess
     {
         try
         {
-            return _General.ExtactRequest(Response, gen.ServerDate());
+            return _General.ExtactRequestForDetail(Response, gen.ServerDate());
         }
         catch (Exception es)
         {

@@ -1661,8 +1661,8 @@ namespace GARLADOR.ClaimProcess
             if (sg.Length > objmd.TotalWidth())
             {
                 // The fixed-width headers are cut off in order. Each one is read only when the
-                // remaining text is longer than its width. Replace removes every copy of the
-                // header text, not just the leading one.
+                // remaining text is longer than its width, the last one when it is at least its
+                // width. Replace removes every copy of the header text, not just the leading one.
                 strfoundClass = sg.Substring(0, objmd.TotalWidth());
                 objmd.ReadSegment(strfoundClass);
                 sg = sg.Replace(strfoundClass, "");
@@ -1677,7 +1677,7 @@ namespace GARLADOR.ClaimProcess
                 NFinalInfo.Add(objp);
             }
 
-            if (sg.Length > objb.TotalWidth())
+            if (sg.Length >= objb.TotalWidth())
             {
                 strfoundClass = sg.Substring(0, objb.TotalWidth());
                 objb.ReadSegment(strfoundClass);
@@ -1934,7 +1934,7 @@ namespace GARLADOR.ClaimProcess
             sg = sg.Replace(char.ConvertFromUtf32(2), "")
                     .Replace(char.ConvertFromUtf32(3), "");
             objp = new GARLADOR.ClaimProcess.Classes.RequestForDetailRecords();
-            if (sg.Length > objp.TotalWidth())
+            if (sg.Length >= objp.TotalWidth())
             {
                 strfoundClass = sg.Substring(0, objp.TotalWidth());
                 objp.ReadSegment(strfoundClass);
