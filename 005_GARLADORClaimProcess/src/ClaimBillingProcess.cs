@@ -1271,9 +1271,9 @@ namespace GARLADOR.ClaimProcess
             int ExtactedRequestCounter = -1;
             foreach (var item in arrResponseClaimHeaders)
             {
-                if ("ResponseClaimElements,".ToUpper().Contains(item.GetType().ToString().ToUpper().Replace("GARLADOR.ClaimProcess.".ToUpper(), "")))
+                if ("ResponseClaimElements,".ToUpper().Contains(item.GetType().ToString().ToUpper().Replace("GARLADOR.ClaimProcess.Classes.".ToUpper(), "")))
                 {
-                    if ("ResponseClaimElements".ToUpper().Contains(item.GetType().ToString().ToUpper().Replace("GARLADOR.ClaimProcess.".ToUpper(), "")))
+                    if ("ResponseClaimElements".ToUpper().Contains(item.GetType().ToString().ToUpper().Replace("GARLADOR.ClaimProcess.Classes.".ToUpper(), "")))
                     {
                         MyFillDate = GetFieldResponse(item, "ResponseClaimElements", "DATEOFSERVICE", "");
                     }
