@@ -2666,7 +2666,7 @@ namespace GARLADOR.ClaimProcess
                     dr1 = Dt.Select("Type ='Amount_Format_Negative'");
 
                 // The second decimal digit is looked up in the sign table matching the amount's
-                // sign. A zero integer part returns "".
+                // sign. A zero integer part is left out.
                 foreach (DataRow dr in dr1)
                 {
 
@@ -2678,7 +2678,7 @@ namespace GARLADOR.ClaimProcess
             }
             dec = (Convert.ToDecimal(dec) == 0) ? "" : dec;
 
-            return (dec);
+            return (dec + str1.Remove(1) + str2);
         }
 
         public Double FormatAmount1(DataTable Dt, Double FValue)
