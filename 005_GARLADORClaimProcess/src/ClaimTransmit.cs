@@ -45,8 +45,9 @@ namespace GARLADOR.ClaimProcess
                     catch (Exception ex) { }
                 }
 
-                // The tool reads Request.txt and writes out.txt, both relative to
-                // WorkingDirectory. InputRequest is not written to Request.txt here.
+                // The tool reads Request.txt, which holds InputRequest, and writes out.txt, both
+                // relative to WorkingDirectory.
+                File.WriteAllText(GlobalVariables.RSIDirectoryPath + @"\Request.txt", InputRequest);
                 ProcessStartInfo processStartInfo = new ProcessStartInfo("cmd", @"/c tlsclient.exe -p tlsrelay.properties Request.txt out.txt");
                 processStartInfo.WorkingDirectory = GlobalVariables.RSIDirectoryPath;
                 processStartInfo.RedirectStandardOutput = true;
