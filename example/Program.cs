@@ -7,6 +7,8 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Web;
 using GARLADOR.Cache;
+using GARLADOR.ClaimProcess;
+using GlobalData;
 
 namespace GARLADOR.Example
 {
@@ -28,6 +30,24 @@ namespace GARLADOR.Example
             settings.Rows.Add("ZZ", "MAINSTRX", "01", "WHOLESALER1", "0", "BY", "ACC99");
             Console.WriteLine("007 Brivotor: 850 purchase order");
             Console.WriteLine(new GARLADOR.Brivotor.Process(connectionString).GeneratePurchaseOrderRequest(order, "PO1001", settings).Replace("~", "~" + Environment.NewLine));
+
+            // 005 ClaimProcess: a claim request and an eligibility request for the sample Rx; the eligibility
+            // request goes through the claims switch's relay client (its stand-in, copied to ClaimsRelay).
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            Console.WriteLine("005 ClaimProcess: claim request");
+            Console.WriteLine(new ClaimBillingProcess(BillingType.Billing, connectionString).GenerateRequest(new[] { "1" }, "").Replace("\x02", "<STX>").Replace("\x03", "<ETX>"));
+            EligibilityVerificationProcess eligibility = new EligibilityVerificationProcess(connectionString);
+            eligibility.insuranceid = "1";
+            eligibility.CountryCode = "USA";
+            eligibility.Addresstype = "H";
+            string request = eligibility.GenerateRequest();
+            Console.WriteLine("005 ClaimProcess: eligibility request");
+            Console.WriteLine(request);
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(dir, "ClaimsRelay") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+            GlobalVariables.RSIDirectoryPath = Directory.CreateDirectory(Path.Combine(dir, "rsi")).FullName;
+            string reply = eligibility.TransmitRequest(request, "", "");
+            Console.WriteLine("005 ClaimProcess: reply " + reply);
+            Console.WriteLine(eligibility.WriteResponse(eligibility.ExtactResponse1(reply)));
 
             // 003 Cache: keep a table in the runtime cache and read it back.
             CacheData.Load(CacheType.Drug.ToString(), order);

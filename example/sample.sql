@@ -2,3 +2,80 @@
 INSERT INTO rx_master (RecordID, Code) VALUES (5, 'NY');
 INSERT INTO rx_pharmacy (Name, DEA, Address, City, State, Zip) VALUES ('Main Street Pharmacy', 'AB1234563', '1 Main St', 'Albany', 5, '12207');
 GO
+
+-- 005 ClaimProcess: the field rules of its fixed-width claim and eligibility records, and one patient's Rx with its plan.
+INSERT INTO rx_claimrequestreport (class, FieldName, FieldDisplayName, Length, Format) VALUES
+('MessageDestination', 'IIN', 'Issuer identification number', 6, 'N'),
+('MessageDestination', 'VERSIONNUMBER', 'Version number', 2, 'N'),
+('MessageDestination', 'TRANSACTIONCODE', 'Transaction code', 2, 'N'),
+('MessageDestination', 'ProviderSoftwareId', 'Provider software ID', 2, 'A/N'),
+('MessageDestination', 'ProviderSoftwareVersion', 'Provider software version', 2, 'A/N'),
+('MessageDestination', 'ActiveDeviceId', 'Active device ID', 8, 'A/N'),
+('ProviderInfo', 'PharmacyIdCode', 'Pharmacy ID code', 10, 'A/N'),
+('ProviderInfo', 'ProviderTransDate', 'Provider transaction date', 6, 'D'),
+('ProviderInfo', 'TraceNumber', 'Trace number', 6, 'N'),
+('BeneficiaryInfo', 'CarrierId', 'Carrier ID', 2, 'A/N'),
+('BeneficiaryInfo', 'GroupNumorCode', 'Group number or code', 10, 'A/N'),
+('BeneficiaryInfo', 'ClientIdorCode', 'Client ID or code', 15, 'A/N'),
+('BeneficiaryInfo', 'PatientCode', 'Patient code', 3, 'A/N'),
+('BeneficiaryInfo', 'PatientDOB', 'Patient date of birth', 8, 'D'),
+('BeneficiaryInfo', 'CardHolderId', 'Cardholder identity', 5, 'A/N'),
+('BeneficiaryInfo', 'Relationship', 'Relationship', 1, 'N'),
+('BeneficiaryInfo', 'PatientFirstName', 'Patient first name', 12, 'A/N'),
+('BeneficiaryInfo', 'PatientLastName', 'Patient last name', 15, 'A/N'),
+('BeneficiaryInfo', 'ProvincialHealthcareId', 'Provincial health care ID', 13, 'A/N'),
+('BeneficiaryInfo', 'PatientGender', 'Patient gender', 1, 'A'),
+('BeneficiaryInformationUpdate', 'CarrierId', 'Carrier ID', 2, 'A/N'),
+('BeneficiaryInformationUpdate', 'GroupNumorCode', 'Group number or code', 10, 'A/N'),
+('BeneficiaryInformationUpdate', 'ClientIdorCode', 'Client ID or code', 15, 'A/N'),
+('BeneficiaryInformationUpdate', 'PatientCode', 'Patient code', 3, 'A/N'),
+('BeneficiaryInformationUpdate', 'PatientDOB', 'Patient date of birth', 8, 'D'),
+('BeneficiaryInformationUpdate', 'CardHolderId', 'Cardholder identity', 5, 'A/N'),
+('BeneficiaryInformationUpdate', 'Relationship', 'Relationship', 1, 'N'),
+('BeneficiaryInformationUpdate', 'PatientFirstName', 'Patient first name', 12, 'A/N'),
+('BeneficiaryInformationUpdate', 'PatientLastName', 'Patient last name', 15, 'A/N'),
+('BeneficiaryInformationUpdate', 'ProvincialHealthcareId', 'Provincial health care ID', 13, 'A/N'),
+('BeneficiaryInformationUpdate', 'PatientGender', 'Patient gender', 1, 'A'),
+('BeneficiaryInformationUpdate', 'BeneficiaryAddressLine1', 'Address line 1', 32, 'A/N'),
+('BeneficiaryInformationUpdate', 'BeneficiaryAddressLine2', 'Address line 2', 32, 'A/N'),
+('BeneficiaryInformationUpdate', 'CityorMunicipality', 'City or municipality', 30, 'A/N'),
+('BeneficiaryInformationUpdate', 'ProvinceorStateCode', 'Province or state code', 2, 'A/N'),
+('BeneficiaryInformationUpdate', 'PostalZIPCode', 'Postal or ZIP code', 10, 'A/N'),
+('BeneficiaryInformationUpdate', 'CountryCode', 'Country code', 3, 'A/N'),
+('BeneficiaryInformationUpdate', 'AddressType', 'Address type', 1, 'A/N'),
+('PrescriptionAndProfessionalService', 'MedicalReasonReference', 'Medical reason reference', 1, 'A/N'),
+('PrescriptionAndProfessionalService', 'MedicalCondition', 'Medical condition', 6, 'A/N'),
+('PrescriptionAndProfessionalService', 'NewRefillCode', 'New/refill code', 1, 'A'),
+('PrescriptionAndProfessionalService', 'OriginalPrescriptionNumber', 'Original prescription number', 9, 'N'),
+('PrescriptionAndProfessionalService', 'RefillRepeatAuthorization', 'Refill/repeat authorization', 2, 'N'),
+('PrescriptionAndProfessionalService', 'CurrentRxNumber', 'Current Rx number', 9, 'N'),
+('PrescriptionAndProfessionalService', 'DINGPPIN', 'DIN/GP#/PIN', 8, 'N'),
+('PrescriptionAndProfessionalService', 'SSC', 'Special services code', 3, 'A/N'),
+('PrescriptionAndProfessionalService', 'Quantity', 'Quantity', 6, 'N'),
+('PrescriptionAndProfessionalService', 'DaysSupply', 'Days supply', 3, 'N'),
+('PrescriptionAndProfessionalService', 'PrescriberIdReference', 'Prescriber ID reference', 2, 'N'),
+('PrescriptionAndProfessionalService', 'PrescriberId', 'Prescriber ID', 10, 'A/N'),
+('PrescriptionAndProfessionalService', 'ProductSelection', 'Product selection', 1, 'A/N'),
+('PrescriptionAndProfessionalService', 'UnlistedCompound', 'Unlisted compound', 1, 'A/N'),
+('PrescriptionAndProfessionalService', 'SpecialAuthNumOrCode', 'Special authorization number or code', 8, 'A/N'),
+('PrescriptionAndProfessionalService', 'InterventionAndExceptionCode', 'Intervention and exception codes', 4, 'A/N'),
+('PrescriptionAndProfessionalService', 'DrugCost', 'Drug cost', 6, 'N'),
+('PrescriptionAndProfessionalService', 'CostUpcharge', 'Cost upcharge', 5, 'N'),
+('PrescriptionAndProfessionalService', 'ProfessionalFee', 'Professional fee', 5, 'N'),
+('PrescriptionAndProfessionalService', 'CompoundingCharge', 'Compounding charge', 5, 'N'),
+('PrescriptionAndProfessionalService', 'CompoundingTime', 'Compounding time', 2, 'N'),
+('PrescriptionAndProfessionalService', 'SpecialServiceFee', 'Special services fee', 5, 'N'),
+('PrescriptionAndProfessionalService', 'PreviouslyPaid', 'Previously paid', 6, 'N'),
+('PrescriptionAndProfessionalService', 'PhamacistId', 'Pharmacist ID', 6, 'A/N'),
+('PrescriptionAndProfessionalService', 'AdjudicaionDate', 'Adjudication date', 6, 'D');
+INSERT INTO rx_master (RecordID, Code, TransmitCode, Type) VALUES (101, 'Male', '', 'Gender'), (102, 'Female', '', 'Gender'), (103, 'Cardholder', '1', 'Relation'),
+(104, 'No product selection', '0', 'DAW'), (106, 'State license', '01', 'PrescriberIDReference'), (107, 'New York', 'NY', 'State');
+UPDATE rx_pharmacy SET NCPDP = '123456';
+INSERT INTO rx_patient (FName, LName, DOB, Gender, SocialSecurityNo, Address, City, State, ZIP) VALUES ('Mary', 'Jones', '1975-06-30', 102, '987654321', '22 Elm St', 'Albany', 107, '12208');
+INSERT INTO rx_insurance (Plan_Bin, Software_Vendor_Id, Processor_Control, ODBPlan, VERSIONNUMBER, ProviderSoftwareVersion, CarrierId, GroupNo) VALUES ('610415', 'PX', 'PCN0001', 0, '03', '01', '01', 'GRP1');
+INSERT INTO rx_insuranceplan (Plan_ID, Patientid, CarrierId, Cardholder_Name, GroupNo, CardID, PersonCode, Relation) VALUES (1, 1, '01', 'MJONE', 'GRP100', 'CARD55501', '001', 103);
+INSERT INTO rx_prescriber (State_License, NPI, DEA_Number) VALUES ('SL98765', '1987654321', 'BJ7654321');
+INSERT INTO rx_drug (NDC_ProductID) VALUES ('02242903');
+INSERT INTO rx_process (RxGroupID, RxPrintID, rxsearchid, RxRefillID, PatientID, PrescriberId, DrugId, InsurancePlanId, Fill_date, QtyFilled, IsRefill, Days, DAW, PrescriberIDReference, Cost, Markup, Fee, SSfee)
+VALUES ('200101', '200101-00', '200101', '0', 1, 1, 1, 1, '2024-03-05 00:00:00', 30, 0, 30, 104, 106, 8.40, 0.84, 9.99, 0);
+GO
