@@ -3,6 +3,10 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Data.Common;
+using System.Data.SqlClient;
+using System.Net;
+using System.Net.Mail;
+using System.Text;
 
 namespace GARLADOR
 {
@@ -50,6 +54,94 @@ namespace GARLADOR
             {
                 throw ex;
             }
+        }
+
+        /// <summary>
+        /// Runs a SQL Server command's text, type and parameters on a command of the configured
+        /// provider, hands the output parameters' values back to it and returns the rows affected.
+        /// </summary>
+        public string SetData(SqlCommand command)
+        {
+            try
+            {
+                using (DbConnection con = OpenConnection())
+                {
+                    DbCommand cmd = con.CreateCommand();
+                    cmd.CommandText = command.CommandText;
+                    cmd.CommandType = command.CommandType;
+                    foreach (SqlParameter p in command.Parameters)
+                    {
+                        DbParameter param = cmd.CreateParameter();
+                        param.ParameterName = p.ParameterName;
+                        param.DbType = p.DbType;
+                        param.Direction = p.Direction;
+                        param.Value = p.Value ?? DBNull.Value;
+                        cmd.Parameters.Add(param);
+                    }
+                    int rows = cmd.ExecuteNonQuery();
+                    foreach (DbParameter param in cmd.Parameters)
+                    {
+                        if (param.Direction != ParameterDirection.Input) command.Parameters[param.ParameterName].Value = param.Value;
+                    }
+                    return rows.ToString();
+                }
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// A short hex id made from a new GUID and the clock.
+        /// </summary>
+        public string GenerateUniqueStringId()
+        {
+            long iRoot = 1;
+            foreach (byte b in Guid.NewGuid().ToByteArray())
+            {
+                iRoot *= b + 1;
+            }
+            return string.Format("{0:x}", iRoot - DateTime.Now.Ticks);
+        }
+
+        /// <summary>
+        /// Sends a mail through the given SMTP server, logged in as the sender; ssl is "true" or
+        /// "false".
+        /// </summary>
+        public bool SendMail(string To, string From, string Subject, string BCC, string CC, string Body, bool IsHtml,
+            string Password, string SMTPServer, string SMTPPort, string ssl, string[] Attachments)
+        {
+            try
+            {
+                using (MailMessage mail = new MailMessage(From, To, Subject, Body))
+                {
+                    mail.IsBodyHtml = IsHtml;
+                    if (BCC != "") mail.Bcc.Add(BCC);
+                    if (CC != "") mail.CC.Add(CC);
+                    foreach (string file in Attachments)
+                    {
+                        mail.Attachments.Add(new Attachment(file));
+                    }
+                    SmtpClient smtp = new SmtpClient(SMTPServer, Convert.ToInt32(SMTPPort));
+                    smtp.EnableSsl = Convert.ToBoolean(ssl);
+                    smtp.Credentials = new NetworkCredential(From, Password);
+                    smtp.Send(mail);
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// The plain text of a password stored Base64-encoded.
+        /// </summary>
+        public static string DecodePassword(string Password)
+        {
+            return Encoding.UTF8.GetString(Convert.FromBase64String(Password));
         }
 
         /// <summary>
