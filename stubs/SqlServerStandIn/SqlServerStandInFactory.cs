@@ -1,7 +1,10 @@
 // Stand-in for SQL Server: an ADO.NET provider whose commands run their T-SQL, rewritten by TSql, on SQLite.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
 namespace SqlServerStandIn
@@ -21,7 +24,7 @@ namespace SqlServerStandIn
 
         public override DbConnection CreateConnection() { return new StandInConnection(); }
         public override DbCommand CreateCommand() { return new StandInCommand(); }
-        public override DbParameter CreateParameter() { return new SqliteParameter(); }
+        public override DbParameter CreateParameter() { return new StandInParameter(); }
         public override DbDataAdapter CreateDataAdapter() { return new StandInDataAdapter(); }
     }
 
@@ -49,6 +52,7 @@ namespace SqlServerStandIn
     public sealed class StandInCommand : DbCommand
     {
         private readonly SqliteCommand inner = new SqliteCommand();
+        private readonly StandInParameterCollection parameters = new StandInParameterCollection();
         private StandInConnection connection;
 
         public override string CommandText { get; set; }
@@ -57,24 +61,87 @@ namespace SqlServerStandIn
         public override UpdateRowSource UpdatedRowSource { get; set; }
         public override bool DesignTimeVisible { get; set; }
         protected override DbConnection DbConnection { get { return connection; } set { connection = (StandInConnection)value; } }
-        protected override DbParameterCollection DbParameterCollection { get { return inner.Parameters; } }
+        protected override DbParameterCollection DbParameterCollection { get { return parameters; } }
         protected override DbTransaction DbTransaction { get { return inner.Transaction; } set { inner.Transaction = (SqliteTransaction)value; } }
         public override void Cancel() { inner.Cancel(); }
         public override void Prepare() { }
-        protected override DbParameter CreateDbParameter() { return inner.CreateParameter(); }
+        protected override DbParameter CreateDbParameter() { return new StandInParameter(); }
 
         /// <summary>
-        /// Hands the rewritten text to the SQLite command.
+        /// Hands the rewritten text and the parameters' values to the SQLite command.
         /// </summary>
-        private SqliteCommand Ready()
+        private SqliteCommand Ready(string sql)
         {
             inner.Connection = connection.Inner;
-            inner.CommandText = TSql.Translate(CommandText);
+            inner.CommandText = TSql.Translate(sql);
+            inner.Parameters.Clear();
+            foreach (DbParameter p in parameters)
+                inner.Parameters.Add(new SqliteParameter(p.ParameterName, p.Value));
             return inner;
         }
 
-        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return Ready().ExecuteReader(behavior); }
-        public override int ExecuteNonQuery() { return Ready().ExecuteNonQuery(); }
-        public override object ExecuteScalar() { return Ready().ExecuteScalar(); }
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return Ready(CommandText).ExecuteReader(behavior); }
+        public override object ExecuteScalar() { return Ready(CommandText).ExecuteScalar(); }
+
+        /// <summary>
+        /// A stored procedure runs the body that CREATE PROCEDURE kept, statement by statement, with
+        /// this command's parameters; "SET @p = value" gives parameter @p (an OUTPUT one too) its
+        /// value. The rows affected are added up, as SQL Server does.
+        /// </summary>
+        public override int ExecuteNonQuery()
+        {
+            if (CommandType != CommandType.StoredProcedure) return Ready(CommandText).ExecuteNonQuery();
+            int rows = 0;
+            foreach (string statement in TSql.ProcedureBody(connection.Inner, CommandText))
+            {
+                Match set = Regex.Match(statement, @"^\s*(?:set|select)\s+(@\w+)\s*=\s*(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                if (set.Success)
+                    parameters[set.Groups[1].Value].Value = Ready("select " + set.Groups[2].Value).ExecuteScalar();
+                else
+                    rows += Ready(statement).ExecuteNonQuery();
+            }
+            return rows;
+        }
+    }
+
+    /// <summary>
+    /// A parameter as SQL Server's provider has it, in any direction (SQLite's takes input only).
+    /// </summary>
+    public sealed class StandInParameter : DbParameter
+    {
+        public override DbType DbType { get; set; } = DbType.String;
+        public override ParameterDirection Direction { get; set; } = ParameterDirection.Input;
+        public override bool IsNullable { get; set; }
+        public override string ParameterName { get; set; }
+        public override int Size { get; set; }
+        public override string SourceColumn { get; set; }
+        public override bool SourceColumnNullMapping { get; set; }
+        public override object Value { get; set; }
+        public override void ResetDbType() { DbType = DbType.String; }
+    }
+
+    public sealed class StandInParameterCollection : DbParameterCollection
+    {
+        private readonly List<DbParameter> list = new List<DbParameter>();
+
+        public override int Count { get { return list.Count; } }
+        public override object SyncRoot { get { return list; } }
+        public override int Add(object value) { list.Add((DbParameter)value); return list.Count - 1; }
+        public override void AddRange(Array values) { foreach (object v in values) Add(v); }
+        public override void Clear() { list.Clear(); }
+        public override bool Contains(object value) { return list.Contains((DbParameter)value); }
+        public override bool Contains(string value) { return IndexOf(value) >= 0; }
+        public override void CopyTo(Array array, int index) { ((ICollection)list).CopyTo(array, index); }
+        public override IEnumerator GetEnumerator() { return list.GetEnumerator(); }
+        public override int IndexOf(object value) { return list.IndexOf((DbParameter)value); }
+        public override int IndexOf(string parameterName) { return list.FindIndex(p => string.Equals(p.ParameterName, parameterName, StringComparison.OrdinalIgnoreCase)); }
+        public override void Insert(int index, object value) { list.Insert(index, (DbParameter)value); }
+        public override void Remove(object value) { list.Remove((DbParameter)value); }
+        public override void RemoveAt(int index) { list.RemoveAt(index); }
+        public override void RemoveAt(string parameterName) { list.RemoveAt(IndexOf(parameterName)); }
+        protected override DbParameter GetParameter(int index) { return list[index]; }
+        protected override DbParameter GetParameter(string parameterName) { return list[IndexOf(parameterName)]; }
+        protected override void SetParameter(int index, DbParameter value) { list[index] = value; }
+        protected override void SetParameter(string parameterName, DbParameter value) { list[IndexOf(parameterName)] = value; }
     }
 }

@@ -17,12 +17,20 @@ namespace SqlServerStandIn
         /// </summary>
         public static string Translate(string sql)
         {
+            // CREATE PROCEDURE name @p type, ... AS body: the body is kept, for ProcedureBody.
+            Match procedure = Regex.Match(sql, @"^(?:\s*--[^\n]*\n)*\s*create\s+proc(?:edure)?\s+(?:dbo\.)?(\w+)\b.*?\bas\b(.*)$", IC | RegexOptions.Singleline);
+            if (procedure.Success)
+                return "create table if not exists tsql_procedure (name text primary key collate nocase, body text); "
+                    + "insert or replace into tsql_procedure values ('" + procedure.Groups[1].Value + "', '" + procedure.Groups[2].Value.Replace("'", "''") + "')";
+
             List<string> literals = new List<string>();
             string s = Regex.Replace(sql, "'(?:[^']|'')*'", m => { literals.Add(m.Value); return "\u0001" + (literals.Count - 1) + "\u0002"; });
 
             // bigint IDENTITY(1,1) -> SQLite's own row id, which numbers new rows the same way.
             s = Regex.Replace(s, @"\b(?:big)?int\s+IDENTITY\s*\(\s*1\s*,\s*1\s*\)", "INTEGER", IC);
             s = Regex.Replace(s, @"\bdbo\.", "", IC);
+            // varchar(max) -> varchar: SQLite's text has no length.
+            s = Regex.Replace(s, @"\b(n?varchar)\s*\(\s*max\s*\)", "$1", IC);
             // isnull is a keyword in SQLite; ifnull is its two-argument function.
             s = Regex.Replace(s, @"\bisnull\s*\(", "ifnull(", IC);
             s = Top(s);
@@ -61,6 +69,22 @@ namespace SqlServerStandIn
         {
             Regex convert = new Regex(@"\bconvert\s*\(\s*(\w+(?:\s*\(\s*[\w,\s]+\))?)\s*,", IC);
             return convert.Replace(s, m => "tsql_convert('" + m.Groups[1].Value.ToLowerInvariant() + "',");
+        }
+
+        /// <summary>
+        /// The statements of a stored procedure that CREATE PROCEDURE kept, split at the ';' outside
+        /// string literals; SQL Server's error when there is none.
+        /// </summary>
+        public static IEnumerable<string> ProcedureBody(SqliteConnection connection, string name)
+        {
+            SqliteCommand cmd = new SqliteCommand("select body from tsql_procedure where name = @name", connection);
+            cmd.Parameters.Add(new SqliteParameter("@name", Regex.Replace(name.Trim(), @"^dbo\.", "", IC)));
+            object body;
+            try { body = cmd.ExecuteScalar(); }
+            catch (SqliteException) { body = null; }
+            if (body == null) throw new InvalidOperationException("Could not find stored procedure '" + name + "'.");
+            foreach (string statement in Regex.Split((string)body, ";(?=(?:[^']*'[^']*')*[^']*$)"))
+                if (statement.Trim() != "") yield return statement;
         }
 
         internal static void RegisterFunctions()
