@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using GARLADOR.Data;
 namespace GARLADOR.PMP
 {
     public partial class PMBProcess

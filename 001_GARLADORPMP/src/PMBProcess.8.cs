@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using gloKeys;
 using System.Data.OleDb;
 using System.Net;
 using System.Data;

@@ -7,6 +7,67 @@ namespace GARLADOR.PMP
 {
     public partial class PMBProcess
     {
+        #region Members
+
+        private General _General { get; set; }
+        private ClsGeneral gen { get; set; }
+
+        PatientDetails PatDetails;
+        PatientDetails[] PatientDetail;
+        TransactionHeader TransactionHeader;
+        InformationSource InformationSource;
+        PharmacyHeader PharmacyHeader;
+        PharmacyTrailer PharmacyTrailer;
+        TransactionTrailer TransactionTrailer;
+
+        DataTable DtRx;
+        DataTable Dtpharmacy;
+        DataTable DtMaster;
+        DataTable DtDrugCmpd;
+        DataTable DtDrugCmpdCost;
+        DataTable DtMis;
+        DataTable dtFTP;
+
+        /// <summary>
+        /// The trailers' counts before any detail segment: PHA and TP; TH, IS, PHA, TP and TT.
+        /// </summary>
+        int TPSegmentCount = 2;
+        int TTSegmentCount = 5;
+
+        string FieldSeperator = string.Empty;
+        string SegmentSeperator = string.Empty;
+        string TCNum = string.Empty;
+        DateTime FDate;
+        DateTime TDate;
+
+        string HeaderDetail = string.Empty;
+        string FooterDetail = string.Empty;
+        string AllDetail = string.Empty;
+        string Patient_Detail = string.Empty;
+        string RXID = string.Empty;
+        string AllRxId = string.Empty;
+        string CompleteRequest = string.Empty;
+        string Body = string.Empty;
+
+        #endregion
+
+        /// <summary>
+        /// The separators come from the resource file; the header and trailer objects are made
+        /// once and filled again by each report.
+        /// </summary>
+        public PMBProcess(string ConnectionString)
+        {
+            _General = new General();
+            gen = new ClsGeneral(ConnectionString);
+            FieldSeperator = _General.ReadConfig("FieldSep");
+            SegmentSeperator = _General.ReadConfig("SegSep");
+            TransactionHeader = new TransactionHeader(FieldSeperator, SegmentSeperator);
+            InformationSource = new InformationSource(FieldSeperator, SegmentSeperator);
+            PharmacyHeader = new PharmacyHeader(FieldSeperator, SegmentSeperator);
+            PharmacyTrailer = new PharmacyTrailer(FieldSeperator, SegmentSeperator);
+            TransactionTrailer = new TransactionTrailer(FieldSeperator, SegmentSeperator);
+        }
+
         /// <summary>
         /// Builds the ASAP 4.1 report for the selected record ids within FromDate..ToDate and hands
         /// it to GenerateRequest. When no row qualifies, a single placeholder patient named "Zero

@@ -81,6 +81,10 @@ namespace GARLADOR.PMP
         /// </summary>
         Compound= 5
     }
+    public enum DispenseTransmissionStatus // Status of a dispense record sent again
+    {
+        Report = 1 // Revised record
+    }
     #endregion
 
     #endregion

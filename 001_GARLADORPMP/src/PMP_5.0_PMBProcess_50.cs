@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using GARLADOR.DAL;
-using GARLADOR.General;
 
 namespace GARLADOR.PMP
 {

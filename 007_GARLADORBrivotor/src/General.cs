@@ -85,7 +85,7 @@ namespace GARLADOR.Brivotor
         /// underscore that has a non-blank value, each followed by the "DataSep" separator, and
         /// "SegmentSep" at the end.
         /// </summary>
-        public string GetSegment(Type MyType, object obj)
+        public virtual string GetSegment(Type MyType, object obj)
         {
             object MyClsObj = Activator.CreateInstance(MyType);
 
@@ -218,7 +218,7 @@ namespace GARLADOR.Brivotor
         /// Reads a string from the embedded resource file. An unknown key makes GetString return
         /// null, and the ToString call then throws NullReferenceException.
         /// </summary>
-        public string ReadConfig(string Key)
+        public virtual string ReadConfig(string Key)
         {
             System.Resources.ResourceManager rManager = new System.Resources.ResourceManager("GARLADOR.Brivotor.Resource", 
                                                                                         System.Reflection.Assembly.GetExecutingAssembly());
