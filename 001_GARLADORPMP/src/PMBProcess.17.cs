@@ -119,10 +119,10 @@ namespace GARLADOR.PMP
                 myCommand.Parameters.Add("@TransControlNo", SqlDbType.VarChar).Value = TransControlNo;
                 myCommand.Parameters.Add("@RXID", SqlDbType.BigInt).Value = Convert.ToInt64(RXID);
                 myCommand.Parameters.Add("@RxPrintId", SqlDbType.VarChar).Value = RxPrintId;
-                myCommand.Parameters.Add("@TransHeader", SqlDbType.VarChar).Value = "";
-                myCommand.Parameters.Add("@TransDetail", SqlDbType.VarChar).Value = "";
-                myCommand.Parameters.Add("@TransSummary", SqlDbType.VarChar).Value = "";
-                myCommand.Parameters.Add("@CompleteRequest", SqlDbType.VarChar).Value = "";
+                myCommand.Parameters.Add("@TransHeader", SqlDbType.VarChar).Value = TransHeader;
+                myCommand.Parameters.Add("@TransDetail", SqlDbType.VarChar).Value = TransDetail;
+                myCommand.Parameters.Add("@TransSummary", SqlDbType.VarChar).Value = TransSummary;
+                myCommand.Parameters.Add("@CompleteRequest", SqlDbType.VarChar).Value = CompleteRequest;
                 myCommand.Parameters.Add("@Type", SqlDbType.VarChar).Value = Type;
                 myCommand.Parameters.Add("@AllRxId", SqlDbType.VarChar).Value = "";
                 // These dates come from the FDate and TDate members, so they must be set before
