@@ -16,6 +16,12 @@ namespace GARLADOR.Example
         {
             string connectionString = CreateDatabase();
 
+            // 001 PMP: the ASAP 4.1 report of the sample Rx filled in March 2024 (logged, not sent).
+            string filePrefix = "PMP20240331";
+            string report = new GARLADOR.PMP.PMBProcess(connectionString).GeneratePDMP_41CA("1", new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), false, "", ref filePrefix);
+            Console.WriteLine("001 PMP: PDMP report");
+            Console.WriteLine(Regex.Replace(report, "~(?!~)", "~" + Environment.NewLine));
+
             // 007 Brivotor: an X12 850 purchase order for two items.
             DataTable order = new DataTable();
             foreach (string c in new[] { "NDC", "UPC", "ItemNo", "OrdQty" })
