@@ -20,7 +20,9 @@ CREATE TABLE rx_pharmacy (
     Zip varchar(10) NULL,
     NCPDP varchar(10) NULL,
     NPI varchar(10) NULL,
-    Phone varchar(20) NULL
+    Phone varchar(20) NULL,
+    ContactName varchar(100) NULL,
+    State_License_DPS varchar(50) NULL
 )
 GO
 
@@ -46,7 +48,12 @@ CREATE TABLE rx_prescriber (
     MName varchar(50) NULL,
     NPI varchar(10) NULL,
     DEA_Number varchar(20) NULL,
-    State_License varchar(20) NULL
+    State_License varchar(20) NULL,
+    Office_Phone varchar(20) NULL,
+    Address varchar(100) NULL,
+    City varchar(50) NULL,
+    State bigint NULL,
+    Zip varchar(10) NULL
 )
 GO
 
@@ -77,7 +84,12 @@ CREATE TABLE rx_patient (
     AdmissionDate datetime NULL,
     Diet varchar(100) NULL,
     AttendingPhysician bigint NULL,
-    AlternatePhysician bigint NULL
+    AlternatePhysician bigint NULL,
+    LocationCode bigint NULL,
+    Pickingup_IdQualifier varchar(10) NULL,
+    Pickingup_PatientID varchar(50) NULL,
+    Pickingup_Relationship varchar(10) NULL,
+    Pickingup_Identifier varchar(10) NULL
 )
 GO
 
@@ -103,7 +115,9 @@ CREATE TABLE rx_insurance (
     MedicaidAgencyNo varchar(20) NULL,
     Provider_ID_Qualifier bigint NULL,
     CarrierId varchar(10) NULL,
-    GroupNo varchar(20) NULL
+    GroupNo varchar(20) NULL,
+    PlanName varchar(100) NULL,
+    IsWorkmen int NULL
 )
 GO
 
@@ -119,7 +133,9 @@ CREATE TABLE rx_drug (
     Pkg_Size varchar(20) NULL,
     CompoundTime varchar(5) NULL,
     Intervention_Exception_Code bigint NULL,
-    CompoundTotalMin varchar(10) NULL
+    CompoundTotalMin varchar(10) NULL,
+    Control_Class varchar(5) NULL,
+    Compound_Drug int NULL
 )
 GO
 
@@ -179,7 +195,19 @@ CREATE TABLE rx_process (
     Fee decimal(10,2) NULL,
     SSfee decimal(10,2) NULL,
     AdjudicationDate datetime NULL,
-    Other_cov_Code bigint NULL
+    Other_cov_Code bigint NULL,
+    Plan_ID bigint NULL,
+    RxStatus int NULL,
+    PendingStatus int NULL,
+    Written_Date datetime NULL,
+    Rx_Origin bigint NULL,
+    PickupDate datetime NULL,
+    Triplicate varchar(20) NULL,
+    AutoGenerateClaimResponse bit NULL,
+    PMPIndicator int NULL,
+    CreatedBy bigint NULL,
+    SurescriptMsgID varchar(50) NULL,
+    SurescriptOrderNo varchar(50) NULL
 )
 GO
 
@@ -322,21 +350,6 @@ CREATE TABLE rx_insuranceplan (
 )
 GO
 
--- One row per Rx fill with its patient, plan, insurer and drug, as the claim builder reads it.
-CREATE VIEW RXV_RxProcessing AS
-SELECT p.RecordID, p.RxGroupID, p.RxPrintID, p.RxRefillID, p.PatientID, p.PrescriberId, p.DrugId, p.InsurancePlanId, p.NursingID,
-    p.Fill_date, p.QtyFilled, p.IsRefill, p.Days, p.SSC, p.DAW, p.PrescriberIDReference, p.UnlistedCompound, p.Prior_Auth_Type,
-    p.IntermediateAuthTypeID, p.IntermediateAuthId, p.Cost, p.Markup, p.Fee, p.SSfee, p.AdjudicationDate,
-    pt.FName, pt.LName, pt.DOB, pt.Gender, pt.SocialSecurityNo,
-    ip.GroupNo, ip.CardID, ip.PersonCode, ip.Relation, ip.MedicadId,
-    i.Plan_Bin, i.MedicaidAgencyNo, d.NDC_ProductID
-FROM rx_process p
-LEFT JOIN rx_patient pt ON pt.RecordID = p.PatientID
-LEFT JOIN rx_insuranceplan ip ON ip.RecordID = p.InsurancePlanId
-LEFT JOIN rx_insurance i ON i.RecordID = ip.Plan_ID
-LEFT JOIN rx_drug d ON d.RecordID = p.DrugId
-GO
-
 -- The field rules of 005's fixed-width records: one row per field that is sent, in the record's field order.
 CREATE TABLE rx_claimrequestreport (
     RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -366,7 +379,10 @@ GO
 CREATE TABLE rx_adddocm (RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY, AdditionalId bigint NULL)
 GO
 
-CREATE TABLE rx_drugcmddtl (RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY, RefRecordID bigint NULL)
+CREATE TABLE rx_drugcmddtl (
+    RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    RefRecordID bigint NULL
+)
 GO
 
 -- Earlier transmissions of a claim and the other payers' answers, which a secondary-payer claim reports.
@@ -400,4 +416,150 @@ CREATE TABLE rx_cobdetail (
     BenifitStageQualifier bigint NULL,
     BenifitStageAmt decimal(10,2) NULL
 )
+GO
+
+CREATE TABLE rx_user (
+    RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    State_License varchar(50) NULL
+)
+GO
+
+CREATE TABLE Rx_PartialFillHistory (
+    RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    RxID bigint NULL,
+    IsPartialCompleted bit NULL
+)
+GO
+
+CREATE TABLE Rx_DrugCmdDtlCost (
+    RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    RefRecordID bigint NULL,
+    DrugId bigint NULL,
+    Quantity decimal(18,3) NULL,
+    NDC_productID varchar(20) NULL
+)
+GO
+
+CREATE TABLE pos_pos (
+    RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Pickingup_Lname varchar(50) NULL,
+    Pickingup_Fname varchar(50) NULL,
+    Pickingup_IdQualifier varchar(10) NULL,
+    Pickingup_PatientID varchar(50) NULL,
+    Pickingup_Relationship varchar(10) NULL,
+    Pickingup_Identifier varchar(10) NULL
+)
+GO
+
+CREATE TABLE pos_posdetail (
+    RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    POSID bigint NULL,
+    RxID bigint NULL,
+    ReturnStatus bit NULL
+)
+GO
+
+CREATE TABLE RX_PMPProcess (
+    RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TransControlNo varchar(100) NULL,
+    RXID bigint NULL,
+    RxPrintId varchar(20) NULL,
+    TransHeader varchar(max) NULL,
+    TransDetail varchar(max) NULL,
+    TransSummary varchar(max) NULL,
+    CompleteRequest varchar(max) NULL,
+    Type varchar(10) NULL,
+    AllRxId varchar(max) NULL,
+    FromDate datetime NULL,
+    ToDate datetime NULL,
+    IsSent bit NULL,
+    CreatedBy varchar(50) NULL,
+    CreatedOn datetime NULL,
+    RefTCN varchar(100) NULL,
+    Response varchar(max) NULL
+)
+GO
+
+CREATE TABLE RX_PhrmRxProsessing (
+    RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PMPFTPURL varchar(200) NULL,
+    FTPUserName varchar(50) NULL,
+    FTPPassword varchar(50) NULL,
+    PMPEmail varchar(100) NULL
+)
+GO
+
+CREATE TABLE RX_Miscellaneous (
+    RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EmailFrom varchar(100) NULL,
+    EmailPassword varchar(100) NULL,
+    SMTPServer varchar(100) NULL,
+    SMTPPort varchar(10) NULL,
+    BCCTo varchar(100) NULL,
+    CCTo varchar(100) NULL
+)
+GO
+
+-- One row a prescription fill, with its patient, drug, prescriber and plan.
+CREATE VIEW RXv_Process AS
+SELECT r.RecordID, r.RxPrintID, r.PatientID, r.DrugID, r.RxStatus, r.PendingStatus, r.Written_Date, r.Fill_Date,
+    r.RxRefillID, r.Refills, r.QtyFilled, r.Days, r.Rx_Origin, r.PickupDate, r.Triplicate,
+    r.AutoGenerateClaimResponse, r.PMPIndicator, r.Plan_ID,
+    pt.LName, pt.FName, pt.Address, pt.City, pt.State, pt.Zip, pt.Phone, pt.DOB, pt.Gender,
+    pt.SocialSecurityNo, pt.PatientIDQaulifier, pt.LocationCode,
+    d.NDC_ProductID, d.Control_Class AS RxControlClass, d.Unit_Of_Measure, d.Compound_Drug,
+    i.PlanName AS [Plan], i.IsWorkmen,
+    p.NPI, p.DEA_Number, p.State_License, p.LName AS PrLName, p.FName AS PrFName, p.Office_Phone,
+    p.Address AS PrAddress, p.City AS PrCity, p.State AS PrState, p.Zip AS PrZip
+FROM rx_process r
+LEFT OUTER JOIN rx_patient pt ON pt.RecordID = r.PatientID
+LEFT OUTER JOIN rx_drug d ON d.RecordID = r.DrugID
+LEFT OUTER JOIN rx_prescriber p ON p.RecordID = r.PrescriberID
+LEFT OUTER JOIN rx_insurance i ON i.RecordID = r.Plan_ID
+GO
+
+-- One row per Rx fill: RXv_Process's columns, and the plan, insurer and prices that the claim builder reads.
+CREATE VIEW RXV_RxProcessing AS
+SELECT v.*, r.RxGroupID, r.PrescriberID, r.InsurancePlanId, r.NursingID, r.IsRefill, r.SSC, r.DAW, r.PrescriberIDReference,
+    r.UnlistedCompound, r.Prior_Auth_Type, r.IntermediateAuthTypeID, r.IntermediateAuthId, r.Cost, r.Markup, r.Fee, r.SSfee,
+    r.AdjudicationDate, ip.GroupNo, ip.CardID, ip.PersonCode, ip.Relation, ip.MedicadId, ci.Plan_Bin, ci.MedicaidAgencyNo
+FROM RXv_Process v
+INNER JOIN rx_process r ON r.RecordID = v.RecordID
+LEFT JOIN rx_insuranceplan ip ON ip.RecordID = r.InsurancePlanId
+LEFT JOIN rx_insurance ci ON ci.RecordID = ip.Plan_ID
+GO
+
+CREATE VIEW RXV_RxProcessingHistory AS
+SELECT * FROM RXv_Process
+GO
+
+-- Logs a PMP transaction: 'PMPProcess.Add' adds one row a prescription, 'PMPProcess.Update'
+-- stores the complete request on the rows of its control number.
+CREATE PROCEDURE RXP_PMPProcess
+    @RecordID bigint,
+    @TransControlNo varchar(100),
+    @RXID bigint,
+    @RxPrintId varchar(20),
+    @TransHeader varchar(max),
+    @TransDetail varchar(max),
+    @TransSummary varchar(max),
+    @CompleteRequest varchar(max),
+    @Type varchar(10),
+    @AllRxId varchar(max),
+    @FromDate datetime,
+    @ToDate datetime,
+    @IsSent varchar(5),
+    @CreatedBy varchar(50),
+    @RefTCN varchar(100),
+    @func varchar(50),
+    @ErrorCode bigint OUTPUT
+AS
+INSERT INTO RX_PMPProcess (TransControlNo, RXID, RxPrintId, TransHeader, TransDetail, TransSummary, CompleteRequest,
+    Type, AllRxId, FromDate, ToDate, IsSent, CreatedBy, CreatedOn, RefTCN)
+SELECT @TransControlNo, @RXID, @RxPrintId, @TransHeader, @TransDetail, @TransSummary, @CompleteRequest,
+    @Type, @AllRxId, @FromDate, @ToDate, @IsSent, @CreatedBy, GETDATE(), @RefTCN
+WHERE @func = 'PMPProcess.Add';
+UPDATE RX_PMPProcess SET CompleteRequest = @CompleteRequest
+WHERE TransControlNo = @TransControlNo AND @func = 'PMPProcess.Update';
+SET @ErrorCode = 0;
 GO

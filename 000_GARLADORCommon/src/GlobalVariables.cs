@@ -17,5 +17,9 @@ namespace GlobalData
         /// The session's date.
         /// </summary>
         public static DateTime CurrentDate = DateTime.Today;
+        /// <summary>
+        /// The record id of the signed-in user; null when nobody is signed in.
+        /// </summary>
+        public static string UserRID;
     }
 }
