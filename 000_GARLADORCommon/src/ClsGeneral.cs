@@ -6,7 +6,6 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using System.Net;
 using System.Net.Mail;
-using System.Text;
 
 namespace GARLADOR
 {
@@ -137,11 +136,12 @@ namespace GARLADOR
         }
 
         /// <summary>
-        /// The plain text of a password stored Base64-encoded.
+        /// The wider system keeps mail passwords encoded; that encoding is not part of these
+        /// libraries, so the stored value is handed on as it is.
         /// </summary>
         public static string DecodePassword(string Password)
         {
-            return Encoding.UTF8.GetString(Convert.FromBase64String(Password));
+            return Password;
         }
 
         /// <summary>
