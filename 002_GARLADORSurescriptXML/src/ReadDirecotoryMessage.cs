@@ -6,7 +6,7 @@ using System.Globalization;
 using System.Security.Permissions;
 using System.Security.Principal;
 using System.Net.NetworkInformation;
-using HelperFunctions;
+using General = GARLADOR.ClaimProcess.General;
 
 namespace GARLADOR.SurescriptXML
 {

@@ -7,6 +7,7 @@ using System.Xml;
 using System.Data.SqlClient;
 using System.Text;
 using System.IO;
+using General = GARLADOR.ClaimProcess.General;
 
 namespace GARLADOR.SurescriptXML
 {

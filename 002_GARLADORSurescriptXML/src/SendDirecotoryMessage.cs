@@ -3,6 +3,7 @@ using System.Data;
 using System.Globalization;
 using System.Text;
 using System.Xml;
+using General = GARLADOR.ClaimProcess.General;
 
 
 namespace GARLADOR.SurescriptXML

@@ -11,6 +11,7 @@ using System.Security.Cryptography;
 
 //Input - Output
 using System.IO;
+using General = GARLADOR.ClaimProcess.General;
 namespace GARLADOR.SurescriptXML
 {
     /// <summary>
