@@ -22,7 +22,9 @@ CREATE TABLE rx_pharmacy (
     NPI varchar(10) NULL,
     Phone varchar(20) NULL,
     ContactName varchar(100) NULL,
-    State_License_DPS varchar(50) NULL
+    State_License_DPS varchar(50) NULL,
+    Fax varchar(20) NULL,
+    StoreNumber varchar(20) NULL
 )
 GO
 
@@ -53,7 +55,10 @@ CREATE TABLE rx_prescriber (
     Address varchar(100) NULL,
     City varchar(50) NULL,
     State bigint NULL,
-    Zip varchar(10) NULL
+    Zip varchar(10) NULL,
+    Sure_Scripts_SPI varchar(20) NULL,
+    AddressLine2 varchar(100) NULL,
+    Fax_Phone varchar(20) NULL
 )
 GO
 
@@ -89,7 +94,8 @@ CREATE TABLE rx_patient (
     Pickingup_IdQualifier varchar(10) NULL,
     Pickingup_PatientID varchar(50) NULL,
     Pickingup_Relationship varchar(10) NULL,
-    Pickingup_Identifier varchar(10) NULL
+    Pickingup_Identifier varchar(10) NULL,
+    Cell_Phone varchar(20) NULL
 )
 GO
 
@@ -135,7 +141,9 @@ CREATE TABLE rx_drug (
     Intervention_Exception_Code bigint NULL,
     CompoundTotalMin varchar(10) NULL,
     Control_Class varchar(5) NULL,
-    Compound_Drug int NULL
+    Compound_Drug int NULL,
+    SupplyItem int NULL,
+    UPC varchar(20) NULL
 )
 GO
 
@@ -207,7 +215,8 @@ CREATE TABLE rx_process (
     PMPIndicator int NULL,
     CreatedBy bigint NULL,
     SurescriptMsgID varchar(50) NULL,
-    SurescriptOrderNo varchar(50) NULL
+    SurescriptOrderNo varchar(50) NULL,
+    OrderedQty decimal(10,3) NULL
 )
 GO
 
@@ -497,6 +506,20 @@ CREATE TABLE RX_Miscellaneous (
     SMTPPort varchar(10) NULL,
     BCCTo varchar(100) NULL,
     CCTo varchar(100) NULL
+)
+GO
+
+-- The e-prescribing network's settings: the pharmacy's mailbox.
+CREATE TABLE ss_setting (
+    RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SureScriptMailboxID varchar(50) NULL
+)
+GO
+
+-- The units of measure of e-prescribing messages: the code of each unit's name.
+CREATE TABLE SS_UnitsOfMeasure (
+    TransactionCode varchar(20) NULL,
+    Definition varchar(100) NULL
 )
 GO
 
