@@ -24,6 +24,16 @@ namespace GARLADOR.Example
             Console.WriteLine("001 PMP: PDMP report");
             Console.WriteLine(Regex.Replace(report, "~(?!~)", "~" + Environment.NewLine));
 
+            // 002 SurescriptXML: a renewal request for the sample Rx 4 to its prescriber, read back as the prescriber's system reads it.
+            string renewal = new GARLADOR.SurescriptXML.SendXMLMessage(connectionString).CreateSendRefillRenewalXmlMessage("RxRenewalRequest", "4", "RENEW0001", "123456", "6901234567001", "", "", "1", "3", "", "", "", "", "", "");
+            Console.WriteLine("002 SurescriptXML: RxRenewalRequest");
+            Console.WriteLine(renewal);
+            string msgType = "";
+            DataTable header = new DataTable(), facility = new DataTable(), prescriber = new DataTable(), patient = new DataTable(), cob = new DataTable(),
+                observation = new DataTable(), drug = new DataTable(), response = new DataTable(), allergy = new DataTable(), pharmacy = new DataTable();
+            new GARLADOR.SurescriptXML.ReadXMLMessage().ReadXMLDataMessage(renewal, ref msgType, ref header, ref facility, ref prescriber, ref patient, ref cob, ref observation, ref drug, ref response, ref allergy, ref pharmacy);
+            Console.WriteLine("002 SurescriptXML: read back " + msgType + " for patient " + patient.Rows[0]["FirstName"] + " " + patient.Rows[0]["LastName"]);
+
             // 007 Brivotor: an X12 850 purchase order for two items.
             DataTable order = new DataTable();
             foreach (string c in new[] { "NDC", "UPC", "ItemNo", "OrdQty" })

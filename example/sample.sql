@@ -108,3 +108,13 @@ INSERT INTO rx_user (State_License) VALUES ('RPH777');
 INSERT INTO rx_process (RxPrintID, PatientID, DrugID, PrescriberID, Plan_ID, RxStatus, Written_Date, Fill_Date, RxRefillID, Refills, QtyFilled, Days, Rx_Origin, CreatedBy)
     VALUES ('RX1001', 3, 3, 3, 2, 1, '2024-03-01 00:00:00', '2024-03-05 00:00:00', 0, 2, 30, 10, 177, 1);
 GO
+
+-- 002 SurescriptXML: a fourth patient's Rx (RecordID 4) whose prescriber is on the e-prescribing network, and the pharmacy's mailbox.
+INSERT INTO ss_setting (SureScriptMailboxID) VALUES ('MBX100');
+UPDATE rx_pharmacy SET Fax = '518-555-0109';
+INSERT INTO rx_patient (LName, FName, DOB, Gender, Address, City, State, Zip, Phone) VALUES ('Roe', 'Richard', '1961-07-04 00:00:00', 878, '5 Pine Rd', 'Troy', 5, '12180', '518-555-0130');
+INSERT INTO rx_prescriber (LName, FName, NPI, Sure_Scripts_SPI, Address, City, State, Zip, Office_Phone) VALUES ('Brown', 'Ann', '1555666777', '6901234567001', '9 Oak Ave', 'Albany', 5, '12210', '518-555-0120');
+INSERT INTO rx_drug (Drug_Name, NDC_ProductID, Unit_Of_Measure, Compound_Drug) VALUES ('Metformin 500 MG Tablet', '00093104801', 1201, 0);
+INSERT INTO rx_process (ParentRxID, PatientID, DrugID, PrescriberID, OrderedQty, QtyFilled, Refills, Days, Written_Date, Fill_Date, DAW, Siginfo)
+    VALUES (4, 4, 4, 4, 60, 60, 3, 30, '2024-03-01 00:00:00', '2024-03-02 00:00:00', 205, 'Take 1 tablet twice daily with meals');
+GO
