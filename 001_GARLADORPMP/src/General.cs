@@ -54,13 +54,11 @@ namespace GARLADOR.PMP
         }
 
         /// <summary>
-        /// Drops line breaks and punctuation from a name, then trims it. For example,
-        /// "O'Neil-Smith, Jr." becomes "ONeilSmith Jr".
+        /// Drops line breaks and punctuation from a name, then trims it, as 002's messages do.
         /// </summary>
         public string RemoveSpecialCharac(string Name)
         {
-            Name = Name.Replace("\r\n", "").Replace("\r", "").Replace("\n", "").Replace("*", "").Replace("(", "").Replace(")", "").Replace(",", "").Replace("%", "").Replace("`", "").Replace("~", "").Replace("^", "").Replace("&", "").Replace("$", "").Replace("!", "").Replace("-", "").Replace("@", "").Replace("'", "").Replace("\"", "").Replace(";", "").Replace(":", "").Replace("<", "").Replace(">", "").Replace(".", "").Replace("/", "").Replace("\\", "").Replace("{", "").Replace("}", "").Replace("[", "").Replace("]", "").Replace("|", "").Replace("=", "").Replace("+", "");
-            return Name.Trim();
+            return GARLADOR.SurescriptXML.SendXMLMessage.RemoveSpecialCharac(Name);
         }
 
         /// <summary>
