@@ -174,7 +174,7 @@ CREATE TABLE rx_process (
     emarid bigint NULL,
     Fill_Date datetime NULL,
     DiscontinueDate datetime NULL,
-    QtyFilled decimal(10,3) NULL,
+    QtyFilled decimal(10,2) NULL,
     Refills int NULL,
     Days int NULL,
     DAW bigint NULL,
@@ -216,7 +216,7 @@ CREATE TABLE rx_process (
     CreatedBy bigint NULL,
     SurescriptMsgID varchar(50) NULL,
     SurescriptOrderNo varchar(50) NULL,
-    OrderedQty decimal(10,3) NULL
+    OrderedQty decimal(10,2) NULL
 )
 GO
 
@@ -233,7 +233,7 @@ CREATE TABLE rx_history (
     emarid bigint NULL,
     Fill_Date datetime NULL,
     DiscontinueDate datetime NULL,
-    QtyFilled decimal(10,3) NULL,
+    QtyFilled decimal(10,2) NULL,
     Refills int NULL,
     Days int NULL,
     DAW bigint NULL,

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
@@ -80,7 +81,7 @@ namespace SqlServerStandIn
             return inner;
         }
 
-        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return Ready(CommandText).ExecuteReader(behavior); }
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return new StandInDataReader(Ready(CommandText).ExecuteReader(behavior)); }
         public override object ExecuteScalar() { return Ready(CommandText).ExecuteScalar(); }
 
         /// <summary>
@@ -143,5 +144,61 @@ namespace SqlServerStandIn
         protected override DbParameter GetParameter(string parameterName) { return list[IndexOf(parameterName)]; }
         protected override void SetParameter(int index, DbParameter value) { list[index] = value; }
         protected override void SetParameter(string parameterName, DbParameter value) { list[IndexOf(parameterName)] = value; }
+    }
+
+    /// <summary>
+    /// SQLite's reader, with SQL Server's scale on decimal, numeric and money columns: a
+    /// decimal(10,3) holding 60 reads as 60.000, a money one as 60.0000.
+    /// </summary>
+    public sealed class StandInDataReader : DbDataReader
+    {
+        private readonly DbDataReader inner;
+        public StandInDataReader(DbDataReader inner) { this.inner = inner; }
+
+        public override object GetValue(int ordinal)
+        {
+            object value = inner.GetValue(ordinal);
+            Match type = Regex.Match(inner.GetDataTypeName(ordinal), @"^\s*(?:(?:decimal|numeric)\s*\(\s*\d+\s*,\s*(\d+)\s*\)|((?:small)?money))", RegexOptions.IgnoreCase);
+            if (!(value is decimal) || !type.Success) return value;
+            return decimal.Parse(((decimal)value).ToString("F" + (type.Groups[2].Success ? "4" : type.Groups[1].Value), CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+        }
+        public override int GetValues(object[] values)
+        {
+            int n = Math.Min(values.Length, FieldCount);
+            for (int i = 0; i < n; i++) values[i] = GetValue(i);
+            return n;
+        }
+        public override decimal GetDecimal(int ordinal) { return (decimal)GetValue(ordinal); }
+        public override object this[int ordinal] { get { return GetValue(ordinal); } }
+        public override object this[string name] { get { return GetValue(GetOrdinal(name)); } }
+
+        public override int Depth { get { return inner.Depth; } }
+        public override int FieldCount { get { return inner.FieldCount; } }
+        public override bool HasRows { get { return inner.HasRows; } }
+        public override bool IsClosed { get { return inner.IsClosed; } }
+        public override int RecordsAffected { get { return inner.RecordsAffected; } }
+        public override bool GetBoolean(int ordinal) { return inner.GetBoolean(ordinal); }
+        public override byte GetByte(int ordinal) { return inner.GetByte(ordinal); }
+        public override long GetBytes(int ordinal, long dataOffset, byte[] buffer, int bufferOffset, int length) { return inner.GetBytes(ordinal, dataOffset, buffer, bufferOffset, length); }
+        public override char GetChar(int ordinal) { return inner.GetChar(ordinal); }
+        public override long GetChars(int ordinal, long dataOffset, char[] buffer, int bufferOffset, int length) { return inner.GetChars(ordinal, dataOffset, buffer, bufferOffset, length); }
+        public override string GetDataTypeName(int ordinal) { return inner.GetDataTypeName(ordinal); }
+        public override DateTime GetDateTime(int ordinal) { return inner.GetDateTime(ordinal); }
+        public override double GetDouble(int ordinal) { return inner.GetDouble(ordinal); }
+        public override IEnumerator GetEnumerator() { return new DbEnumerator(this); }
+        public override Type GetFieldType(int ordinal) { return inner.GetFieldType(ordinal); }
+        public override float GetFloat(int ordinal) { return inner.GetFloat(ordinal); }
+        public override Guid GetGuid(int ordinal) { return inner.GetGuid(ordinal); }
+        public override short GetInt16(int ordinal) { return inner.GetInt16(ordinal); }
+        public override int GetInt32(int ordinal) { return inner.GetInt32(ordinal); }
+        public override long GetInt64(int ordinal) { return inner.GetInt64(ordinal); }
+        public override string GetName(int ordinal) { return inner.GetName(ordinal); }
+        public override int GetOrdinal(string name) { return inner.GetOrdinal(name); }
+        public override DataTable GetSchemaTable() { return inner.GetSchemaTable(); }
+        public override string GetString(int ordinal) { return inner.GetString(ordinal); }
+        public override bool IsDBNull(int ordinal) { return inner.IsDBNull(ordinal); }
+        public override bool NextResult() { return inner.NextResult(); }
+        public override bool Read() { return inner.Read(); }
+        public override void Close() { inner.Close(); }
     }
 }

@@ -24,10 +24,10 @@ namespace GARLADOR.Tests
             "IS|5185550100|Main Street Pharmacy|#20240301#-#20240331#~" +
             "PHA|1234567893|3312345|AB1234563|Main Street Pharmacy|1 Main St||Albany|NY|12207|5185550100|PH12345~";
         private const string Rx1 = "PAT||01|123456789||||ONeil|Mary||||2 Elm St||Albany|NY|12208|5185550111|19800402|F|01|01~" +
-            "DSP|00|RX1001|20240301|2|20240305|0|01|00406051201|30|10|01|01|02||RPH777|02|20240305~" +
+            "DSP|00|RX1001|20240301|2|20240305|0|01|00406051201|30.00|10|01|01|02||RPH777|02|20240305~" +
             "PRE|1922334455|BS1234563||MD555|Smith|John||5185550199~";
         private const string Rx2 = "PAT||01|123456789||||ONeil|Mary||||2 Elm St||Albany|NY|12208|5185550111|19800402|F|01|01~" +
-            "DSP|00|RX1002|20240301|2|20240310|0|01|00406051201|30|10|01|04|02||RPH777|01|20240310~" +
+            "DSP|00|RX1002|20240301|2|20240310|0|01|00406051201|30.00|10|01|04|02||RPH777|01|20240310~" +
             "PRE|1922334455|BS1234563||MD555|Smith|John||5185550199~";
 
         public PMPTests()
@@ -115,8 +115,8 @@ namespace GARLADOR.Tests
 
             string request = process.GeneratePDMP_41CA("1", new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), false, dir, ref prefix);
 
-            Assert.Contains("DSP|00|RX1001|20240301|2|20240305|0|06|99999678901|12.5|10|", request);
-            Assert.Contains("~CDI|1|01|22222222222|12.5|03~CDI|2|01|11111111111|5|02~", request);
+            Assert.Contains("DSP|00|RX1001|20240301|2|20240305|0|06|99999678901|12.500|10|", request);
+            Assert.Contains("~CDI|1|01|22222222222|12.500|03~CDI|2|01|11111111111|5.000|02~", request);
             Assert.EndsWith("TP|7~TT|PMP0302|10~", request);
         }
 

@@ -128,7 +128,7 @@ namespace GARLADOR.Tests
                 Pid,
                 Pv1,
                 "ORC|NW|1|1001|1001|||1~0800~D^1#1~2000~D^1||20240301093000|RPH1|RPH1|1234567893^SMITH^JOHN^A|NY|5185550100|NOW||Main Street Pharmacy|M1|RPH1",
-                "RXE||00093111101^Lisinopril 10 MG Tablet|10|||TABLET|Take 1 tablet twice daily ( Brand - ZESTRIL )||G|60||2|BS1234563^SMITH^JOHN^A||1001|2|||||||||10|||||",
+                "RXE||00093111101^Lisinopril 10 MG Tablet|10|||TABLET|Take 1 tablet twice daily ( Brand - ZESTRIL )||G|60.00||2|BS1234563^SMITH^JOHN^A||1001|2|||||||||10|||||",
                 "TQ1|1|1|QD|08:00 AM,08:00 PM|||20240301093000|20240601000000|||Take 1 tablet twice daily ( Brand - ZESTRIL )",
                 "DG1|1|||Hypertension|NOW|A||||||||",
                 "ZQM|1||000931111|N|N|");
@@ -142,12 +142,12 @@ namespace GARLADOR.Tests
                 Pid,
                 Pv1,
                 "ORC|NW|2|1002|1002|||1~0800~W^MON,WED#2~2000~D^3||20240301093000|RPH1|RPH1|1987654321^LEE^ANN^|NY|5185550100|NOW||Main Street Pharmacy|M1|RPH1",
-                "RXE|1~0800~W^MON,WED#2~2000~D^3|00093111101^Lisinopril 10 MG Tablet|10|||TABLET|Take 1 tablet twice daily||N|60||2|1987654321^LEE^ANN^||1002|2|||||||||10|||||",
+                "RXE|1~0800~W^MON,WED#2~2000~D^3|00093111101^Lisinopril 10 MG Tablet|10|||TABLET|Take 1 tablet twice daily||N|60.00||2|1987654321^LEE^ANN^||1002|2|||||||||10|||||",
                 "RXR|PO|Oral route||",
                 "NTE|1|P|",
-                "RXD|1|000931111|20240301093000|60|TAB|TABLET|1002|2||1112223330^RPH1|N|60||N|Take 1 tablet twice daily|10|TAB|L123|20240301|Teva||100|TAB|",
-                "TQ1|1|60|TABLET||1~08:00 AM~QW2,4|30|00093111101^Lisinopril 10 MG Tablet|20240301093000|20240601000000|T|T|||Take 1 tablet twice daily|C||1",
-                "TQ1|2|60|TABLET||2~08:00 PM~Q3D|30|00093111101^Lisinopril 10 MG Tablet|20240301093000|20240601000000|T|T|||Take 1 tablet twice daily|C||1");
+                "RXD|1|000931111|20240301093000|60.00|TAB|TABLET|1002|2||1112223330^RPH1|N|60.00||N|Take 1 tablet twice daily|10|TAB|L123|20240301|Teva||100|TAB|",
+                "TQ1|1|60.00|TABLET||1~08:00 AM~QW2,4|30|00093111101^Lisinopril 10 MG Tablet|20240301093000|20240601000000|T|T|||Take 1 tablet twice daily|C||1",
+                "TQ1|2|60.00|TABLET||2~08:00 PM~Q3D|30|00093111101^Lisinopril 10 MG Tablet|20240301093000|20240601000000|T|T|||Take 1 tablet twice daily|C||1");
         }
 
         [Fact]
@@ -157,7 +157,7 @@ namespace GARLADOR.Tests
 
             Assert.Contains("|Yardi|OAK7|", lines[0]);
             Assert.Contains("||RDE^O11|C1|", lines[0]);
-            Assert.Equal("RXE|1~0800~D^1#1~2000~D^1|00093111101^Lisinopril 10 MG Tablet|10|||TABLET|Take 1 tablet twice daily||G|60|TAB|2|BS1234563^SMITH^JOHN^A||1003|2|||||||||10|||||", lines[4]);
+            Assert.Equal("RXE|1~0800~D^1#1~2000~D^1|00093111101^Lisinopril 10 MG Tablet|10|||TABLET|Take 1 tablet twice daily||G|60.00|TAB|2|BS1234563^SMITH^JOHN^A||1003|2|||||||||10|||||", lines[4]);
             Assert.Equal("TQ1|1|1^TABLET||0800,2000|30|00093111101^Lisinopril 10 MG Tablet|20240301093000|20240601000000|R|T|Take 1 tablet twice daily|||C||1", lines.Last());
         }
 
@@ -179,7 +179,7 @@ namespace GARLADOR.Tests
                 Pid,
                 Pv1,
                 "ORC|DC|1|1001|1001|||1~0800~D^1||20240215093000|RPH1|RPH1|1234567893^SMITH^JOHN^A|NY|5185550100|NOW||Main Street Pharmacy|M1|RPH1",
-                "RXE||00093111101^Lisinopril 10 MG Tablet|10|||TABLET|NEWEST SIG ( Brand - ZESTRIL )||G|45||1|BS1234563^SMITH^JOHN^A||1001|1|||||||||10|||||",
+                "RXE||00093111101^Lisinopril 10 MG Tablet|10|||TABLET|NEWEST SIG ( Brand - ZESTRIL )||G|45.00||1|BS1234563^SMITH^JOHN^A||1001|1|||||||||10|||||",
                 "TQ1|1|1|QD|08:00 AM|||20240301093000|NOW|||NEWEST SIG ( Brand - ZESTRIL )",
                 "DG1|1|||Hypertension|NOW|A||||||||",
                 "ZQM|1||222|N|N|");
