@@ -81,7 +81,16 @@ namespace SqlServerStandIn
             return inner;
         }
 
-        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return new StandInDataReader(Ready(CommandText).ExecuteReader(behavior)); }
+        /// <summary>
+        /// A stored procedure's rows are those of its last statement, the others run first.
+        /// </summary>
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
+        {
+            if (CommandType != CommandType.StoredProcedure) return new StandInDataReader(Ready(CommandText).ExecuteReader(behavior));
+            List<string> body = new List<string>(TSql.ProcedureBody(connection.Inner, CommandText));
+            for (int i = 0; i < body.Count - 1; i++) Run(body[i]);
+            return new StandInDataReader(Ready(body[body.Count - 1]).ExecuteReader(behavior));
+        }
         public override object ExecuteScalar() { return Ready(CommandText).ExecuteScalar(); }
 
         /// <summary>
@@ -94,14 +103,16 @@ namespace SqlServerStandIn
             if (CommandType != CommandType.StoredProcedure) return Ready(CommandText).ExecuteNonQuery();
             int rows = 0;
             foreach (string statement in TSql.ProcedureBody(connection.Inner, CommandText))
-            {
-                Match set = Regex.Match(statement, @"^\s*(?:set|select)\s+(@\w+)\s*=\s*(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-                if (set.Success)
-                    parameters[set.Groups[1].Value].Value = Ready("select " + set.Groups[2].Value).ExecuteScalar();
-                else
-                    rows += Ready(statement).ExecuteNonQuery();
-            }
+                rows += Run(statement);
             return rows;
+        }
+
+        private int Run(string statement)
+        {
+            Match set = Regex.Match(statement, @"^\s*(?:set|select)\s+(@\w+)\s*=\s*(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            if (!set.Success) return Ready(statement).ExecuteNonQuery();
+            parameters[set.Groups[1].Value].Value = Ready("select " + set.Groups[2].Value).ExecuteScalar();
+            return 0;
         }
     }
 

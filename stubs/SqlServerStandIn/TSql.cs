@@ -33,8 +33,15 @@ namespace SqlServerStandIn
             s = Regex.Replace(s, @"\b(n?varchar)\s*\(\s*max\s*\)", "$1", IC);
             // isnull is a keyword in SQLite; ifnull is its two-argument function.
             s = Regex.Replace(s, @"\bisnull\s*\(", "ifnull(", IC);
+            // SCOPE_IDENTITY(): the id of the row that this batch inserted last.
+            s = Regex.Replace(s, @"\bscope_identity\s*\(\s*\)", "last_insert_rowid()", IC);
             s = Top(s);
             s = Convert(s);
+            // [name =] STUFF((SELECT 'c' + x FROM ... FOR XML PATH('')), 1, 1, ''): x of the rows joined by c.
+            s = Regex.Replace(s, @"(?:\b(\w+)\s*=\s*)?\bstuff\s*\(\s*\(\s*select\s+(\u0001\d+\u0002)\s*\+\s*(.+?)\s+from\s+(.+?)\s+for\s+xml\s+path\s*\(\s*\u0001\d+\u0002\s*\)\s*\)\s*,\s*1\s*,\s*1\s*,\s*\u0001\d+\u0002\s*\)",
+                m => "(select group_concat(" + m.Groups[3].Value + ", " + m.Groups[2].Value + ") from " + m.Groups[4].Value + ")" + (m.Groups[1].Success ? " as " + m.Groups[1].Value : ""), IC | RegexOptions.Singleline);
+            // + beside a string literal joins strings.
+            s = Regex.Replace(s, @"\+(?=\s*\u0001)|(?<=\u0002\s*)\+", "||");
 
             return Regex.Replace(s, "\u0001(\\d+)\u0002", m => literals[int.Parse(m.Groups[1].Value)]);
         }
