@@ -38,7 +38,13 @@ CREATE TABLE rx_nursinghome (
     RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Nursing_HomeName varchar(100) NULL,
     refemarID varchar(50) NULL,
-    emarid bigint NULL
+    emarid bigint NULL,
+    Address1 varchar(100) NULL,
+    Address2 varchar(100) NULL,
+    City varchar(50) NULL,
+    State bigint NULL,
+    Zip varchar(10) NULL,
+    Phone varchar(20) NULL
 )
 GO
 
@@ -58,7 +64,9 @@ CREATE TABLE rx_prescriber (
     Zip varchar(10) NULL,
     Sure_Scripts_SPI varchar(20) NULL,
     AddressLine2 varchar(100) NULL,
-    Fax_Phone varchar(20) NULL
+    Fax_Phone varchar(20) NULL,
+    Clinic_Name varchar(100) NULL,
+    AssPresciber varchar(100) NULL
 )
 GO
 
@@ -95,7 +103,15 @@ CREATE TABLE rx_patient (
     Pickingup_PatientID varchar(50) NULL,
     Pickingup_Relationship varchar(10) NULL,
     Pickingup_Identifier varchar(10) NULL,
-    Cell_Phone varchar(20) NULL
+    Cell_Phone varchar(20) NULL,
+    IsPrintOnMar int NULL,
+    Delivery int NULL,
+    ChargeAccount int NULL,
+    RefiilRemind int NULL,
+    MarTimingFormat int NULL,
+    LabelLanguage varchar(20) NULL,
+    Residence varchar(20) NULL,
+    LongRemark varchar(500) NULL
 )
 GO
 
@@ -216,7 +232,16 @@ CREATE TABLE rx_process (
     CreatedBy bigint NULL,
     SurescriptMsgID varchar(50) NULL,
     SurescriptOrderNo varchar(50) NULL,
-    OrderedQty decimal(10,2) NULL
+    OrderedQty decimal(10,2) NULL,
+    PrintOnMar int NULL,
+    IsTreatment int NULL,
+    Prior_Auth varchar(20) NULL,
+    -- An Rx transferred out to another pharmacy: the flag, the pharmacy (TransferPharmacy), the remark and user, the last do-not-fill fill of its chain.
+    IsTransferOut int NULL,
+    TransferPharmacyID bigint NULL,
+    TransferRemark varchar(200) NULL,
+    TransferUserID bigint NULL,
+    LastUpdateRxProcessID bigint NULL
 )
 GO
 
@@ -355,7 +380,10 @@ CREATE TABLE rx_insuranceplan (
     Home_Plan varchar(10) NULL,
     PatientPlanCode varchar(20) NULL,
     MedigapID varchar(20) NULL,
-    MedicadId varchar(20) NULL
+    MedicadId varchar(20) NULL,
+    Primaryplan varchar(10) NULL,
+    Remark varchar(200) NULL,
+    Status int NULL
 )
 GO
 
@@ -429,7 +457,9 @@ GO
 
 CREATE TABLE rx_user (
     RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    State_License varchar(50) NULL
+    State_License varchar(50) NULL,
+    FirstName varchar(50) NULL,
+    LastName varchar(50) NULL
 )
 GO
 
@@ -505,7 +535,8 @@ CREATE TABLE RX_Miscellaneous (
     SMTPServer varchar(100) NULL,
     SMTPPort varchar(10) NULL,
     BCCTo varchar(100) NULL,
-    CCTo varchar(100) NULL
+    CCTo varchar(100) NULL,
+    AutoRefillUserID bigint NULL
 )
 GO
 
@@ -519,6 +550,65 @@ GO
 -- The units of measure of e-prescribing messages: the code of each unit's name.
 CREATE TABLE SS_UnitsOfMeasure (
     TransactionCode varchar(20) NULL,
+    Definition varchar(100) NULL
+)
+GO
+
+-- The pharmacies that Rx are transferred out to.
+CREATE TABLE TransferPharmacy (
+    RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NCPDP varchar(10) NULL
+)
+GO
+
+-- The patient profile: one row an Rx chain (ParentRxProfileID, the first Rx of the chain) with its current Rx.
+CREATE TABLE rx_patientprofile (
+    RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    RxID bigint NULL,
+    ParentRxProfileID bigint NULL
+)
+GO
+
+-- The Rx transfer messages made for the Rx transferred out.
+CREATE TABLE DaldeVio_TransferOutRxRequest (
+    RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    RxID bigint NULL,
+    TransferOutRecordID bigint NULL,
+    ToPharmacyID bigint NULL,
+    MessageID varchar(50) NULL,
+    MsgType varchar(20) NULL,
+    message varchar(max) NULL,
+    CreatedDate datetime NULL,
+    SentDate datetime NULL,
+    IsSent bit NULL
+)
+GO
+
+-- The billing accounts of a patient; BillingMode is an rx_master row.
+CREATE TABLE rx_billing (
+    RecordID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PatientID bigint NULL,
+    PName varchar(100) NULL,
+    CreditCard varchar(20) NULL,
+    CvvNo varchar(5) NULL,
+    Exp_Date datetime NULL,
+    BillingMode bigint NULL,
+    Address varchar(100) NULL,
+    City varchar(50) NULL,
+    State bigint NULL,
+    Zip varchar(10) NULL,
+    Phone varchar(20) NULL,
+    EmailID varchar(100) NULL,
+    Remark varchar(200) NULL,
+    Status int NULL,
+    Description varchar(200) NULL,
+    IsPrimary int NULL
+)
+GO
+
+-- The dosage forms of e-prescribing messages: the code of each form's name.
+CREATE TABLE SS_DosageFormCode (
+    DosageCode varchar(20) NULL,
     Definition varchar(100) NULL
 )
 GO
@@ -585,4 +675,13 @@ WHERE @func = 'PMPProcess.Add';
 UPDATE RX_PMPProcess SET CompleteRequest = @CompleteRequest
 WHERE TransControlNo = @TransControlNo AND @func = 'PMPProcess.Update';
 SET @ErrorCode = 0;
+GO
+
+-- The quantity of an Rx chain not yet used: the quantity of its first Rx times its fills (refills and the first),
+-- less the quantity of every row of the chain (fills, do-not-fill fills, transfers out).
+CREATE PROCEDURE RXP_RefillQtyAllowed
+    @ParentRxID bigint
+AS
+SELECT p.OrderedQty * (ISNULL(p.Refills, 0) + 1) - ISNULL((SELECT SUM(c.QtyFilled) FROM rx_process c WHERE c.ParentRxID = p.RecordID), 0) AS TotalQTYRem
+FROM rx_process p WHERE p.RecordID = @ParentRxID;
 GO
