@@ -56,6 +56,84 @@ namespace GARLADOR
         }
 
         /// <summary>
+        /// Runs a stored procedure with one parameter and returns the rows it selects.
+        /// </summary>
+        public DataTable ReturnDataTable(string ProcedureName, string ParameterName, string Value)
+        {
+            try
+            {
+                DataTable dt = new DataTable();
+                using (DbConnection con = OpenConnection())
+                {
+                    DbCommand cmd = con.CreateCommand();
+                    cmd.CommandText = ProcedureName;
+                    cmd.CommandType = CommandType.StoredProcedure;
+                    AddParameter(cmd, ParameterName, Value);
+                    DbDataAdapter da = Factory.CreateDataAdapter();
+                    da.SelectCommand = cmd;
+                    da.Fill(dt);
+                }
+                return dt;
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        private static void AddParameter(DbCommand cmd, string Name, object Value)
+        {
+            DbParameter param = cmd.CreateParameter();
+            param.ParameterName = Name;
+            param.Value = Value ?? DBNull.Value;
+            cmd.Parameters.Add(param);
+        }
+
+        /// <summary>
+        /// Records an Rx transferred out to another pharmacy: a new rx_process row in the Rx's chain (a copy of
+        /// the Rx) that holds the quantity transferred, the IsTransferOut flag, the pharmacy (TransferPharmacy's
+        /// RecordID), the remark, the user and the chain's last do-not-fill fill; the original Rx is marked with
+        /// the flag and the pharmacy. Returns the rows added ("0" when the Rx is not found), NewRxID the new row's id.
+        /// </summary>
+        public string TransferOutRx(string RxID, string TransferQty, string IsTransferOut, string UserID, string TransferPharmacyID,
+            string Remark, string CreatedBy, string LastUpdateRxProcessID, out string NewRxID)
+        {
+            try
+            {
+                using (DbConnection con = OpenConnection())
+                {
+                    DbCommand cmd = con.CreateCommand();
+                    cmd.CommandText = "INSERT INTO rx_process (RxGroupID, ParentRxID, RxPrintID, PatientID, DrugID, PrescriberID, InsurancePlanId, Written_Date, OrderedQty, Refills, Days, DAW, Siginfo, "
+                        + "QtyFilled, Fill_Date, IsTransferOut, TransferPharmacyID, TransferRemark, TransferUserID, LastUpdateRxProcessID, CreatedBy) "
+                        + "SELECT RxGroupID, ParentRxID, RxPrintID, PatientID, DrugID, PrescriberID, InsurancePlanId, Written_Date, OrderedQty, Refills, Days, DAW, Siginfo, "
+                        + "@TransferQty, GETDATE(), @IsTransferOut, @TransferPharmacyID, @Remark, @UserID, @LastUpdateRxProcessID, @CreatedBy FROM rx_process WHERE RecordID = @RxID; "
+                        + "SELECT SCOPE_IDENTITY()";
+                    AddParameter(cmd, "@RxID", RxID);
+                    AddParameter(cmd, "@TransferQty", TransferQty);
+                    AddParameter(cmd, "@IsTransferOut", IsTransferOut);
+                    AddParameter(cmd, "@TransferPharmacyID", TransferPharmacyID);
+                    AddParameter(cmd, "@Remark", Remark);
+                    AddParameter(cmd, "@UserID", UserID);
+                    AddParameter(cmd, "@LastUpdateRxProcessID", LastUpdateRxProcessID);
+                    AddParameter(cmd, "@CreatedBy", CreatedBy);
+                    NewRxID = Convert.ToString(cmd.ExecuteScalar());
+                    if (NewRxID == "" || NewRxID == "0")
+                    {
+                        NewRxID = "0";
+                        return "0";
+                    }
+                    cmd.CommandText = "UPDATE rx_process SET IsTransferOut = @IsTransferOut, TransferPharmacyID = @TransferPharmacyID WHERE RecordID = @RxID";
+                    cmd.ExecuteNonQuery();
+                    return "1";
+                }
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
         /// Runs a SQL Server command's text, type and parameters on a command of the configured
         /// provider, hands the output parameters' values back to it and returns the rows affected.
         /// </summary>
@@ -171,6 +249,14 @@ namespace GARLADOR
         {
             double number;
             return double.TryParse(value, out number);
+        }
+
+        /// <summary>
+        /// A cell of a table as trimmed text; "" for a null cell or an empty table (005's General.GetDataField).
+        /// </summary>
+        public static string GetDataField(DataTable Dt, string Field, int rowindex)
+        {
+            return new GARLADOR.ClaimProcess.General().GetDataField(Dt, Field, rowindex);
         }
 
         /// <summary>
