@@ -1,0 +1,52 @@
+// The SCRIPT segment DIA of the Rx transfer messages: diagnosis: source, date, diagnosis and problem name.
+using System;
+
+namespace GARLADOR.DaldeVio
+{
+    /// <summary>
+    /// The elements in the order of _Component_Sequence ('#' between the segment's data elements, ',' between the
+    /// components of one; an empty name keeps an unused component's place).
+    /// </summary>
+    public class DIA
+    {
+        public string _SegmentCode { get; set; }
+        public string SourceOfInformation { get; set; }
+        public string DateTimePeriodQualifier { get; set; }
+        public string DateTimePeriod { get; set; }
+        public string DateTimePeriodFormatQualifier { get; set; }
+        public string ItemDescriptionLong { get; set; }
+        public string ItemNumber { get; set; }
+        public string CodeListResponsibilityAgency { get; set; }
+        public string ProblemNameCodedItemDescriptionLong { get; set; }
+        public string ProblemNameCodedItemNumber { get; set; }
+        public string ProblemNameCodedCodeListResponsibilityAgency { get; set; }
+
+        public string _DataSeperator { get; set; }
+        public string _SegmentSeperator { get; set; }
+        public string _ComponentSeperator { get; set; }
+        public string _RepeatSeperator { get; set; }
+        public string _ReleaseSeperator { get; set; }
+        public string _DecimalSeperator { get; set; }
+        private General _General { get; set; }
+
+        public string GetSegment(System.Type MyType)
+        {
+            return _General.GetSegment(MyType, this);
+        }
+
+        public string _Component_Sequence { get; set; }
+
+        public DIA()
+        {
+            _General = new General();
+            _SegmentCode = "DIA";
+            _SegmentSeperator = _General.ReadConfig("SegmentSep");
+            _DataSeperator = _General.ReadConfig("DataSep");
+            _DecimalSeperator = _General.ReadConfig("DecimalSep");
+            _RepeatSeperator = _General.ReadConfig("RepeatSep");
+            _ReleaseSeperator = _General.ReadConfig("ReleaseSep");
+            _ComponentSeperator = _General.ReadConfig("ComponentSep");
+            _Component_Sequence = "SourceOfInformation#DateTimePeriodQualifier,DateTimePeriod,DateTimePeriodFormatQualifier#ItemDescriptionLong,ItemNumber,CodeListResponsibilityAgency#ProblemNameCodedItemDescriptionLong,ProblemNameCodedItemNumber,ProblemNameCodedCodeListResponsibilityAgency";
+        }
+    }
+}

@@ -1,0 +1,45 @@
+// The SCRIPT segment STS of the Rx transfer messages: status: status type, reason code and free text.
+using System;
+
+namespace GARLADOR.DaldeVio
+{
+    /// <summary>
+    /// The elements in the order of _Component_Sequence ('#' between the segment's data elements, ',' between the
+    /// components of one; an empty name keeps an unused component's place).
+    /// </summary>
+    public class STS
+    {
+        public string _SegmentCode { get; set; }
+        public string StatusTypeCoded { get; set; }
+        public string CodeListQualifier { get; set; }
+        public string FreeText { get; set; }
+
+        public string _DataSeperator { get; set; }
+        public string _SegmentSeperator { get; set; }
+        public string _ComponentSeperator { get; set; }
+        public string _RepeatSeperator { get; set; }
+        public string _ReleaseSeperator { get; set; }
+        public string _DecimalSeperator { get; set; }
+        private General _General { get; set; }
+
+        public string GetSegment(System.Type MyType)
+        {
+            return _General.GetSegment(MyType, this);
+        }
+
+        public string _Component_Sequence { get; set; }
+
+        public STS()
+        {
+            _General = new General();
+            _SegmentCode = "STS";
+            _SegmentSeperator = _General.ReadConfig("SegmentSep");
+            _DataSeperator = _General.ReadConfig("DataSep");
+            _DecimalSeperator = _General.ReadConfig("DecimalSep");
+            _RepeatSeperator = _General.ReadConfig("RepeatSep");
+            _ReleaseSeperator = _General.ReadConfig("ReleaseSep");
+            _ComponentSeperator = _General.ReadConfig("ComponentSep");
+            _Component_Sequence = "StatusTypeCoded#CodeListQualifier#FreeText";
+        }
+    }
+}
