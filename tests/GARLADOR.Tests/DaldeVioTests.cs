@@ -1,0 +1,223 @@
+// Tests of 004 DaldeVio: the Rx transfer-out and its SCRIPT message, the reply messages, the envelope and the clinical segments.
+using System;
+using System.Data;
+using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using GARLADOR.DaldeVio;
+using Xunit;
+
+namespace GARLADOR.Tests
+{
+    public class DaldeVioTests
+    {
+        private readonly TestDatabase db = new TestDatabase();
+
+        public DaldeVioTests()
+        {
+            db.Execute("insert into rx_master (RecordID, Code, TransmitCode) values (5, 'NY', 'NY'), (103, 'Cardholder', '1'), (104, 'No product selection', '0'), (301, 'CC', '')");
+            db.Execute("insert into rx_pharmacy (Name, DEA, Address, City, State, Zip, NCPDP, NPI, Phone, Fax, State_License_DPS) values (@p0, @p1, @p2, @p3, 5, @p4, @p5, @p6, @p7, @p8, @p9)",
+                "Main Street Pharmacy", "AB1234563", "1 Main St", "Albany", "12207", "1234567", "1112223330", "518-555-0100", "518-555-0109", "PH12345");
+            db.Execute("insert into rx_user (FirstName, LastName) values ('Pat', 'Lee')");
+            db.Execute("insert into RX_Miscellaneous (AutoRefillUserID) values (1)");
+            db.Execute("insert into TransferPharmacy (NCPDP) values ('7654321')");
+            db.Execute("insert into rx_prescriber (LName, FName, NPI, DEA_Number, Address, AddressLine2, City, State, Zip, Office_Phone, Clinic_Name) values (@p0, @p1, @p2, @p3, @p4, @p5, @p6, 5, @p7, @p8, @p9)",
+                "Brown", "Ann", "1555666777", "BB1234563", "9 Oak Ave", "Suite 2", "Albany", "12210", "518-555-0120", "Oak Clinic");
+            db.Execute("insert into rx_patient (LName, FName, DOB, Gender, Address, City, State, Zip, Phone, NursingID, SocialSecNo) values (@p0, @p1, @p2, 878, @p3, @p4, 5, @p5, @p6, 0, @p7)",
+                "Roe", "Richard", "1961-07-04 00:00:00", "5 Pine Rd", "Troy", "12180", "518-555-0130", "123456789");
+            db.Execute("insert into rx_drug (Drug_Name, NDC_ProductID, DrugStrength, DrugDosageForm, Compound_Drug, SupplyItem) values (@p0, @p1, @p2, @p3, 0, 0)",
+                "Metformin 500 MG Tablet", "00093-1048-01", "500 MG", "TABLET");
+            db.Execute("insert into SS_DosageFormCode (DosageCode, Definition) values ('C42998', 'TABLET')");
+            db.Execute("insert into SS_UnitsOfMeasure (TransactionCode, Definition) values ('C48542', 'TABLET')");
+            db.Execute("insert into Lexi_ALLERGY_CLASS (allergy_class_id, Search_name) values (12, 'Sulfonamides')");
+            db.Execute("insert into Rx_PatientAlergyMaster (PatientID, AlergyType, AlergyID, AlergyText) values (1, 1, 12, null), (1, 3, 7, 'Penicillin')");
+            db.Execute("insert into rx_billing (PatientID, PName, CreditCard, CvvNo, Exp_Date, BillingMode, Address, City, State, Zip, Phone, EmailID, Status, Description, IsPrimary) values (1, @p0, @p1, '123', '2027-12-31 00:00:00', 301, @p2, 'Troy', 5, '12180', '518-555-0130', @p3, 1, 'Visa', 1)",
+                "Richard Roe", "4111111111111111", "5 Pine Rd", "rr@example.com");
+            db.Execute("insert into rx_insurance (PlanName, plancode, Plan_bin, Processor_Control) values ('Medicaid', 'MCD', '610415', 'PCN1')");
+            db.Execute("insert into rx_insuranceplan (Plan_ID, Patientid, CardID, PersonCode, Relation, GroupNo, Primaryplan, Cardholder_Name, Status) values (1, 1, 'C123', '01', 103, 'G1', '1', 'Richard Roe', 1)");
+            foreach (string print in new[] { "100101", "100102" })
+                db.Execute("insert into rx_process (ParentRxID, RxPrintID, PatientID, DrugID, PrescriberID, InsurancePlanId, OrderedQty, QtyFilled, Refills, Days, DAW, Siginfo, Written_Date, Fill_Date, RxStatus) "
+                    + "values ((select ifnull(max(RecordID), 0) + 1 from rx_process), @p0, 1, 1, 1, 1, 60, 60, 3, 30, 104, 'Take 1 tablet twice daily', '2024-03-01 00:00:00', '2024-03-02 00:00:00', 1)", print);
+            db.Execute("insert into rx_patientprofile (RxID, ParentRxProfileID) values (1, 1), (2, 2)");
+        }
+
+        /// <summary>
+        /// Runs a static method in an AppDomain whose configuration is DaldeVio.config (004's separators, which
+        /// mean other things than 006's in the tests' App.config) and returns what it returns.
+        /// </summary>
+        private static string[] InDaldeVioDomain(Func<string[], string[]> job, params string[] args)
+        {
+            AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
+            setup.ConfigurationFile = Path.Combine(setup.ApplicationBase, "DaldeVio.config");
+            AppDomain domain = AppDomain.CreateDomain("DaldeVio", null, setup);
+            try
+            {
+                domain.SetData("job", job);
+                domain.SetData("args", args);
+                domain.DoCallBack(RunJob);
+                return (string[])domain.GetData("result");
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void RunJob()
+        {
+            AppDomain domain = AppDomain.CurrentDomain;
+            domain.SetData("result", ((Func<string[], string[]>)domain.GetData("job"))((string[])domain.GetData("args")));
+        }
+
+        /// <summary>
+        /// The segment text with the separators' tags and control characters shown as SCRIPT's printable ones.
+        /// </summary>
+        private static string Readable(string edifact)
+        {
+            return edifact.Replace("<1c>", ":").Replace("<1d>", "+").Replace("<1e>", "'").Replace("<1f>", "*")
+                .Replace('\x1c', ':').Replace('\x1d', '+').Replace('\x1e', '\'').Replace('\x1f', '*');
+        }
+
+        /// <summary>
+        /// The Base64 EDIFACT text of an envelope, decoded.
+        /// </summary>
+        private static string Decoded(string xml)
+        {
+            Match m = Regex.Match(xml, "<EDIFACTMessage>([^<]*)</EDIFACTMessage>");
+            Assert.True(m.Success, xml);
+            return Readable(Encoding.UTF8.GetString(Convert.FromBase64String(m.Groups[1].Value)));
+        }
+
+        private DataTable Query(string sql)
+        {
+            return new ClsGeneral(db.ConnectionString).ReturnDataTable(sql);
+        }
+
+        /// <summary>
+        /// The transfer message of Rx 100101 (Rx 1), its date and time and message id left as patterns.
+        /// </summary>
+        private static string TransferMessage(string msgID, string qty, string refills, string note)
+        {
+            return Regex.Escape("UNA:+.?*'UIB+UNOA:0++" + msgID + "+++1234567:P+7654321:P+DATE:TIME++1'"
+                + "UIH+SCRIPT:010:006:TransferRX+100101+++DATE:TIME'"
+                + "PVD+PC+1555666777:HPI*BB1234563:DH+++Brown:Ann++Oak Clinic+9 Oak Ave:Albany:NY:12210:AD2:Suite 2+5185550120:TE'"
+                + "PVD+P2+1112223330:HPI*1234567:D3*AB1234563:DH*PH12345:0B+++Lee:Pat++Main Street Pharmacy+1 MAIN ST:Albany:NY:12207+5185550100:TE*5185550109:FX'"
+                + "PTT+1+19610704+Roe:Richard+M+123456789:SY+5 Pine Rd:Troy:NY:12180+5185550130:TE+Retail+1:12:Sulfonamides*3:7:Penicillin'"
+                + "BIL+1+RICHARD ROE+4111111111111111+123+12/31/2027+CC+301+5 PINE RD:TROY:NY:12180+518-555-0130:TE*RR@EXAMPLE.COM:EM++1+Visa+1'"
+                + "INS+1+MEDICAID+MCD+610415+PCN1+C123+01+103+G1+1+RICHARD ROE++1'"
+                + "DRU+P:Metformin 500 MG Tablet:00093104801:ND::" + note + ":::::::AA:C42998:AB:500 MG+:" + qty + ":38:AC:C48542+:Take 1 tablet twice daily"
+                + "+85:20240301:102*ZDS:30:804*LD:20240302:102+0+P:" + refills + "+++" + note + "'"
+                + "UIT+100101+7'UIZ++1'").Replace("DATE", @"\d{8}").Replace("TIME", @"\d{6}").Replace("MSGID", @"-?\d+");
+        }
+
+        private static string[] TransferRx(string[] args)
+        {
+            return new[] { new Process(args[0]).TransferDaldeVioRx(args[1], "Pat", args[2]) };
+        }
+
+        [Fact]
+        public void TransferOutRecordsTheTransferStoresTheMessageAndReturnsIt()
+        {
+            string xml = InDaldeVioDomain(TransferRx, db.ConnectionString, "7654321", "1")[0];
+
+            string note = "Rx# 100101 Transfer From 1234567 to 7654321 and Transfered By - Pat.";
+            Assert.Matches("^" + TransferMessage("MSGID", "60.00", "2.00", note) + "$", Decoded(xml));
+            // The new row holds the 180 left of 60 x 4 and marks the chain transferred; nothing is left.
+            DataTable rx = Query("select RecordID, ParentRxID, RxPrintID, QtyFilled, IsTransferOut, TransferPharmacyID, TransferRemark, TransferUserID, LastUpdateRxProcessID from rx_process order by RecordID");
+            Assert.Equal(3, rx.Rows.Count);
+            Assert.Equal("3|1|100101|180.00|1|1|DaldeVio Transfer Out Rx To 7654321 By User - Pat|1|0", string.Join("|", rx.Rows[2].ItemArray));
+            Assert.Equal("1", rx.Rows[0]["IsTransferOut"].ToString());
+            Assert.Equal("", rx.Rows[1]["IsTransferOut"].ToString());
+            Assert.Equal("0", new ClsGeneral(db.ConnectionString).ReturnDataTable("RXP_RefillQtyAllowed", "@ParentRxID", "1").Rows[0]["TotalQTYRem"].ToString());
+            DataTable sent = Query("select RxID, TransferOutRecordID, ToPharmacyID, MsgType, IsSent, message from DaldeVio_TransferOutRxRequest");
+            Assert.Equal("1|3|1|TransferRX|True|" + xml.Trim(), string.Join("|", sent.Rows[0].ItemArray));
+        }
+
+        [Fact]
+        public void TransferOfTwoRxPassesOverOneOutOfTheProfileAndTransfersTheOtherWithItsDoNotFillQuantity()
+        {
+            db.Execute("delete from rx_patientprofile where RxID = @p0", 1);
+            db.Execute("insert into rx_process (ParentRxID, RxPrintID, QtyFilled, RxStatus) values (@p0, @p1, @p2, @p3)", 2, "100102", 60, 6);
+
+            string xml = InDaldeVioDomain(TransferRx, db.ConnectionString, "7654321", "1, 2")[0];
+
+            Assert.Contains("UIH+SCRIPT:010:006:TransferRX+100102+", Decoded(xml));
+            // 240 less the fill and the do-not-fill fill (RecordID 3) is 120; the latter's 60 goes with it.
+            Assert.Equal("2|180.00|3", string.Join("|", Query("select ParentRxID, QtyFilled, LastUpdateRxProcessID from rx_process where RecordID = 4").Rows[0].ItemArray));
+            Assert.Equal("", Query("select IsTransferOut from rx_process where RecordID = 1").Rows[0][0].ToString());
+        }
+
+        [Fact]
+        public void TransferIsRefusedForAnUnknownPharmacyAnRxInTQAndAnRxWithNothingLeft()
+        {
+            Assert.Equal("Invalid Transfer Out Pharmacy..!!", InDaldeVioDomain(TransferRx, db.ConnectionString, "1111111", "1")[0]);
+            db.Execute("update rx_process set RxStatus = @p0 where RecordID = 1", 2);
+            Assert.Equal("Since Rx# 100101 is in T-Q.\r\nNo Transfer In allowd..!!", InDaldeVioDomain(TransferRx, db.ConnectionString, "7654321", "1")[0]);
+            db.Execute("update rx_process set RxStatus = @p0, QtyFilled = @p1 where RecordID = 1", 1, 240);
+            Assert.Equal("No Refills left for this Rx# 100101", InDaldeVioDomain(TransferRx, db.ConnectionString, "7654321", "1")[0]);
+            Assert.Equal(0, Query("select * from DaldeVio_TransferOutRxRequest").Rows.Count);
+        }
+
+        private static string[] TransferMessages(string[] args)
+        {
+            Process process = new Process(args[0]);
+            return new[]
+            {
+                process.GenerateTransferRX("7654321", "1234567", "1", "555", "TransferRX", "C42998", "C48542", "0", "30.00", "1.00", "Transfer note", "1"),
+                process.DaldeVioTransferRx("Pat", "1", "1", "100101", "1234567", "7654321", "TransferRX", "1", "9", "150")
+            };
+        }
+
+        [Fact]
+        public void TransferMessageOfOneRxHoldsItsPartiesDrugAndTheQuantityLeft()
+        {
+            string[] r = InDaldeVioDomain(TransferMessages, db.ConnectionString);
+
+            Assert.Matches("^" + TransferMessage("555", "30.00", "1.00", "Transfer note") + "$", Readable(r[0]));
+            // 150 left of 60 a fill: the first fill of 60 and 1.5 refills.
+            Assert.Matches("^" + TransferMessage("MSGID", "60.00", "1.50", "Rx# 100101 Transfer From 1234567 to 7654321 and Transfered By - Pat.") + "$", Decoded(r[1]));
+            Assert.Equal("1|9|1|TransferRX", string.Join("|", Query("select RxID, TransferOutRecordID, ToPharmacyID, MsgType from DaldeVio_TransferOutRxRequest").Rows[0].ItemArray));
+        }
+
+        private static string[] Replies(string[] args)
+        {
+            Process process = new Process(args[0]);
+            return new[]
+            {
+                process.STATUSMsg("7654321", "1234567", "100101", "M1", "STATUS", "R1", "O1", "010", "", ""),
+                process.ErrorMsg("7654321", "1234567", "100101", "M2", "REFRES", "R2", "O2", "D", "AA", "Patient unknown"),
+                process.VerifyMsg("7654321", "1234567", "100101", "M3", "CANRES", "R3", "O3", "A", "", "")
+            };
+        }
+
+        [Fact]
+        public void ReplyMessagesAreTheHeaderAndTheirStatusOrResponse()
+        {
+            string[] r = InDaldeVioDomain(Replies, db.ConnectionString);
+
+            string header = Regex.Escape("UNA:+.?*'UIB+UNOA:0++ID:REL+++7654321:P+1234567:D+DATE:TIME'UIH+SCRIPT:010:006:TYPE+100101+ORDER++DATE:TIME'")
+                .Replace("DATE", @"\d{8}").Replace("TIME", @"\d{6}");
+            Assert.Matches("^" + header.Replace("ID", "M1").Replace("REL", "R1").Replace("TYPE", "STATUS").Replace("ORDER", "O1") + "STS\\+010'$", Readable(r[0]));
+            Assert.Matches("^" + header.Replace("ID", "M2").Replace("REL", "R2").Replace("TYPE", "REFRES").Replace("ORDER", "O2") + Regex.Escape("RES+D+AA++Patient unknown'") + "$", Readable(r[1]));
+            Assert.Matches("^" + header.Replace("ID", "M3").Replace("REL", "R3").Replace("TYPE", "CANRES").Replace("ORDER", "O3") + "RES\\+A'$", Readable(r[2]));
+        }
+
+        private static string[] ClinicalSegments(string[] args)
+        {
+            Process process = new Process(args[0]);
+            return new[]
+            {
+                process.GenerateALGRequest("", ""), process.GenerateCOORequest("", ""), process.GenerateDIARequest("", ""),
+                process.GenerateOBSRequest("", ""), process.GenerateSIGRequest("", ""), process.ALGDetail + process.SIGDetail
+            };
+        }
+
+        [Fact]
+        public void ClinicalSegmentBuildersGiveTheirBlankSegments()
+        {
+            string[] r = InDaldeVioDomain(ClinicalSegments, db.ConnectionString);
+
+            Assert.Equal("ALG'|COO'|DIA'|OBS'|SIG'|ALG'SIG'", Readable(string.Join("|", r)));
+        }
+    }
+}
