@@ -35,9 +35,10 @@ namespace GARLADOR.Tests
                 "Richard Roe", "4111111111111111", "5 Pine Rd", "rr@example.com");
             db.Execute("insert into rx_insurance (PlanName, plancode, Plan_bin, Processor_Control) values ('Medicaid', 'MCD', '610415', 'PCN1')");
             db.Execute("insert into rx_insuranceplan (Plan_ID, Patientid, CardID, PersonCode, Relation, GroupNo, Primaryplan, Cardholder_Name, Status) values (1, 1, 'C123', '01', 103, 'G1', '1', 'Richard Roe', 1)");
-            foreach (string print in new[] { "100101", "100102" })
+            // Rx 1 and 2 (100101, 100102): 60 a fill, 3 refills, the first fill done.
+            for (int rx = 1; rx <= 2; rx++)
                 db.Execute("insert into rx_process (ParentRxID, RxPrintID, PatientID, DrugID, PrescriberID, InsurancePlanId, OrderedQty, QtyFilled, Refills, Days, DAW, Siginfo, Written_Date, Fill_Date, RxStatus) "
-                    + "values ((select ifnull(max(RecordID), 0) + 1 from rx_process), @p0, 1, 1, 1, 1, 60, 60, 3, 30, 104, 'Take 1 tablet twice daily', '2024-03-01 00:00:00', '2024-03-02 00:00:00', 1)", print);
+                    + "values (@p0, @p1, 1, 1, 1, 1, 60, 60, 3, 30, 104, 'Take 1 tablet twice daily', '2024-03-01 00:00:00', '2024-03-02 00:00:00', 1)", rx, "10010" + rx);
             db.Execute("insert into rx_patientprofile (RxID, ParentRxProfileID) values (1, 1), (2, 2)");
         }
 
@@ -128,7 +129,7 @@ namespace GARLADOR.Tests
             Assert.Equal("3|1|100101|180.00|1|1|DaldeVio Transfer Out Rx To 7654321 By User - Pat|1|0", string.Join("|", rx.Rows[2].ItemArray));
             Assert.Equal("1", rx.Rows[0]["IsTransferOut"].ToString());
             Assert.Equal("", rx.Rows[1]["IsTransferOut"].ToString());
-            Assert.Equal("0", new ClsGeneral(db.ConnectionString).ReturnDataTable("RXP_RefillQtyAllowed", "@ParentRxID", "1").Rows[0]["TotalQTYRem"].ToString());
+            Assert.Equal(0m, Convert.ToDecimal(new ClsGeneral(db.ConnectionString).ReturnDataTable("RXP_RefillQtyAllowed", "@ParentRxID", "1").Rows[0]["TotalQTYRem"]));
             DataTable sent = Query("select RxID, TransferOutRecordID, ToPharmacyID, MsgType, IsSent, message from DaldeVio_TransferOutRxRequest");
             Assert.Equal("1|3|1|TransferRX|True|" + xml.Trim(), string.Join("|", sent.Rows[0].ItemArray));
         }
@@ -218,6 +219,28 @@ namespace GARLADOR.Tests
             string[] r = InDaldeVioDomain(ClinicalSegments, db.ConnectionString);
 
             Assert.Equal("ALG'|COO'|DIA'|OBS'|SIG'|ALG'SIG'", Readable(string.Join("|", r)));
+        }
+
+        private static string[] Envelope(string[] args)
+        {
+            return new[] { new Process(args[0]).XMLRequestString("7654321", "1234567", "M1", "R1", "UNA<1c><1d>.?<1f><1e>STS<1d>010<1e>", "O1") };
+        }
+
+        [Fact]
+        public void EnvelopeWrapsTheSegmentTextWithItsSeparatorsAsControlCharacters()
+        {
+            string xml = InDaldeVioDomain(Envelope, db.ConnectionString)[0];
+
+            string expected = Regex.Escape("<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n"
+                + "<Message   version= \"010\" release= \"006\" xmlns=\"http://www.surescripts.com/messaging\">\r\n"
+                + "  <Header>\r\n    <To Qualifier=\"D\">7654321</To>\r\n    <From Qualifier=\"P\">1234567</From>\r\n"
+                + "    <MessageID>M1</MessageID>\r\n    <RelatesToMessageID>R1</RelatesToMessageID>\r\n    <SentTime>SENT</SentTime>\r\n"
+                + "    <SenderSoftware>\r\n      <SenderSoftwareDeveloper>Sample Rx Vendor</SenderSoftwareDeveloper>\r\n"
+                + "      <SenderSoftwareProduct>AdvancedRx</SenderSoftwareProduct>\r\n      <SenderSoftwareVersionRelease>1.0.0</SenderSoftwareVersionRelease>\r\n"
+                + "    </SenderSoftware>\r\n    <TestMessage>1</TestMessage>\r\n    <PrescriberOrderNumber>O1</PrescriberOrderNumber>\r\n  </Header>\r\n"
+                + "  <Body>\r\n    <EDIFACTMessage>" + Convert.ToBase64String(Encoding.UTF8.GetBytes("UNA\u001c\u001d.?\u001f\u001eSTS\u001d010\u001e")) + "</EDIFACTMessage>\r\n"
+                + "  </Body>\r\n</Message>").Replace("SENT", @"\d{4}-\d\d-\d\dT\d\d:\d\d:\d\d\.\dZ");
+            Assert.Matches("^" + expected + "$", xml);
         }
     }
 }
