@@ -4,6 +4,7 @@ using System.Configuration;
 using System.Data;
 using System.Data.Common;
 using System.IO;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
 using GARLADOR.Cache;
@@ -72,11 +73,33 @@ namespace GARLADOR.Example
             Console.WriteLine("005 ClaimProcess: reply " + reply);
             Console.WriteLine(eligibility.WriteResponse(eligibility.ExtactResponse1(reply)));
 
+            // 004 DaldeVio: the sample Rx 4 transferred out to the pharmacy 7654321, in an AppDomain of its own:
+            // DaldeVio.config holds 004's separators, which mean other things than 006's in App.config.
+            AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
+            setup.ConfigurationFile = Path.Combine(dir, "DaldeVio.config");
+            AppDomain daldeVio = AppDomain.CreateDomain("DaldeVio", null, setup);
+            daldeVio.SetData("connectionString", connectionString);
+            daldeVio.DoCallBack(TransferRxOut);
+            AppDomain.Unload(daldeVio);
+
             // 003 Cache: keep a table in the runtime cache and read it back.
             CacheData.Load(CacheType.Drug.ToString(), order);
             Console.WriteLine("003 Cache: " + CacheType.Drug);
             foreach (DataRow row in ((DataTable)HttpRuntime.Cache[CacheType.Drug.ToString()]).Rows)
                 Console.WriteLine("  " + row["ItemNo"] + " " + row["OrdQty"]);
+        }
+
+        /// <summary>
+        /// 004's job: transfers Rx 4 out and prints the SCRIPT segments of the message's EDIFACT text, one a line,
+        /// their control characters shown as SCRIPT's printable separators.
+        /// </summary>
+        static void TransferRxOut()
+        {
+            string xml = new GARLADOR.DaldeVio.Process((string)AppDomain.CurrentDomain.GetData("connectionString")).TransferDaldeVioRx("7654321", "Pat", "4");
+            Match edifact = Regex.Match(xml, "<EDIFACTMessage>([^<]*)</EDIFACTMessage>");
+            Console.WriteLine("004 DaldeVio: Rx transfer-out message (separators shown as : + * ')");
+            Console.Write(!edifact.Success ? xml + Environment.NewLine : Encoding.UTF8.GetString(Convert.FromBase64String(edifact.Groups[1].Value))
+                .Replace('\u001c', ':').Replace('\u001d', '+').Replace('\u001f', '*').Replace("\u001e", "'" + Environment.NewLine));
         }
 
         /// <summary>

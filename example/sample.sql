@@ -118,3 +118,14 @@ INSERT INTO rx_drug (Drug_Name, NDC_ProductID, Unit_Of_Measure, Compound_Drug) V
 INSERT INTO rx_process (ParentRxID, PatientID, DrugID, PrescriberID, OrderedQty, QtyFilled, Refills, Days, Written_Date, Fill_Date, DAW, Siginfo)
     VALUES (4, 4, 4, 4, 60, 60, 3, 30, '2024-03-01 00:00:00', '2024-03-02 00:00:00', 205, 'Take 1 tablet twice daily with meals');
 GO
+
+-- 004 DaldeVio: Rx 4 transferred out to the pharmacy 7654321 by the user who transfers (RX_Miscellaneous.AutoRefillUserID);
+-- its chain in the patient profile; it is paid in cash and its patient is in no nursing home.
+UPDATE rx_process SET RxPrintID = '400401', InsurancePlanId = 0 WHERE RecordID = 4;
+UPDATE rx_patient SET NursingID = 0 WHERE RecordID = 4;
+UPDATE rx_user SET FirstName = 'Pat', LastName = 'Lee' WHERE RecordID = 1;
+INSERT INTO RX_Miscellaneous (AutoRefillUserID) SELECT 1 WHERE NOT EXISTS (SELECT * FROM RX_Miscellaneous);
+UPDATE RX_Miscellaneous SET AutoRefillUserID = 1;
+INSERT INTO TransferPharmacy (NCPDP) VALUES ('7654321');
+INSERT INTO rx_patientprofile (RxID, ParentRxProfileID) VALUES (4, 4);
+GO
