@@ -245,7 +245,15 @@ CREATE TABLE rx_history (
     MarTextTiming int NULL,
     DispillQty varchar(100) NULL,
     Barcode varchar(50) NULL,
-    Lot varchar(20) NULL
+    Lot varchar(20) NULL,
+    RxPrintID varchar(20) NULL,
+    PendingStatus int NULL,
+    Written_Date datetime NULL,
+    RxRefillID varchar(5) NULL,
+    Rx_Origin bigint NULL,
+    PickupDate datetime NULL,
+    AutoGenerateClaimResponse bit NULL,
+    Plan_ID bigint NULL
 )
 GO
 
@@ -552,8 +560,21 @@ LEFT JOIN rx_insuranceplan ip ON ip.RecordID = r.InsurancePlanId
 LEFT JOIN rx_insurance ci ON ci.RecordID = ip.Plan_ID
 GO
 
+-- A deleted Rx as it last stood: the latest rx_history row of each Rx, with its patient, drug, prescriber and plan.
 CREATE VIEW RXV_RxProcessingHistory AS
-SELECT * FROM RXv_Process
+SELECT h.RecordID, h.RxPrintID, h.PatientID, h.DrugID, h.PendingStatus, h.Written_Date, h.Fill_Date,
+    h.RxRefillID, h.Refills, h.QtyFilled, h.Days, h.Rx_Origin, h.PickupDate, h.AutoGenerateClaimResponse, h.Plan_ID,
+    pt.LName, pt.FName, pt.Address, pt.City, pt.State, pt.Zip, pt.Phone, pt.DOB, pt.Gender,
+    pt.SocialSecurityNo, pt.PatientIDQaulifier, pt.LocationCode,
+    d.NDC_ProductID, d.Control_Class AS RxControlClass, d.Unit_Of_Measure, d.Compound_Drug,
+    i.PlanName AS [Plan], i.IsWorkmen,
+    p.NPI, p.DEA_Number, p.State_License, p.LName AS PrLName, p.FName AS PrFName, p.Office_Phone
+FROM rx_history h
+LEFT OUTER JOIN rx_patient pt ON pt.RecordID = h.PatientID
+LEFT OUTER JOIN rx_drug d ON d.RecordID = h.DrugID
+LEFT OUTER JOIN rx_prescriber p ON p.RecordID = h.PrescriberID
+LEFT OUTER JOIN rx_insurance i ON i.RecordID = h.Plan_ID
+WHERE h.TransID = (SELECT MAX(x.TransID) FROM rx_history x WHERE x.RecordID = h.RecordID)
 GO
 
 -- Logs a PMP transaction: 'PMPProcess.Add' adds one row a prescription, 'PMPProcess.Update'
