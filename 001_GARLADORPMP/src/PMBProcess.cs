@@ -53,7 +53,8 @@ namespace GARLADOR.PMP
 
         /// <summary>
         /// The separators come from the resource file; the header and trailer objects are made
-        /// once and filled again by each report.
+        /// once and filled again by each report. The header's segment terminator starts as the
+        /// placeholder that every builder sets, which the revise and void zero reports do not set.
         /// </summary>
         public PMBProcess(string ConnectionString)
         {
@@ -62,6 +63,7 @@ namespace GARLADOR.PMP
             FieldSeperator = _General.ReadConfig("FieldSep");
             SegmentSeperator = _General.ReadConfig("SegSep");
             TransactionHeader = new TransactionHeader(FieldSeperator, SegmentSeperator);
+            TransactionHeader.SegmentTerminator = "#_seg_term_#";
             InformationSource = new InformationSource(FieldSeperator, SegmentSeperator);
             PharmacyHeader = new PharmacyHeader(FieldSeperator, SegmentSeperator);
             PharmacyTrailer = new PharmacyTrailer(FieldSeperator, SegmentSeperator);
