@@ -23,6 +23,11 @@ namespace GARLADOR.Example
             string report = new GARLADOR.PMP.PMBProcess(connectionString).GeneratePDMP_41CA("3", new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), false, "", ref filePrefix);
             Console.WriteLine("001 PMP: PDMP report");
             Console.WriteLine(Regex.Replace(report, "~(?!~)", "~" + Environment.NewLine));
+            // 001 PMP: the ASAP 4.2 void record of the sample Rx (logged; no file, as the sample has no PMP settings).
+            string voidPrefix = "VOID";
+            string voidRecord = new GARLADOR.PMP.PMBProcess(connectionString).GenerateVoidRequest("4.2", 3, ref voidPrefix, "", true, false);
+            Console.WriteLine("001 PMP: void record");
+            Console.WriteLine(Regex.Replace(voidRecord, "~(?!~)", "~" + Environment.NewLine));
 
             // 002 SurescriptXML: a renewal request for the sample Rx 4 to its prescriber, read back as the prescriber's system reads it.
             string renewal = new GARLADOR.SurescriptXML.SendXMLMessage(connectionString).CreateSendRefillRenewalXmlMessage("RxRenewalRequest", "4", "RENEW0001", "123456", "6901234567001", "", "", "1", "3", "", "", "", "", "", "");
