@@ -1296,7 +1296,7 @@ namespace GARLADOR.DaldeVio
             objPVD_SK.Referencenumber = "";
             objPVD_SK.ReferenceQualifier = "";
             objPVD_SK.PartyName = dtNursingHome.Rows[0]["Nursing_HomeName"].ToString().Trim();
-            string Address = dtNursingHome.Rows[0]["Address1"].ToString().Replace("\r\n", " ").Replace("     ", " ").Replace("    ", " ").Replace("   ", " ").Replace("  ", " ").Trim() + dtNursingHome.Rows[0]["Address2"].ToString().Replace("\r\n", " ").Replace("     ", " ").Replace("    ", " ").Replace("   ", " ").Replace("  ", " ").Trim();
+            string Address = dtNursingHome.Rows[0]["Address1"].ToString().Replace("\r\n", " ").Replace("     ", " ").Replace("    ", " ").Replace("   ", " ").Replace("  ", " ").Trim() + " " + dtNursingHome.Rows[0]["Address2"].ToString().Replace("\r\n", " ").Replace("     ", " ").Replace("    ", " ").Replace("   ", " ").Replace("  ", " ").Trim();
             objPVD_SK.StreetAndNumberPoBox = Address.Trim(); ;
             objPVD_SK.CityName = dtNursingHome.Rows[0]["City"].ToString().Trim();
             objPVD_SK.CountrySubEntityIdentification = getMasterCode(dtMaster, dtNursingHome.Rows[0]["State"].ToString().Trim(), "TransmitCode");
