@@ -23,7 +23,9 @@ namespace GARLADOR.Tests
             db.Execute("insert into TransferPharmacy (NCPDP) values ('7654321')");
             db.Execute("insert into rx_prescriber (LName, FName, NPI, DEA_Number, Address, AddressLine2, City, State, Zip, Office_Phone, Clinic_Name) values (@p0, @p1, @p2, @p3, @p4, @p5, @p6, 5, @p7, @p8, @p9)",
                 "Brown", "Ann", "1555666777", "BB1234563", "9 Oak Ave", "Suite 2", "Albany", "12210", "518-555-0120", "Oak Clinic");
-            db.Execute("insert into rx_patient (LName, FName, DOB, Gender, Address, City, State, Zip, Phone, NursingID, SocialSecNo) values (@p0, @p1, @p2, 878, @p3, @p4, 5, @p5, @p6, 0, @p7)",
+            db.Execute("insert into rx_nursinghome (Nursing_HomeName, Address1, Address2, City, State, Zip, Phone) values (@p0, @p1, @p2, 'Albany', 5, '12207', '518-555-0150')",
+                "Sunny Acres", "1 Lake Rd", "Wing B");
+            db.Execute("insert into rx_patient (LName, FName, DOB, Gender, Address, City, State, Zip, Phone, NursingID, SocialSecNo) values (@p0, @p1, @p2, 878, @p3, @p4, 5, @p5, @p6, 1, @p7)",
                 "Roe", "Richard", "1961-07-04 00:00:00", "5 Pine Rd", "Troy", "12180", "518-555-0130", "123456789");
             db.Execute("insert into rx_drug (Drug_Name, NDC_ProductID, DrugStrength, DrugDosageForm, Compound_Drug, SupplyItem) values (@p0, @p1, @p2, @p3, 0, 0)",
                 "Metformin 500 MG Tablet", "00093-1048-01", "500 MG", "TABLET");
@@ -95,7 +97,7 @@ namespace GARLADOR.Tests
         }
 
         /// <summary>
-        /// The transfer message of Rx 100101 (Rx 1), its date and time and message id left as patterns.
+        /// The transfer message of Rx 100101 (Rx 1) of a patient in a nursing home, its date and time and message id left as patterns.
         /// </summary>
         private static string TransferMessage(string msgID, string qty, string refills, string note)
         {
@@ -103,9 +105,10 @@ namespace GARLADOR.Tests
                 + "UIH+SCRIPT:010:006:TransferRX+100101+++DATE:TIME'"
                 + "PVD+PC+1555666777:HPI*BB1234563:DH+++Brown:Ann++Oak Clinic+9 Oak Ave:Albany:NY:12210:AD2:Suite 2+5185550120:TE'"
                 + "PVD+P2+1112223330:HPI*1234567:D3*AB1234563:DH*PH12345:0B+++Lee:Pat++Main Street Pharmacy+1 MAIN ST:Albany:NY:12207+5185550100:TE*5185550109:FX'"
-                + "PTT+1+19610704+Roe:Richard+M+123456789:SY+5 Pine Rd:Troy:NY:12180+5185550130:TE+Retail+1:12:Sulfonamides*3:7:Penicillin'"
+                + "PTT+1+19610704+Roe:Richard+M+123456789:SY+5 Pine Rd:Troy:NY:12180+5185550130:TE+LTC+1:12:Sulfonamides*3:7:Penicillin'"
                 + "BIL+1+RICHARD ROE+4111111111111111+123+12/31/2027+CC+301+5 PINE RD:TROY:NY:12180+518-555-0130:TE*RR@EXAMPLE.COM:EM++1+Visa+1'"
                 + "INS+1+MEDICAID+MCD+610415+PCN1+C123+01+103+G1+1+RICHARD ROE++1'"
+                + "PVD+SK++++Sunny Acres+++1 Lake Rd Wing B:Albany:NY:12207+5185550150:TE'"
                 + "DRU+P:Metformin 500 MG Tablet:00093104801:ND::" + note + ":::::::AA:C42998:AB:500 MG+:" + qty + ":38:AC:C48542+:Take 1 tablet twice daily"
                 + "+85:20240301:102*ZDS:30:804*LD:20240302:102+0+P:" + refills + "+++" + note + "'"
                 + "UIT+100101+7'UIZ++1'").Replace("DATE", @"\d{8}").Replace("TIME", @"\d{6}").Replace("MSGID", @"-?\d+");
