@@ -297,7 +297,15 @@ namespace GARLADOR.Tests
         public void SignatureOfANewRxIsMadeAndVerified()
         {
             // A self-signed certificate: a PFX file, and in Mono's CurrentUser\My store with its private key.
-            RSACryptoServiceProvider key = new RSACryptoServiceProvider(2048);
+            // Mono's key store gives no private key back for a key with a parameter that starts with a zero byte.
+            RSACryptoServiceProvider key;
+            RSAParameters parameters;
+            do
+            {
+                key = new RSACryptoServiceProvider(2048);
+                parameters = key.ExportParameters(true);
+            }
+            while (Array.Exists(new[] { parameters.D, parameters.P, parameters.Q, parameters.DP, parameters.DQ, parameters.InverseQ }, b => b[0] == 0));
             Mono.Security.X509.X509CertificateBuilder builder = new Mono.Security.X509.X509CertificateBuilder(3);
             builder.SerialNumber = new byte[] { 1, 2, 3, 4 };
             builder.IssuerName = builder.SubjectName = "CN=healthlink test " + Guid.NewGuid().ToString("N");
