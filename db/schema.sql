@@ -623,7 +623,7 @@ GO
 
 -- One row a prescription fill, with its patient, drug, prescriber and plan.
 CREATE VIEW RXv_Process AS
-SELECT r.RecordID, r.RxPrintID, r.PatientID, r.DrugID, r.RxStatus, r.PendingStatus, r.Written_Date, r.Fill_Date,
+SELECT r.RecordID, r.ParentRxID, r.RxPrintID, r.PatientID, r.DrugID, r.RxStatus, r.PendingStatus, r.Written_Date, r.Fill_Date,
     r.RxRefillID, r.Refills, r.QtyFilled, r.Days, r.Rx_Origin, r.PickupDate, r.Triplicate,
     r.AutoGenerateClaimResponse, r.PMPIndicator, r.Plan_ID,
     pt.LName, pt.FName, pt.Address, pt.City, pt.State, pt.Zip, pt.Phone, pt.DOB, pt.Gender,
