@@ -2035,11 +2035,11 @@ namespace GARLADOR.DaldeVio
                 //Optional field
                 if (dtNursingHome.Rows[0]["Address2"].ToString().Trim().Length > 35)
                 {
-                    _Facility.Address.AddressLine1 = dtNursingHome.Rows[0]["Address2"].ToString().Trim().Substring(0, 35);
+                    _Facility.Address.AddressLine2 = dtNursingHome.Rows[0]["Address2"].ToString().Trim().Substring(0, 35);
                 }
                 else
                 {
-                    _Facility.Address.AddressLine1 = CheckField(dtNursingHome.Rows[0]["Address2"].ToString().Trim());
+                    _Facility.Address.AddressLine2 = CheckField(dtNursingHome.Rows[0]["Address2"].ToString().Trim());
                 }
 
                 _Facility.Address.City = CheckField(dtNursingHome.Rows[0]["City"].ToString().Trim()); //It is a mandatory field
