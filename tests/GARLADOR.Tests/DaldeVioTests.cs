@@ -1,9 +1,11 @@
-// Tests of 004 DaldeVio: the Rx transfer-out and its SCRIPT message, the reply messages, the envelope and the clinical segments.
+// Tests of 004 DaldeVio: the Rx transfer-out and its SCRIPT message, the reply messages, the envelope, the clinical segments,
+// and the SCRIPT XML RefillRequest and RxChangeRequest with their header.
 using System;
 using System.Data;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Xml.Linq;
 using GARLADOR.DaldeVio;
 using Xunit;
 
@@ -244,6 +246,175 @@ namespace GARLADOR.Tests
                 + "  <Body>\r\n    <EDIFACTMessage>" + Convert.ToBase64String(Encoding.UTF8.GetBytes("UNA\u001c\u001d.?\u001f\u001eSTS\u001d010\u001e")) + "</EDIFACTMessage>\r\n"
                 + "  </Body>\r\n</Message>").Replace("SENT", @"\d{4}-\d\d-\d\dT\d\d:\d\d:\d\d\.\dZ");
             Assert.Matches("^" + expected + "$", xml);
+        }
+
+        /// <summary>
+        /// The rows' values that only the SCRIPT XML messages read: the prescriber's SPI, the pharmacist, the patient's
+        /// social security number, room and bed, and Rx 1's search id.
+        /// </summary>
+        private void ScriptXmlData()
+        {
+            db.Execute("update rx_prescriber set Sure_Scripts_SPI = @p0", "1555666777001");
+            db.Execute("update rx_pharmacy set ContactName = @p0", "Pat,Lee");
+            db.Execute("update rx_patient set socialsecurityno = @p0, RoomNo = @p1, BedNo = @p2", "123456789", "12", "A");
+            db.Execute("update rx_process set rxsearchid = @p0 where RecordID = 1", "10010100");
+        }
+
+        private static string[] ScriptXml(string[] args)
+        {
+            Process process = new Process(args[0]);
+            bool isMax = args[3] == "1";
+            return new[] { args[1] == "REFREQ" ? process.GenerateXmlREFREQ(args[0], args[2], isMax) : process.GenerateXmlRXCHG(args[0], args[2], isMax) };
+        }
+
+        private static readonly XNamespace ns = "http://www.surescripts.com/messaging";
+
+        /// <summary>
+        /// The message parsed, with its root's version and release checked.
+        /// </summary>
+        private XElement Message(string type, string rxID, bool isMax)
+        {
+            XElement message = XDocument.Parse(InDaldeVioDomain(ScriptXml, db.ConnectionString, type, rxID, isMax ? "1" : "0")[0]).Root;
+            Assert.Equal("010|006", message.Attribute("version").Value + "|" + message.Attribute("release").Value);
+            return message;
+        }
+
+        /// <summary>
+        /// The values of the elements at the paths under e, joined by '|'; "-" for an element that is not there.
+        /// </summary>
+        private static string Values(XElement e, params string[] paths)
+        {
+            string[] values = new string[paths.Length];
+            for (int i = 0; i < paths.Length; i++)
+            {
+                XElement at = e;
+                foreach (string name in paths[i].Split('/'))
+                    at = at == null ? null : at.Element(ns + name);
+                values[i] = at == null ? "-" : at.Value;
+            }
+            return string.Join("|", values);
+        }
+
+        private const string PharmacyPaths = "Identification/NCPDPID Identification/NPI StoreName Address/AddressLine1 Address/City Address/ZipCode CommunicationNumbers/Communication/Number";
+        private const string PharmacyValues = "1234567|1112223330|Main Street Pharmacy|1 Main St|Albany|12207|5185550100";
+        private const string PrescriberPaths = "Identification/NPI Identification/DEANumber Name/LastName Name/FirstName Address/AddressLine1 Address/ZipCode CommunicationNumbers/Communication/Number";
+        private const string PatientPaths = "Name/LastName Name/FirstName Gender DateOfBirth/Date Address/AddressLine1 Address/City Address/ZipCode CommunicationNumbers/Communication/Number";
+        private const string DrugPaths = "DrugDescription DrugCoded/ProductCode Quantity/Value Directions Refills/Qualifier Refills/Value";
+
+        [Fact]
+        public void RefillRequestOfAnRxHoldsItsPharmacyPrescriberPatientAndDrug()
+        {
+            ScriptXmlData();
+
+            XElement message = Message("REFREQ", "1", false);
+
+            Assert.Equal("1555666777001|1234567", Values(message, "Header/To", "Header/From"));
+            XElement request = message.Element(ns + "Body").Element(ns + "RefillRequest");
+            Assert.Equal(PharmacyValues, Values(request.Element(ns + "Pharmacy"), PharmacyPaths.Split(' ')));
+            Assert.Equal("1555666777|BB1234563|Brown|Ann|9 Oak Ave|12210|5185550120", Values(request.Element(ns + "Prescriber"), PrescriberPaths.Split(' ')));
+            Assert.Equal("Roe|Richard|M|1961-07-04|5 Pine Rd|Troy|12180|5185550130", Values(request.Element(ns + "Patient"), PatientPaths.Split(' ')));
+            string drug = "Metformin 500 MG Tablet|00093-1048-01|60.00|Take 1 tablet twice daily|PRN|3";
+            // The written date is a local time, with the server's offset.
+            Assert.Matches("^" + Regex.Escape(drug + "|2024-03-01T00:00:00.000") + @"[+-]\d\d:\d\d\|2024-03-02$", Values(request.Element(ns + "MedicationPrescribed"), (DrugPaths + " WrittenDate/DateTime LastFillDate/Date").Split(' ')));
+            Assert.Equal(drug + "|2024-03-02", Values(request.Element(ns + "MedicationDispensed"), (DrugPaths + " LastFillDate/Date").Split(' ')));
+            // The optional groups are left out.
+            Assert.Equal("-|-|-|-|-|-", Values(request, "Request", "Supervisor", "Facility", "Observation", "Pharmacy/Pharmacist", "Patient/Identification"));
+        }
+
+        [Fact]
+        public void RefillRequestWithAllGroupsAddsThePharmacistSupervisorFacilityAndPatientsLocation()
+        {
+            ScriptXmlData();
+
+            XElement message = Message("REFREQ", "1", true);
+
+            Assert.Equal("1195", Values(message, "Header/Mailbox/MailboxID"));
+            XElement request = message.Element(ns + "Body").Element(ns + "RefillRequest");
+            Assert.Equal("Lee|Pat|Oak Clinic|Brown|Ann", Values(request, "Pharmacy/Pharmacist/LastName", "Pharmacy/Pharmacist/FirstName", "Prescriber/ClinicName", "Prescriber/PrescriberAgent/LastName", "Prescriber/PrescriberAgent/FirstName"));
+            Assert.Equal("1555666777|Brown|Ann|Oak Clinic|9 Oak Ave|12210|5185550120", Values(request.Element(ns + "Supervisor"),
+                "Identification/NPI", "Name/LastName", "Name/FirstName", "ClinicName", "Address/AddressLine1", "Address/ZipCode", "CommunicationNumbers/Communication/Number"));
+            Assert.Equal("Sunny Acres|1 Lake Rd|Wing B|Albany|12207|5185550150", Values(request.Element(ns + "Facility"),
+                "FacilityName", "Address/AddressLine1", "Address/AddressLine2", "Address/City", "Address/ZipCode", "CommunicationNumbers/Communication/Number"));
+            Assert.Equal("123456789|Roe|Richard|A|12", Values(request.Element(ns + "Patient"), "Identification/SocialSecurity", "Name/LastName", "Name/FirstName", "PatientLocation/Bed", "PatientLocation/Room"));
+            Assert.Equal("Metformin 500 MG Tablet|00093-1048-01|60.00", Values(request.Element(ns + "MedicationDispensed"), "DrugDescription", "DrugCoded/ProductCode", "Quantity/Value"));
+        }
+
+        [Fact]
+        public void RxChangeRequestOfAnRxFoundByItsSearchIdHoldsItsPharmacyPrescriberPatientAndDrug()
+        {
+            ScriptXmlData();
+
+            XElement message = Message("RXCHG", "100101-00", false);
+
+            Assert.Equal("1555666777001|1234567", Values(message, "Header/To", "Header/From"));
+            XElement request = message.Element(ns + "Body").Element(ns + "RxChangeRequest");
+            Assert.Equal(PharmacyValues, Values(request.Element(ns + "Pharmacy"), PharmacyPaths.Split(' ')));
+            Assert.Equal("1555666777|BB1234563|Brown|-|9 Oak Ave|12210|5185550120", Values(request.Element(ns + "Prescriber"), PrescriberPaths.Split(' ')));
+            Assert.Equal("Roe|Richard|M|1961-07-04|-|-|-|-", Values(request.Element(ns + "Patient"), PatientPaths.Split(' ')));
+            Assert.Equal("Metformin 500 MG Tablet|00093-1048-01|60.00|Take 1 tablet twice daily|R|3", Values(request.Element(ns + "MedicationPrescribed"), DrugPaths.Split(' ')));
+            Assert.Equal("-|-|-|-", Values(request, "Supervisor", "Facility", "MedicationRequested", "BenefitsCoordination"));
+        }
+
+        [Fact]
+        public void RxChangeRequestWithAllGroupsAddsThePatientsAddressFacilityAndTheRequestedMedication()
+        {
+            ScriptXmlData();
+
+            XElement message = Message("RXCHG", "10010100", true);
+
+            XElement request = message.Element(ns + "Body").Element(ns + "RxChangeRequest");
+            Assert.Equal("1555666777|BB1234563|Brown|Ann|9 Oak Ave|12210|5185550120", Values(request.Element(ns + "Prescriber"), PrescriberPaths.Split(' ')));
+            Assert.Equal("Roe|Richard|M|1961-07-04|5 Pine Rd|Troy|12180|5185550130", Values(request.Element(ns + "Patient"), PatientPaths.Split(' ')));
+            Assert.Equal("123456789|A|12", Values(request.Element(ns + "Patient"), "Identification/SocialSecurity", "PatientLocation/Bed", "PatientLocation/Room"));
+            Assert.Equal("Sunny Acres|1 Lake Rd|Wing B|5185550150", Values(request.Element(ns + "Facility"), "FacilityName", "Address/AddressLine1", "Address/AddressLine2", "CommunicationNumbers/Communication/Number"));
+            Assert.Equal("Lee|Pat|1555666777", Values(request, "Pharmacy/Pharmacist/LastName", "Pharmacy/Pharmacist/FirstName", "Supervisor/Identification/NPI"));
+            Assert.Equal("Metformin 500 MG Tablet|3", Values(request.Element(ns + "MedicationPrescribed"), "DrugDescription", "Refills/Value"));
+            Assert.NotNull(request.Element(ns + "MedicationRequested"));
+            Assert.NotNull(request.Element(ns + "BenefitsCoordination"));
+        }
+
+        [Fact]
+        public void RefillRequestJoinsAnAddressOnOneLineCutAt35AndDefaultsTheGenderAndABlankBirthDate()
+        {
+            db.Execute("update rx_pharmacy set Address = @p0", "Building 7, Suite 1200\r\n1 Main Street  North");
+            db.Execute("update rx_patient set Gender = @p0, DOB = null", 879);
+
+            XElement request = Message("REFREQ", "1", false).Element(ns + "Body").Element(ns + "RefillRequest");
+
+            Assert.Equal("Building 7, Suite 1200 1 Main Stree", Values(request, "Pharmacy/Address/AddressLine1"));
+            Assert.Equal("F|1900-01-01", Values(request, "Patient/Gender", "Patient/DateOfBirth/Date"));
+        }
+
+        private static string[] Header(string[] args)
+        {
+            ClsGeneral gen = new ClsGeneral(args[0]);
+            DaldeVio.Classes.Message message = new DaldeVio.Classes.Message();
+            new Process(args[0]).GenerateXMLHeader("1", message, gen.ReturnDataTable("select * from rx_pharmacy"), gen.ReturnDataTable("select * from rx_prescriber"), false);
+            DaldeVio.Classes.Header h = message.Header;
+            return new[] { message.xmlns, h.To, h.From, h.MessageID, h.SentTime, h.SenderSoftware.SenderSoftwareDeveloper + "|" + h.SenderSoftware.SenderSoftwareProduct + "|" + h.SenderSoftware.SenderSoftwareVersionRelease,
+                (h.RelatesToMessageID == null && h.Mailbox == null && h.Security == null).ToString() };
+        }
+
+        [Fact]
+        public void HeaderIsAddressedFromThePharmacyToThePrescribersSpiAndSentNow()
+        {
+            ScriptXmlData();
+
+            string[] r = InDaldeVioDomain(Header, db.ConnectionString);
+
+            Assert.Equal("http://www.surescripts.com/messaging|1555666777001|1234567", string.Join("|", r, 0, 3));
+            Assert.Matches(@"^-?\d+$", r[3]);
+            // The server's time in UTC.
+            Assert.Matches(@"^\d{4}-\d\d-\d\dT\d\d:\d\d:\d\d\.\d{3}\+00:00$", r[4]);
+            Assert.InRange(DateTimeOffset.Parse(r[4]), DateTimeOffset.UtcNow.AddMinutes(-5), DateTimeOffset.UtcNow);
+            Assert.Equal("Sample Rx Vendor's|AdvancedRx|1.0|True", r[5] + "|" + r[6]);
+        }
+
+        [Fact]
+        public void ScriptXmlOfAnUnknownRxIsEmpty()
+        {
+            Assert.Equal("", InDaldeVioDomain(ScriptXml, db.ConnectionString, "REFREQ", "99", "0")[0]);
+            Assert.Equal("", InDaldeVioDomain(ScriptXml, db.ConnectionString, "RXCHG", "99", "0")[0]);
         }
     }
 }
