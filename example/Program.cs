@@ -78,13 +78,14 @@ namespace GARLADOR.Example
             Console.WriteLine("005 ClaimProcess: reply " + reply);
             Console.WriteLine(eligibility.WriteResponse(eligibility.ExtactResponse1(reply)));
 
-            // 004 DaldeVio: the sample Rx 4 transferred out to the pharmacy 7654321, in an AppDomain of its own:
+            // 004 DaldeVio: the sample Rx 4 transferred out to the pharmacy 7654321, and its RefillRequest, in an AppDomain of its own:
             // DaldeVio.config holds 004's separators, which mean other things than 006's in App.config.
             AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
             setup.ConfigurationFile = Path.Combine(dir, "DaldeVio.config");
             AppDomain daldeVio = AppDomain.CreateDomain("DaldeVio", null, setup);
             daldeVio.SetData("connectionString", connectionString);
             daldeVio.DoCallBack(TransferRxOut);
+            daldeVio.DoCallBack(RefillRequest);
             AppDomain.Unload(daldeVio);
 
             // 003 Cache: keep a table in the runtime cache and read it back.
@@ -105,6 +106,16 @@ namespace GARLADOR.Example
             Console.WriteLine("004 DaldeVio: Rx transfer-out message (separators shown as : + * ')");
             Console.Write(!edifact.Success ? xml + Environment.NewLine : Encoding.UTF8.GetString(Convert.FromBase64String(edifact.Groups[1].Value))
                 .Replace('\u001c', ':').Replace('\u001d', '+').Replace('\u001f', '*').Replace("\u001e", "'" + Environment.NewLine));
+        }
+
+        /// <summary>
+        /// 004's SCRIPT XML job: the RefillRequest of Rx 4 to its prescriber, with the mandatory groups only.
+        /// </summary>
+        static void RefillRequest()
+        {
+            string connectionString = (string)AppDomain.CurrentDomain.GetData("connectionString");
+            Console.WriteLine("004 DaldeVio: RefillRequest");
+            Console.WriteLine(new GARLADOR.DaldeVio.Process(connectionString).GenerateXmlREFREQ(connectionString, "4", false));
         }
 
         /// <summary>
