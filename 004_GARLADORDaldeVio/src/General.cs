@@ -24,15 +24,11 @@ namespace GARLADOR.DaldeVio
         }
 
         /// <summary>
-        /// Left-pads input with strtoadd, one copy per missing character, up to len.
+        /// Left-pads input with strtoadd up to len (005's General.AddStringToLeft).
         /// </summary>
         public string AddStringToLeft(string input, int len, string strtoadd)
         {
-            for (int k = input.Length; k < len; k++)
-            {
-                input = strtoadd + input;
-            }
-            return input;
+            return new GARLADOR.ClaimProcess.General().AddStringToLeft(input, len, strtoadd);
         }
 
         /// <summary>
