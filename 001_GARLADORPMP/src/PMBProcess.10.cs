@@ -445,10 +445,14 @@ namespace GARLADOR.PMP
                         PatDetails.Prescriber.MiddleName = "";
                         PatDetails.Prescriber.Phone = _General.GetDataField(DtRx, "Office_Phone", j).Replace("-", "");
 
-                        // Counts the prescriber segment. This makes three segments per
-                        // prescription before ingredients.
+                        // Counts the prescriber segment, and the AIR segment when it holds a value.
                         TPSegmentCount++;
                         TTSegmentCount++;
+                        if (PatDetails.AIR.GetSegment(PatDetails.AIR.GetType()) != "")
+                        {
+                            TPSegmentCount++;
+                            TTSegmentCount++;
+                        }
                         PatientDetail[j] = PatDetails;
                     }
                     PharmacyTrailer.DetailSegmentCount = TPSegmentCount.ToString();
@@ -581,6 +585,8 @@ namespace GARLADOR.PMP
                 PatDetails.Prescriber.FirstName = "";
                 PatDetails.Prescriber.MiddleName = "";
                 PatDetails.Prescriber.Phone = "";
+                TPSegmentCount++;
+                TTSegmentCount++;
                 PatientDetail[0] = PatDetails;
 
                 PharmacyTrailer.DetailSegmentCount = TPSegmentCount.ToString();

@@ -543,6 +543,7 @@ namespace GARLADOR.PMP
                         PatDetails.Prescriber.FirstName = "";
                         PatDetails.Prescriber.MiddleName = "";
                         PatDetails.Prescriber.Phone = "";
+                        TPSegmentCount++; TTSegmentCount++;
                         
                         PatientDetail[0] = PatDetails;
                     

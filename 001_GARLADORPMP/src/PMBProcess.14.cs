@@ -487,10 +487,15 @@ namespace GARLADOR.PMP
                         PatDetails.Prescriber.FirstName = _General.RemoveSpecialCharac(_General.GetDataField(DtRx, "PrFName", i));
                         PatDetails.Prescriber.MiddleName = "";
                         PatDetails.Prescriber.Phone = _General.GetDataField(DtRx, "Office_Phone", i).Replace("-", "");
-                        // Counts the prescriber segment; the additional-information block is
-                        // filled in but never counted.
+                        // Counts the prescriber segment, and the additional-information segment
+                        // when it holds a value.
                         TPSegmentCount = TPSegmentCount + 1;
                         TTSegmentCount = TTSegmentCount + 1;
+                        if (PatDetails.AIR.GetSegment(PatDetails.AIR.GetType()) != "")
+                        {
+                            TPSegmentCount = TPSegmentCount + 1;
+                            TTSegmentCount = TTSegmentCount + 1;
+                        }
 
                         this.PatientDetail[i] = PatDetails;
                     }
@@ -582,8 +587,7 @@ namespace GARLADOR.PMP
                     PatDetails.Patient.Country = "";
                     PatDetails.Patient.NameofAnimal = "";
 
-                    // The zero report counts only the patient and dispensing segments here; the
-                    // prescriber segment is not counted on this path.
+                    // Counts the zero report's patient segment.
                     TPSegmentCount = TPSegmentCount + 1;
                     TTSegmentCount = TTSegmentCount + 1;
                     #endregion
@@ -648,6 +652,8 @@ namespace GARLADOR.PMP
                     PatDetails.Prescriber.FirstName = "";
                     PatDetails.Prescriber.MiddleName = "";
                     PatDetails.Prescriber.Phone = "";
+                    TPSegmentCount = TPSegmentCount + 1;
+                    TTSegmentCount = TTSegmentCount + 1;
 
                     PatientDetail[0] = PatDetails;
 

@@ -459,6 +459,11 @@ namespace GARLADOR.PMP
 
                         TPSegmentCount++;
                         TTSegmentCount++;
+                        if (PatDetails.AIR.GetSegment(PatDetails.AIR.GetType()) != "")
+                        {
+                            TPSegmentCount++;
+                            TTSegmentCount++;
+                        }
                         
                         PatientDetail[j] = PatDetails;
                     }
@@ -608,6 +613,8 @@ namespace GARLADOR.PMP
                     PatDetails.Prescriber.FirstName ="";
                     PatDetails.Prescriber.MiddleName = "";
                     PatDetails.Prescriber.Phone = "";
+                    TPSegmentCount++;
+                    TTSegmentCount++;
 
                     PatientDetail[0] = PatDetails;
                    

@@ -450,6 +450,7 @@ namespace GARLADOR.PMP
                         PatDetails.Prescriber.MiddleName = "";
                         PatDetails.Prescriber.Phone = _General.GetDataField(DtRx, "Office_Phone", i).Replace("-", "");
                         TPSegmentCount++; TTSegmentCount++;
+                        if (PatDetails.AIR.GetSegment(PatDetails.AIR.GetType()) != "") { TPSegmentCount++; TTSegmentCount++; }
 
 
                         PatientDetail[i] = PatDetails;
@@ -584,6 +585,7 @@ namespace GARLADOR.PMP
                     PatDetails.Prescriber.FirstName = "";
                     PatDetails.Prescriber.MiddleName = "";
                     PatDetails.Prescriber.Phone = "";
+                    TPSegmentCount++; TTSegmentCount++;
 
 
                     PatientDetail[0] = PatDetails;
@@ -745,11 +747,6 @@ namespace GARLADOR.PMP
             }
             else
             {
-                if (File.Exists(Directory + filename))
-                {
-                    return filename;
-                }
-                else
                 {
                     while (true)
                     {

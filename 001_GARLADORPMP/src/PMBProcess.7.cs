@@ -548,6 +548,8 @@ namespace GARLADOR.PMP
                     PatDetails.Prescriber.FirstName = "";
                     PatDetails.Prescriber.MiddleName = "";
                     PatDetails.Prescriber.Phone = "";
+                    TPSegmentCount = TPSegmentCount + 1;
+                    TTSegmentCount = TTSegmentCount + 1;
 
                     PatientDetail[0] = PatDetails;
                     this.PharmacyTrailer.DetailSegmentCount = TPSegmentCount.ToString();

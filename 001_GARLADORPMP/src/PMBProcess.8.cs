@@ -472,10 +472,14 @@ namespace GARLADOR.PMP
                         PatDetails.Prescriber.FirstName = _General.RemoveSpecialCharac(_General.GetDataField(DtRx, "PrFName", i));
                         PatDetails.Prescriber.MiddleName = "";
                         PatDetails.Prescriber.Phone = _General.GetDataField(DtRx, "Office_Phone", i).Replace("-", "");
-                        // This increment counts the prescriber segment. The pickup (AIR) data adds
-                        // nothing to either counter.
+                        // Counts the prescriber segment, and the AIR segment when it holds a value.
                         TPSegmentCount++;
                         TTSegmentCount++;
+                        if (PatDetails.AIR.GetSegment(PatDetails.AIR.GetType()) != "")
+                        {
+                            TPSegmentCount++;
+                            TTSegmentCount++;
+                        }
                         PatientDetail[i] = PatDetails;
                     }
                     // The counts are copied into the trailers and then reset to their base values
@@ -613,6 +617,8 @@ namespace GARLADOR.PMP
                     PatDetails.Prescriber.FirstName = "";
                     PatDetails.Prescriber.MiddleName = "";
                     PatDetails.Prescriber.Phone = "";
+                    TPSegmentCount++;
+                    TTSegmentCount++;
                     PatientDetail[0] = PatDetails;
                     // As in the main branch, the counts are published and then reset to 2 and 5
                     // for the next report.

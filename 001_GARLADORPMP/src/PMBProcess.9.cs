@@ -499,6 +499,11 @@ namespace GARLADOR.PMP
                         this.PatDetails.Prescriber.Phone = this._General.GetDataField(DtRx, "Office_Phone", i).Replace("-", "");
                         this.TPSegmentCount++;
                         this.TTSegmentCount++;
+                        if (this.PatDetails.AIR.GetSegment(this.PatDetails.AIR.GetType()) != "")
+                        {
+                            this.TPSegmentCount++;
+                            this.TTSegmentCount++;
+                        }
                         #endregion
 
                         this.PatientDetail[i] = this.PatDetails;
@@ -652,15 +657,15 @@ namespace GARLADOR.PMP
                     this.PatDetails.Prescriber.FirstName = "";
                     this.PatDetails.Prescriber.MiddleName = "";
                     this.PatDetails.Prescriber.Phone = "";
+                    this.TPSegmentCount++;
+                    this.TTSegmentCount++;
                     #endregion
 
                     this.PatientDetail[0] = this.PatDetails;
 
                     // Trailer Count
                     this.PharmacyTrailer.DetailSegmentCount = this.TPSegmentCount.ToString();
-                    // The zero report adds only the patient and dispensing segments to the
-                    // counters, because no prescriber increment runs in this branch. The resets
-                    // below must likewise follow the copies into the trailers.
+                    // The resets below must follow the copies into the trailers.
                     this.TPSegmentCount = 2;
 
                     this.TransactionTrailer.TransactionControlNo = this.TransactionHeader.TransControlNo;

@@ -68,7 +68,7 @@ namespace GARLADOR.Tests
             string request = process.GenerateReverseRequest(version, 1, ref prefix, dir, true);
 
             AssertSent("TH|" + thVersion + "|TCN|01||DATE|TIME|T||~~" + Pha + contact + "~" + Pat +
-                "DSP|01" + Dsp + partialFill + "||RPH777|02|20240305" + dspEnd + "~" + Pre + air + "TP|5~TT|TCN|8~", request, prefix);
+                "DSP|01" + Dsp + partialFill + "||RPH777|02|20240305" + dspEnd + "~" + Pre + air + (air == "" ? "TP|5~TT|TCN|8~" : "TP|6~TT|TCN|9~"), request, prefix);
         }
 
         [Theory]
@@ -85,7 +85,7 @@ namespace GARLADOR.Tests
             string request = process.GenerateVoidRequest(version, 1, ref prefix, dir, true, false);
 
             AssertSent("TH|" + thVersion + "|TCN|01||DATE|TIME|T||~~" + Pha + contact + "~" + Pat +
-                "DSP|02" + Dsp + partialFill + "||RPH777|02|20240305~" + Pre + air + "TP|5~TT|TCN|8~", request, prefix);
+                "DSP|02" + Dsp + partialFill + "||RPH777|02|20240305~" + Pre + air + (air == "" ? "TP|5~TT|TCN|8~" : "TP|6~TT|TCN|9~"), request, prefix);
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace GARLADOR.Tests
             string request = process.GenerateVoidRequest(version, 1, ref prefix, dir, true, true);
 
             AssertSent("TH|" + thVersion + "|TCN|01||DATE|TIME|T||~~" + Pha + contact + "~" + Pat +
-                "DSP|02" + Dsp + partialFill + "|||02|20240305~" + Pre + air + "TP|5~TT|TCN|8~", request, prefix);
+                "DSP|02" + Dsp + partialFill + "|||02|20240305~" + Pre + air + (air == "" ? "TP|5~TT|TCN|8~" : "TP|6~TT|TCN|9~"), request, prefix);
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace GARLADOR.Tests
             db.Execute("update rx_drug set Control_Class = '0'");
             string revisePrefix = "REV", voidPrefix = "VOID";
             string expected = "TH|" + thVersion + "|TCN|01||DATE|TIME|T||~~" + Pha + contact + "~" +
-                "PAT|||||||Report|Zero~DSP|||||DATE||||||||||||DATE~" + pre + "TP|4~TT|TCN|7~";
+                "PAT|||||||Report|Zero~DSP|||||DATE||||||||||||DATE~" + pre + (pre == "" ? "TP|4~TT|TCN|7~" : "TP|5~TT|TCN|8~");
 
             AssertSent(expected, process.GenerateReverseRequest(version, 1, ref revisePrefix, dir, true), revisePrefix);
             AssertSent(expected, process.GenerateVoidRequest(version, 1, ref voidPrefix, dir, true, false), voidPrefix);

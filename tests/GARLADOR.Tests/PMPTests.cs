@@ -236,6 +236,7 @@ namespace GARLADOR.Tests
 
             Assert.Equal("RPT.dat", process.GetLocalNonExistingFileName("4.1", dir, "RPT"));
             Assert.Equal("RPTb.dat", process.GetLocalNonExistingFileName("4.2", dir, "RPT"));
+            Assert.Equal("RPTaa.dat", process.GetLocalNonExistingFileName("4.2", dir, "RPTa.dat"));
         }
     }
 }
