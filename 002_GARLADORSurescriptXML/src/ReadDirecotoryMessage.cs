@@ -612,6 +612,7 @@ namespace GARLADOR.SurescriptXML
                 string ActiveStartTime = "";
                 string ActiveEndTime = "";
                 string ServiceLevel = "";
+                int FirstRow = dtProvider.Rows.Count;
 
                 if (responseNode.HasChildNodes)
                 {
@@ -630,13 +631,12 @@ namespace GARLADOR.SurescriptXML
                     }
                 }
 
-                // This loop stamps every row in the table, not only the rows added for this item.
-                // With several response items, the last item's directory values end up on all
-                // rows.
+                // The directory values go onto the rows that this item added.
                 if (dtProvider.Rows.Count > 0)
                 {
-                    foreach (DataRow dr in dtProvider.Rows)
+                    for (int r = FirstRow; r < dtProvider.Rows.Count; r++)
                     {
+                        DataRow dr = dtProvider.Rows[r];
                         try
                         {
                             dr["AccountID"] = AccountID.Trim();
@@ -886,7 +886,7 @@ namespace GARLADOR.SurescriptXML
 
         /// <summary>
         /// The organization counterpart of the provider-location item reader. Its directory values
-        /// are likewise stamped on every row in the table.
+        /// are likewise stamped on the rows that this item added.
         /// </summary>
         private void ReadNode_GetOrganizationResponseItem(XmlNode responseNode, ref DataTable dtProvider)
         {
@@ -897,6 +897,7 @@ namespace GARLADOR.SurescriptXML
                 string ActiveStartTime = "";
                 string ActiveEndTime = "";
                 string ServiceLevel = "";
+                int FirstRow = dtProvider.Rows.Count;
 
                 if (responseNode.HasChildNodes)
                 {
@@ -915,12 +916,12 @@ namespace GARLADOR.SurescriptXML
                     }
                 }
 
-                // All rows, including those from earlier items, receive this item's directory
-                // values.
+                // The directory values go onto the rows that this item added.
                 if (dtProvider.Rows.Count > 0)
                 {
-                    foreach (DataRow dr in dtProvider.Rows)
+                    for (int r = FirstRow; r < dtProvider.Rows.Count; r++)
                     {
+                        DataRow dr = dtProvider.Rows[r];
                         try
                         {
                             dr["AccountID"] = AccountID.Trim();
@@ -1121,9 +1122,7 @@ namespace GARLADOR.SurescriptXML
                     xmlTxtWriter1.WriteElementString("RelatesToMessageID", strRelatesToMsgID);
                 }
 
-                // The sent time is local time, yet FormatDateTimeToUTC appends Z without
-                // converting it.
-                CurrentDate = DateTime.Now;
+                CurrentDate = DateTime.UtcNow;
 
                 string DTUTS = FormatDateTimeToUTC(CurrentDate);
 

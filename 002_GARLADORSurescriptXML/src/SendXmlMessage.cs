@@ -1945,8 +1945,7 @@ namespace GARLADOR.SurescriptXML
             string xmlMsg;
             try
             {
-                // CurrentDate is not refreshed here, so SentTime reuses the value from the
-                // constructor or the last Create* call.
+                CurrentDate = gen.ServerDate().ToUniversalTime();
                 dtSSMaster = gen.ReturnDataTable("select * from ss_setting");
                 string strBody = WriteNode_Reply(Code, Note);
                 xmlMsg = AddXMLWrapper(dtSSMaster, MsgType, strBody, From, To, MsgID, RelatesToMessageID, "", "", "", "");
@@ -1960,8 +1959,7 @@ namespace GARLADOR.SurescriptXML
             string xmlMsg;
             try
             {
-                // Like the status message, this does not refresh CurrentDate before the wrapper
-                // writes SentTime.
+                CurrentDate = gen.ServerDate().ToUniversalTime();
                 dtSSMaster = gen.ReturnDataTable("select * from ss_setting");
                 string strBody = WriteNode_Verify(Code, Note);
                 xmlMsg = AddXMLWrapper(dtSSMaster, MsgType, strBody, From, To, MsgID, RelatesToMessageID, "", "", "", "");

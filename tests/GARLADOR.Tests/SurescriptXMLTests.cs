@@ -408,12 +408,14 @@ namespace GARLADOR.Tests
                 + DirectoryInformation + "<ProviderLocation><Identification><SPI>" + PrescriberSPI + "</SPI><NPI>1234567893</NPI></Identification>"
                 + "<Name><LastName>Smith</LastName><FirstName>John</FirstName></Name><Address><AddressLine1>9 Oak Ave</AddressLine1><City>Albany</City></Address>"
                 + "<CommunicationNumbers><PrimaryTelephone><Number>5185550120</Number></PrimaryTelephone><ElectronicMail>js@example.org</ElectronicMail></CommunicationNumbers>"
-                + "</ProviderLocation></GetProviderLocationResponseItem></GetProviderLocationResponse></Body></DirectoryMessage>", ref msgType, ref header, ref provider);
+                + "</ProviderLocation></GetProviderLocationResponseItem><GetProviderLocationResponseItem><DirectoryInformation><AccountID>1002</AccountID></DirectoryInformation>"
+                + "<ProviderLocation><Identification><NPI>1922334455</NPI></Identification></ProviderLocation></GetProviderLocationResponseItem></GetProviderLocationResponse></Body></DirectoryMessage>", ref msgType, ref header, ref provider);
 
             Assert.Equal("GETPROVIDERLOCATIONRESPONSE", msgType);
             DataRow p = provider.Rows[0];
             Assert.Equal(new object[] { "1001", "New|Refill", "Smith", "John", "9 Oak Ave", "Albany", PrescriberSPI + "|1234567893", "SPI|NPI", "5185550120|js@example.org", "PrimaryTelephone|ElectronicMail" },
                 new[] { "AccountID", "ServiceLevel", "LastName", "FirstName", "Address1", "City", "IdentNumber", "IdentQualifier", "ComNumber", "ComQualifier" }.Select(c => p[c]));
+            Assert.Equal("1002", provider.Rows[1]["AccountID"]);
 
             provider = new DataTable();
             read.GetOrganizationResponseXML("<DirectoryMessage><Header><MessageID>R2</MessageID></Header><Body><GetOrganizationResponse><GetOrganizationResponseItem>"
