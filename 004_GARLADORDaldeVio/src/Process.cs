@@ -396,7 +396,7 @@ namespace GARLADOR.DaldeVio
             objUIH.MessageReleaseNumber = "006";
             objUIH.MessageFunction = MsgType;
             objUIH.AssociationAssignedCode = "";
-            objUIH.MessageReferenceNumber = dtRxDB.Rows[0]["RxPrintID"].ToString().Trim();
+            objUIH.MessageReferenceNumber = dtRxDB.Rows[0]["RxPrintID"].ToString().Trim().Replace("-", "");
             objUIH.InitiatorControlReference = "";
             objUIH.InitiatorReferenceIdentifier = "";
             objUIH.Date = FormatDate(CurrentDate);
@@ -1641,7 +1641,7 @@ namespace GARLADOR.DaldeVio
             string Request = string.Empty;
 
             Request = getUIH_UIB(To, From, MessageReferenceNumber, MsgID, MsgType, MsgRelatedID, OrderNo);
-            MsgDetail = GenerateRESField(MsgType, ResponseCode, DeniedCode, DeniedReason);
+            MsgDetail = GenerateRESField(MsgType, ResponseCode, DeniedCode, DeniedReason) + GenerateSTSField(MsgType, ResponseCode, DeniedCode, DeniedReason);
             Request += MsgDetail;
 
             return Request;
@@ -1666,7 +1666,7 @@ namespace GARLADOR.DaldeVio
         {
             string Request = string.Empty;
             Request = getUIH_UIB(To, From, MessageReferenceNumber, MsgID, MsgType, MsgRelatedID, OrderNo);
-            MsgDetail = GenerateRESField(MsgType, ResponseCode, DeniedCode, DeniedReason);
+            MsgDetail = GenerateRESField(MsgType, ResponseCode, DeniedCode, DeniedReason) + GenerateSTSField(MsgType, ResponseCode, DeniedCode, DeniedReason);
             Request += MsgDetail;
             return Request;
 

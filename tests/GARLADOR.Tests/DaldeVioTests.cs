@@ -144,10 +144,12 @@ namespace GARLADOR.Tests
         {
             db.Execute("delete from rx_patientprofile where RxID = @p0", 1);
             db.Execute("insert into rx_process (ParentRxID, RxPrintID, QtyFilled, RxStatus) values (@p0, @p1, @p2, @p3)", 2, "100102", 60, 6);
+            db.Execute("update rx_process set RxPrintID = @p0 where RecordID = 2", "100102-01");
 
             string xml = InDaldeVioDomain(TransferRx, db.ConnectionString, "7654321", "1, 2")[0];
 
-            Assert.Contains("UIH+SCRIPT:010:006:TransferRX+100102+", Decoded(xml));
+            // The message reference leaves out the "-", in UIH as in UIT.
+            Assert.Matches(@"UIH\+SCRIPT:010:006:TransferRX\+10010201\+.*UIT\+10010201\+7'", Decoded(xml));
             // 240 less the fill and the do-not-fill fill (RecordID 3) is 120; the latter's 60 goes with it.
             Assert.Equal("2|180.00|3", string.Join("|", Query("select ParentRxID, QtyFilled, LastUpdateRxProcessID from rx_process where RecordID = 4").Rows[0].ItemArray));
             Assert.Equal("", Query("select IsTransferOut from rx_process where RecordID = 1").Rows[0][0].ToString());
@@ -192,7 +194,8 @@ namespace GARLADOR.Tests
             {
                 process.STATUSMsg("7654321", "1234567", "100101", "M1", "STATUS", "R1", "O1", "010", "", ""),
                 process.ErrorMsg("7654321", "1234567", "100101", "M2", "REFRES", "R2", "O2", "D", "AA", "Patient unknown"),
-                process.VerifyMsg("7654321", "1234567", "100101", "M3", "CANRES", "R3", "O3", "A", "", "")
+                process.VerifyMsg("7654321", "1234567", "100101", "M3", "VERIFY", "R3", "O3", "010", "", ""),
+                process.ErrorMsg("7654321", "1234567", "100101", "M4", "ERROR", "R4", "O4", "900", "008", "Patient not found")
             };
         }
 
@@ -205,7 +208,8 @@ namespace GARLADOR.Tests
                 .Replace("DATE", @"\d{8}").Replace("TIME", @"\d{6}");
             Assert.Matches("^" + header.Replace("ID", "M1").Replace("REL", "R1").Replace("TYPE", "STATUS").Replace("ORDER", "O1") + "STS\\+010'$", Readable(r[0]));
             Assert.Matches("^" + header.Replace("ID", "M2").Replace("REL", "R2").Replace("TYPE", "REFRES").Replace("ORDER", "O2") + Regex.Escape("RES+D+AA++Patient unknown'") + "$", Readable(r[1]));
-            Assert.Matches("^" + header.Replace("ID", "M3").Replace("REL", "R3").Replace("TYPE", "CANRES").Replace("ORDER", "O3") + "RES\\+A'$", Readable(r[2]));
+            Assert.Matches("^" + header.Replace("ID", "M3").Replace("REL", "R3").Replace("TYPE", "VERIFY").Replace("ORDER", "O3") + "STS\\+010'$", Readable(r[2]));
+            Assert.Matches("^" + header.Replace("ID", "M4").Replace("REL", "R4").Replace("TYPE", "ERROR").Replace("ORDER", "O4") + Regex.Escape("STS+900+008+Patient not found'") + "$", Readable(r[3]));
         }
 
         private static string[] ClinicalSegments(string[] args)
