@@ -66,9 +66,6 @@ namespace GARLADOR.ClaimProcess
                     long tlsfileLength = new FileInfo(outFilePath).Length;
                     if (tlsfileLength > 0)
                         final = File.ReadAllText(outFilePath);
-                    // Only the first 34 characters of the reply are kept.
-                    if (final.Length > 34)
-                        final = final.Substring(0, 34);
                 }
                 try
                 {

@@ -204,6 +204,7 @@ namespace GARLADOR.Tests
 
             Assert.Equal(request, File.ReadAllText(Path.Combine(GlobalVariables.RSIDirectoryPath, "Request.txt")));
             Assert.Matches("^" + DateTime.Today.ToString("yyMMdd") + "000001" + "40" + @"\d{9}" + "A" + "          $", reply);
+            Assert.True(new ClaimBillingProcess(BillingType.Billing, cs).IsResponseAccepted(new ClaimTransmit().TransmitRSIClaim(ClaimRequest, "", ""), "", "1", false, "1"));
         }
 
         [Fact]
