@@ -2432,7 +2432,9 @@ namespace GARLADOR.ClaimProcess
             for (int i = 0; i < colname.Count; i++)
             {
                 prop = MyType.GetProperty(colname[i].ToString());
-                prop.SetValue(ObjTemp, FldArr[i + 1].ToString(), null);
+                // The separators before the next prefix (control characters, or the <1C>, <1D>
+                // and <1E> tags) are not part of the value.
+                prop.SetValue(ObjTemp, Regex.Replace(FldArr[i + 1].ToString(), @"[\x1C-\x1E]|<1[CDE]>", ""), null);
             }
             
      

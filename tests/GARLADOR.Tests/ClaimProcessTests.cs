@@ -253,6 +253,7 @@ namespace GARLADOR.Tests
                 ResponseHeader header = (ResponseHeader)parsed[0];
                 Assert.Equal(new[] { "D0", "B1", "A", "1234567890     ", "20240305" }, new[] { header.VERSIONRELEASENUMBER, header.TRANSACTIONCODE, header.HEADERRESPONSESTATUS, header.SERVICEPROVIDERID, header.DATEOFSERVICE });
                 Assert.Equal("100{", ((ResponsePricing)parsed[3]).INGREDIENTCOSTPAID);
+                Assert.Equal("250{", ((ResponsePricing)parsed[3]).PATIENTPAYAMOUNT);
                 Assert.Contains("ResponsePricing : \r\n\r\nSEGMENTIDENTIFICATION : 23\r\n", general.WriteResponse(parsed));
             }
         }
