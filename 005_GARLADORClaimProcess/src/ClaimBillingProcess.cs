@@ -692,7 +692,7 @@ namespace GARLADOR.ClaimProcess
             {
                 return "$hlserror$  " + ValidationMsg;
             }
-            string strDetail = string.Empty;
+            string strDetail = Insurance.GetSegment(Insurance.GetType());
             if (BillingClaims != null)
             {
                 foreach (BillingClaim bClaim in BillingClaims)
@@ -1077,6 +1077,8 @@ namespace GARLADOR.ClaimProcess
                     oBilProcess.bClaim.Coupon.COUPONVALUEAMOUNT = _General.FormatAmount(DtMaster, _General.GetDataField(DtInsurancePlan, "CouponvalueAmount", 0));
                 }
             }
+            oBilProcess.Insurance._SEGMENTIDENTIFICATION_FieldPrefix = "AM";
+            oBilProcess.Insurance.SEGMENTIDENTIFICATION = "04";
             oBilProcess.Insurance.CARDHOLDERID = _General.GetDataField(DtInsurancePlan, "CardID", 0);
             oBilProcess.Insurance.HOMEPLAN = _General.GetDataField(DtInsurancePlan, "Home_Plan", 0);
             oBilProcess.Insurance.PLANID = _General.GetDataField(DtInsurancePlan, "PatientPlanCode", 0);

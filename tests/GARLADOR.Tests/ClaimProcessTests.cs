@@ -152,7 +152,7 @@ namespace GARLADOR.Tests
 
         // Job 3
         [Theory]
-        [InlineData("ClaimsOnly", GS + SS + FS + "AM07" + FS + "N4ICN77" + SS + FS + "EY05" + SS + FS + "AM03" + FS + "EZ01" + FS + "DB1234567890"
+        [InlineData("ClaimsOnly", SS + FS + "AM04" + FS + "C2CARD67890" + FS + "C1GRP200" + FS + "C3001" + FS + "C61" + GS + SS + FS + "AM07" + FS + "N4ICN77" + SS + FS + "EY05" + SS + FS + "AM03" + FS + "EZ01" + FS + "DB1234567890"
             + SS + FS + "AM05" + FS + "4C1" + FS + "5C01" + FS + "6C03" + FS + "7C610415" + FS + "E820240304" + FS + "A7ICN1" + FS + "HB1" + FS + "HC07" + FS + "DV102E" + FS + "NR1" + FS + "NP05" + FS + "NQ22E"
             + SS + FS + "AM09" + FS + "KE01" + FS + "MECPN1" + FS + "NE52E")]
         [InlineData("HeaderOnly", "0043360301PX01     " + "PCN0001240305" + "1" + "01GRP100CARD1234500119800115JSMIT1JohnSmith123456789M"
