@@ -119,7 +119,7 @@ namespace GARLADOR.ClaimProcess
                         stErr = null;
                     }
 
-                    return GetRSIResponse(FilePath, inputrequestid);
+                    return GetRSIResponse(FilePath, inputrequestid, InputRequest.ToUpper());
                 }
                 catch (Exception ex)
                 {
@@ -139,11 +139,20 @@ namespace GARLADOR.ClaimProcess
         }
 
         /// <summary>
-        /// Polls with no delay and no timeout until FilePath + filename + ".txt" exists and can be
-        /// opened exclusively. It then reads the file and empties the whole folder. If the file
-        /// never appears, this never returns.
+        /// Waits for a reply under that name when no request was written there: any text is the reply.
         /// </summary>
         public string GetRSIResponse(string FilePath, string filename)
+        {
+            return GetRSIResponse(FilePath, filename, null);
+        }
+
+        /// <summary>
+        /// Polls, pausing briefly between polls and with no timeout, until FilePath + filename + ".txt"
+        /// exists, can be opened exclusively and no longer holds Request, the request written under
+        /// that name. It then empties the whole folder and returns the reply. If the reply never
+        /// comes, this never returns.
+        /// </summary>
+        public string GetRSIResponse(string FilePath, string filename, string Request)
         {
             string responseMsg = "";
             StreamReader afterr = null;
@@ -152,6 +161,7 @@ namespace GARLADOR.ClaimProcess
                 filename = FilePath + filename + ".txt";
                 while (true)
                 {
+                    System.Threading.Thread.Sleep(100);
                     if (File.Exists(filename))
                     {
                         if (!IsFileLocked(filename))
@@ -161,6 +171,9 @@ namespace GARLADOR.ClaimProcess
                                 responseMsg = afterr.ReadToEnd();
                                 afterr.Close();
                             }
+                            // Until the link answers, the file still holds the request.
+                            if (responseMsg == Request)
+                                continue;
                             DirectoryInfo directoryInfo = new DirectoryInfo(FilePath);
                             foreach (FileInfo file in directoryInfo.GetFiles())
                             {

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using GARLADOR.ClaimProcess;
 using GARLADOR.ClaimProcess.Classes;
@@ -208,13 +209,20 @@ namespace GARLADOR.Tests
         }
 
         [Fact]
-        public void RelayHealthTransmissionDropsTheRequestUpperCasedAndEmptiesTheFolder()
+        public void RelayHealthTransmissionReturnsTheLinksReplyAndEmptiesTheFolder()
         {
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "garlador-relay-" + Guid.NewGuid().ToString("N"))).FullName + Path.DirectorySeparatorChar;
             File.WriteAllText(folder + "old.txt", "old reply");
-
-            Assert.Equal("ELIGIBILITY REQUEST", new ClaimTransmit().TransmitRSIClaim("Eligibility request", folder, "RelayHealth"));
-            Assert.Empty(Directory.GetFiles(folder));
+            Process link = Process.Start(new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ClaimsRelay", "relaylink"), folder) { UseShellExecute = false });
+            try
+            {
+                Assert.Matches("^" + DateTime.Today.ToString("yyMMdd") + "000001" + "40" + @"\d{9}" + "A" + "          $", new ClaimTransmit().TransmitRSIClaim(EligibilityRequest(), folder, "RelayHealth"));
+                Assert.Empty(Directory.GetFiles(folder));
+            }
+            finally
+            {
+                Process.GetProcessById(link.Id).Kill();
+            }
         }
 
         // Job 7
