@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using GARLADOR.ClaimProcess;
 using GARLADOR.ClaimProcess.Classes;
@@ -152,7 +153,7 @@ namespace GARLADOR.Tests
 
         // Job 3
         [Theory]
-        [InlineData("ClaimsOnly", GS + SS + FS + "AM07" + FS + "N4ICN77" + SS + FS + "EY05" + SS + FS + "AM03" + FS + "EZ01" + FS + "DB1234567890"
+        [InlineData("ClaimsOnly", SS + FS + "AM04" + FS + "C2CARD67890" + FS + "C1GRP200" + FS + "C3001" + FS + "C61" + GS + SS + FS + "AM07" + FS + "N4ICN77" + SS + FS + "EY05" + SS + FS + "AM03" + FS + "EZ01" + FS + "DB1234567890"
             + SS + FS + "AM05" + FS + "4C1" + FS + "5C01" + FS + "6C03" + FS + "7C610415" + FS + "E820240304" + FS + "A7ICN1" + FS + "HB1" + FS + "HC07" + FS + "DV102E" + FS + "NR1" + FS + "NP05" + FS + "NQ22E"
             + SS + FS + "AM09" + FS + "KE01" + FS + "MECPN1" + FS + "NE52E")]
         [InlineData("HeaderOnly", "0043360301PX01     " + "PCN0001240305" + "1" + "01GRP100CARD1234500119800115JSMIT1JohnSmith123456789M"
@@ -204,16 +205,24 @@ namespace GARLADOR.Tests
 
             Assert.Equal(request, File.ReadAllText(Path.Combine(GlobalVariables.RSIDirectoryPath, "Request.txt")));
             Assert.Matches("^" + DateTime.Today.ToString("yyMMdd") + "000001" + "40" + @"\d{9}" + "A" + "          $", reply);
+            Assert.True(new ClaimBillingProcess(BillingType.Billing, cs).IsResponseAccepted(new ClaimTransmit().TransmitRSIClaim(ClaimRequest, "", ""), "", "1", false, "1"));
         }
 
         [Fact]
-        public void RelayHealthTransmissionDropsTheRequestUpperCasedAndEmptiesTheFolder()
+        public void RelayHealthTransmissionReturnsTheLinksReplyAndEmptiesTheFolder()
         {
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "garlador-relay-" + Guid.NewGuid().ToString("N"))).FullName + Path.DirectorySeparatorChar;
             File.WriteAllText(folder + "old.txt", "old reply");
-
-            Assert.Equal("ELIGIBILITY REQUEST", new ClaimTransmit().TransmitRSIClaim("Eligibility request", folder, "RelayHealth"));
-            Assert.Empty(Directory.GetFiles(folder));
+            Process link = Process.Start(new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ClaimsRelay", "relaylink"), folder) { UseShellExecute = false });
+            try
+            {
+                Assert.Matches("^" + DateTime.Today.ToString("yyMMdd") + "000001" + "40" + @"\d{9}" + "A" + "          $", new ClaimTransmit().TransmitRSIClaim(EligibilityRequest(), folder, "RelayHealth"));
+                Assert.Empty(Directory.GetFiles(folder));
+            }
+            finally
+            {
+                Process.GetProcessById(link.Id).Kill();
+            }
         }
 
         // Job 7
@@ -252,6 +261,7 @@ namespace GARLADOR.Tests
                 ResponseHeader header = (ResponseHeader)parsed[0];
                 Assert.Equal(new[] { "D0", "B1", "A", "1234567890     ", "20240305" }, new[] { header.VERSIONRELEASENUMBER, header.TRANSACTIONCODE, header.HEADERRESPONSESTATUS, header.SERVICEPROVIDERID, header.DATEOFSERVICE });
                 Assert.Equal("100{", ((ResponsePricing)parsed[3]).INGREDIENTCOSTPAID);
+                Assert.Equal("250{", ((ResponsePricing)parsed[3]).PATIENTPAYAMOUNT);
                 Assert.Contains("ResponsePricing : \r\n\r\nSEGMENTIDENTIFICATION : 23\r\n", general.WriteResponse(parsed));
             }
         }
