@@ -1086,7 +1086,7 @@ namespace GARLADOR.ClaimProcess
             oBilProcess.Insurance.PERSONCODE = _General.GetDataField(DtInsurancePlan, "PersonCode", 0);
             oBilProcess.Insurance.PATIENTRELATIONSHIPCODE = _General.SearchDataField(DtMaster, "RecordID", _General.GetDataField(DtInsurancePlan, "Relation", 0), "TransmitCode", "0");
             oBilProcess.Insurance.MEDIGAPID = _General.GetDataField(DtInsurancePlan, "MedigapID", 0);
-            Insurance.MEDICAIDIDNUMBER = _General.GetDataField(DtInsurancePlan, "MedicadId", 0);
+            oBilProcess.Insurance.MEDICAIDIDNUMBER = _General.GetDataField(DtInsurancePlan, "MedicadId", 0);
             oBilProcess.Insurance.MEDICAIDAGENCYNUMBER = _General.GetDataField(DtInsuranceMaster, "MedicaidAgencyNo", 0);
             /*overrides*/
             Insurance.MEDICAIDIDNUMBER = _General.GetDataField(DtRx, "MedicadId", 0);

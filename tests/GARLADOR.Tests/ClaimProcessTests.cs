@@ -69,9 +69,9 @@ namespace GARLADOR.Tests
             string insurance = "Plan_Bin, Software_Vendor_Id, Processor_Control, ODBPlan, VERSIONNUMBER, ProviderSoftwareVersion, CarrierId, GroupNo, MedicaidSubrogationInternalControlNo";
             Insert("rx_insurance", insurance, "610415", "PX", "PCN0001", 0, "03", "01", "01", "GRP1", null);
             Insert("rx_insurance", insurance, "004336", "PX", "PCN0002", 0, "03", "01", "02", "GRP2", "ICN77");
-            string plan = "Plan_ID, Patientid, CarrierId, Cardholder_Name, GroupNo, CardID, PersonCode, Relation, CouponvalueAmount, CouponType, CouponNumber";
-            Insert("rx_insuranceplan", plan, 1, 1, "01", "JSMIT", "GRP100", "CARD12345", "001", 3, null, null, null);
-            Insert("rx_insuranceplan", plan, 2, 1, "02", "JSMIT", "GRP200", "CARD67890", "001", 3, 5.25, 24, "CPN1");
+            string plan = "Plan_ID, Patientid, CarrierId, Cardholder_Name, GroupNo, CardID, PersonCode, Relation, CouponvalueAmount, CouponType, CouponNumber, MedicadId";
+            Insert("rx_insuranceplan", plan, 1, 1, "01", "JSMIT", "GRP100", "CARD12345", "001", 3, null, null, null, null);
+            Insert("rx_insuranceplan", plan, 2, 1, "02", "JSMIT", "GRP200", "CARD67890", "001", 3, 5.25, 24, "CPN1", "MCD5566");
             Insert("rx_prescriber", "State_License, NPI, DEA_Number", "SL12345", "1234567890", "AB1234563");
             Insert("rx_drug", "NDC_ProductID", "02247618");
             Insert("rx_process", "RxGroupID, RxPrintID, rxsearchid, RxRefillID, PatientID, PrescriberId, DrugId, InsurancePlanId, Fill_date, QtyFilled, IsRefill, Days, DAW, PrescriberIDReference, Cost, Markup, Fee, SSfee, AdjudicationDate",
@@ -153,7 +153,7 @@ namespace GARLADOR.Tests
 
         // Job 3
         [Theory]
-        [InlineData("ClaimsOnly", SS + FS + "AM04" + FS + "C2CARD67890" + FS + "C1GRP200" + FS + "C3001" + FS + "C61" + GS + SS + FS + "AM07" + FS + "N4ICN77" + SS + FS + "EY05" + SS + FS + "AM03" + FS + "EZ01" + FS + "DB1234567890"
+        [InlineData("ClaimsOnly", SS + FS + "AM04" + FS + "C2CARD67890" + FS + "C1GRP200" + FS + "C3001" + FS + "C61" + FS + "N5MCD5566" + GS + SS + FS + "AM07" + FS + "N4ICN77" + SS + FS + "EY05" + SS + FS + "AM03" + FS + "EZ01" + FS + "DB1234567890"
             + SS + FS + "AM05" + FS + "4C1" + FS + "5C01" + FS + "6C03" + FS + "7C610415" + FS + "E820240304" + FS + "A7ICN1" + FS + "HB1" + FS + "HC07" + FS + "DV102E" + FS + "NR1" + FS + "NP05" + FS + "NQ22E"
             + SS + FS + "AM09" + FS + "KE01" + FS + "MECPN1" + FS + "NE52E")]
         [InlineData("HeaderOnly", "0043360301PX01     " + "PCN0001240305" + "1" + "01GRP100CARD1234500119800115JSMIT1JohnSmith123456789M"
