@@ -615,28 +615,28 @@ namespace GARLADOR.PMP
                 // accepted. A null version throws. Any unlisted version falls to the 4.2A routine.
                 if (PDMPVersion.ToLower().Trim() == "4.1")
                 {
-                    // Every routine here is passed true for the send flag, whatever IsSend holds.
-                    return GenerateVoidRequest_41(RxId, ref FilePrefix, DirectoryPath, true, DeletedRx);
+                    // Every routine here is passed the caller's IsSend value for the send flag.
+                    return GenerateVoidRequest_41(RxId, ref FilePrefix, DirectoryPath, IsSend, DeletedRx);
                 }
                 else if (PDMPVersion.ToLower().Trim() == "4.1ca")
                 {
-                    return GenerateVoidRequest_41CA(RxId, ref FilePrefix, DirectoryPath, true, DeletedRx);
+                    return GenerateVoidRequest_41CA(RxId, ref FilePrefix, DirectoryPath, IsSend, DeletedRx);
                 }
                 else if (PDMPVersion.ToLower().Trim() == "4.2")
                 {
-                    return GenerateVoidRequest_42(RxId, ref FilePrefix, DirectoryPath, true, DeletedRx);
+                    return GenerateVoidRequest_42(RxId, ref FilePrefix, DirectoryPath, IsSend, DeletedRx);
                 }
                 else if (PDMPVersion.ToLower().Trim() == "4.2b")
                 {
-                    return GenerateVoidRequest_42B(RxId, ref FilePrefix, DirectoryPath, true, DeletedRx);
+                    return GenerateVoidRequest_42B(RxId, ref FilePrefix, DirectoryPath, IsSend, DeletedRx);
                 }
                 else if (PDMPVersion.ToLower().Trim() == "5.0")
                 {
-                    return GenerateVoidRequest_50(RxId, ref FilePrefix, DirectoryPath, true, DeletedRx);
+                    return GenerateVoidRequest_50(RxId, ref FilePrefix, DirectoryPath, IsSend, DeletedRx);
                 }
                 else
                 {
-                    return GenerateVoidRequest_42A(RxId, ref FilePrefix, DirectoryPath, true, DeletedRx);
+                    return GenerateVoidRequest_42A(RxId, ref FilePrefix, DirectoryPath, IsSend, DeletedRx);
                 }
             }
             catch (Exception Ex)
