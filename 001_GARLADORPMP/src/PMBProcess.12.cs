@@ -515,6 +515,9 @@ namespace GARLADOR.PMP
             }
             catch (Exception ex)
             {
+                //Reset Count Values to default
+                TPSegmentCount = 2;
+                TTSegmentCount = 5;
                 throw ex;
             }
             finally
