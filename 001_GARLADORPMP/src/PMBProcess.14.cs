@@ -678,6 +678,8 @@ namespace GARLADOR.PMP
             }
             finally
             {
+                TPSegmentCount = 2;
+                TTSegmentCount = 5;
             }
         }
 
