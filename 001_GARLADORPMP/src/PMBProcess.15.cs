@@ -634,6 +634,8 @@ namespace GARLADOR.PMP
             }
             catch (Exception ex)
             {
+                TPSegmentCount = 2;
+                TTSegmentCount = 5;
                 throw ex;
             }
             finally
