@@ -320,7 +320,8 @@ namespace GARLADOR.PMP
                         request.Method = "HEAD";
                         // ContentLength is -1 when the header is absent, so such a response counts
                         // as not existing, as does a zero-byte file.
-                        long size = request.GetResponse().ContentLength;
+                        long size;
+                        using (WebResponse response = request.GetResponse()) size = response.ContentLength;
                         if (size > 0)
                         {
                             return true;
@@ -347,7 +348,8 @@ namespace GARLADOR.PMP
                     request.Method = "SIZE";
                     try
                     {
-                        long size = request.GetResponse().ContentLength;
+                        long size;
+                        using (WebResponse response = request.GetResponse()) size = response.ContentLength;
                         if (size > 0)
                         {
                             return true;
