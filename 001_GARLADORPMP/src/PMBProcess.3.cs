@@ -464,9 +464,8 @@ namespace GARLADOR.PMP
                             DtDrugCmpd = gen.ReturnDataTable("Select * from Rx_Drugcmddtl where RefRecordID = " + _General.GetDataField(DtRx, "DrugId", i).Trim());
                             // Only ingredients in control classes 2 to 6 are listed, largest
                             // quantity first. Because of that order, j == 0 is the largest
-                            // ingredient, and its quantity becomes QuantityDispensed. ProductID is
-                            // overwritten on every pass, so it ends up as the NDC of the last row,
-                            // which is the smallest quantity. If no ingredient row matches, the
+                            // ingredient, and its quantity becomes QuantityDispensed. Its NDC
+                            // likewise becomes ProductID. If no ingredient row matches, the
                             // array is empty and the dispensing values set above stay as they are.
                             DtDrugCmpdCost = gen.ReturnDataTable("Select d.control_class,d.Unit_Of_Measure,* from Rx_DrugCmdDtlCost c left outer join rx_drug d on d.recordid=c.DrugId where d.Control_Class in (2,3,4,5,6) and c.RefRecordID = " + _General.GetDataField(DtRx, "DrugId", i).Trim() + " order by convert(float, isnull(c.Quantity,0)) desc ");
                             PatDetails.ArrCDIDetails = new CDIDetails[DtDrugCmpdCost.Rows.Count];
@@ -479,7 +478,7 @@ namespace GARLADOR.PMP
 
                                 PatDetails.CDIDetails.ProductIDQualifier = "01";
                                 PatDetails.CDIDetails.ProductID = DtDrugCmpdCost.Rows[j]["NDC_productID"].ToString().Trim();
-                                PatDetails.DispensingRecord.ProductID = PatDetails.CDIDetails.ProductID; // Master Drug As per Sir
+                                if (j == 0) PatDetails.DispensingRecord.ProductID = PatDetails.CDIDetails.ProductID; // Master Drug As per Sir
                                 
                                 PatDetails.CDIDetails.ComponentIngredientQuantity = DtDrugCmpdCost.Rows[j]["Quantity"].ToString().Trim();
                                 if (j == 0) { 
@@ -745,6 +744,8 @@ namespace GARLADOR.PMP
             catch (Exception ex)
             {
                 // Every exception is passed on to the caller, so no partial report is returned.
+                TPSegmentCount = 2;
+                TTSegmentCount = 5;
                 throw ex;
             }
             finally
