@@ -29,29 +29,29 @@ namespace GARLADOR.PMP
                 // branch runs.
                 if (PDMPVersion.ToLower().Trim() == "4.1")
                 {
-                    // Every branch passes true for IsSend regardless of the caller's argument, so
-                    // this entry point always asks the builder to send the generated file.
-                    return GenerateReverseRequest_41(RxId, ref FilePrefix, DirectoryPath, true);
+                    // Every branch passes the caller's IsSend argument through, so this entry
+                    // point asks the builder to send the generated file only when requested.
+                    return GenerateReverseRequest_41(RxId, ref FilePrefix, DirectoryPath, IsSend);
                 }
                 else if (PDMPVersion.ToLower().Trim() == "4.1ca")
                 {
-                    return GenerateReverseRequest_41CA(RxId, ref FilePrefix, DirectoryPath, true);
+                    return GenerateReverseRequest_41CA(RxId, ref FilePrefix, DirectoryPath, IsSend);
                 }
                 else if (PDMPVersion.ToLower().Trim() == "4.2")
                 {
-                    return GenerateReverseRequest_42(RxId, ref FilePrefix, DirectoryPath, true);
+                    return GenerateReverseRequest_42(RxId, ref FilePrefix, DirectoryPath, IsSend);
                 }
                 else if (PDMPVersion.ToLower().Trim() == "4.2b")
                 {
-                    return GenerateReverseRequest_42B(RxId, ref FilePrefix, DirectoryPath, true);
+                    return GenerateReverseRequest_42B(RxId, ref FilePrefix, DirectoryPath, IsSend);
                 }
                 else if (PDMPVersion.ToLower().Trim() == "5.0")
                 {
-                    return GenerateReverseRequest_50(RxId, ref FilePrefix, DirectoryPath, true);
+                    return GenerateReverseRequest_50(RxId, ref FilePrefix, DirectoryPath, IsSend);
                 }
                 else
                 {
-                    return GenerateReverseRequest_42A(RxId, ref FilePrefix, DirectoryPath, true);
+                    return GenerateReverseRequest_42A(RxId, ref FilePrefix, DirectoryPath, IsSend);
                 }
             }
             catch (Exception ex)
@@ -627,7 +627,7 @@ namespace GARLADOR.PMP
                     return GenerateRequest("4.1", DirectoryPath, ref FilePrefix, IsSend);
                 }
             }
-            catch (Exception ex) { throw ex; }
+            catch (Exception ex) { TPSegmentCount = 2; TTSegmentCount = 5; throw ex; }
             finally
             {
 
