@@ -587,6 +587,8 @@ namespace GARLADOR.PMP
             }
             catch (Exception ex)
             {
+                TPSegmentCount = 2;
+                TTSegmentCount = 5;
                 // "throw ex" resets the stack trace to this method.
                 throw ex;
             }
