@@ -38,7 +38,7 @@ namespace GARLADOR.PMP
                     SelectedRecordid=Regex.Replace(SelectedRecordid,"[^0-9,]","");
                 // An empty selection becomes "0", so the IN list is still valid SQL. It then
                 // matches no fill, which leads to the zero report.
-                if(SelectedRecordid.Trim()=="")
+                if(SelectedRecordid==null || SelectedRecordid.Trim()=="")
                     SelectedRecordid="0";
                 // Creation date and time come from the database server clock, not the local
                 // machine.
@@ -281,7 +281,7 @@ namespace GARLADOR.PMP
                         if(DtRx.Rows[i]["compound_drug"].ToString() == "1")
                         {
                             // A compound gets qualifier 06 and a fixed product ID. The ingredient
-                            // loop below may replace that ID with an ingredient NDC.
+                            // loop below may replace both with the first ingredient's NDC.
                             PatDetails.DispensingRecord.ProductIDQualifier="06";
                             PatDetails.DispensingRecord.ProductID="99999999999";
                         }
@@ -472,11 +472,14 @@ namespace GARLADOR.PMP
                                 PatDetails.CDIDetails.CompoundDrugIngredientSequenceNo=(j + 1).ToString();
                                 PatDetails.CDIDetails.ProductIDQualifier="01";
                                 PatDetails.CDIDetails.ProductID=DtDrugCmpdCost.Rows[j]["NDC_productID"].ToString().Trim();
-                                // For a compound, the dispensing record's ProductID is overwritten
-                                // on every pass. It ends up holding the NDC of the last ingredient
-                                // in the list. The list is ordered by quantity descending, so that
-                                // is the ingredient with the smallest quantity.
-                                PatDetails.DispensingRecord.ProductID=PatDetails.CDIDetails.ProductID;
+                                // For a compound, the dispensing record takes the NDC of the
+                                // first ingredient in the list, which has the largest quantity,
+                                // so it matches the QuantityDispensed set below.
+                                if(j==0)
+                                {
+                                    PatDetails.DispensingRecord.ProductIDQualifier="01";
+                                    PatDetails.DispensingRecord.ProductID=PatDetails.CDIDetails.ProductID;
+                                }
                                 PatDetails.CDIDetails.ComponentIngredientQuantity=DtDrugCmpdCost.Rows[j]["Quantity"].ToString().Trim();
                                 // Only the first ingredient, which has the largest quantity,
                                 // replaces QuantityDispensed. With quantities 30, 10 and 5, the
@@ -782,6 +785,8 @@ namespace GARLADOR.PMP
             }
             catch(Exception ex)
             {
+                TPSegmentCount=2;
+                TTSegmentCount=5;
                 throw ex;
             }
             finally
