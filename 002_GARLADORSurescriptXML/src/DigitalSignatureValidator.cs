@@ -274,9 +274,10 @@ namespace GARLADOR.SurescriptXML
                 foreach (System.Security.Cryptography.X509Certificates.X509Certificate2 item in store.Certificates)
                 {
 
-                    if (item.Subject.ToLower().Contains("healthlink"))
+                    if (item.HasPrivateKey && item.Subject.ToLower().Contains(string.IsNullOrEmpty(certSubject) ? "healthlink" : certSubject.ToLower()))
                     {
                         key = (System.Security.Cryptography.RSACryptoServiceProvider)item.PrivateKey;
+                        break;
                     }
                 }
                 if (key == null)
