@@ -72,10 +72,9 @@ namespace GARLADOR.SurescriptXML
 
         public string GenerateUniqueStringId()
         {
-            // This overwrites the shared CurrentDate with the server date, without converting it
-            // to UTC. Any wrapper built afterwards on this instance uses that value as its
-            // SentTime.
-            CurrentDate = gen.ServerDate();
+            // This refreshes the shared CurrentDate with the server date converted to UTC. Any
+            // wrapper built afterwards on this instance uses that value as its SentTime.
+            CurrentDate = gen.ServerDate().ToUniversalTime();
             try
             {
                 long i = 1;
