@@ -1555,7 +1555,8 @@ namespace GARLADOR.SurescriptXML
                     // Strips trailing zero decimals so the Quantity value carries no redundant
                     // fraction, e.g. "10.00" becomes "10". "12.50" has no ".00" and stays "12.50"
                     // here.
-                    string Qty = dtRxDB.Rows[0]["Orderedqty"].ToString().Replace(".00", "");
+                    string Qty = dtRxDB.Rows[0]["Orderedqty"].ToString();
+                    if (Qty.EndsWith(".00", StringComparison.Ordinal)) Qty = Qty.Remove(Qty.Length - 3);
                     // Distance from the decimal point to the end of the stored quantity. If there
                     // is no point, IndexOf gives -1 and this is the full length plus one. It
                     // equals 1 only when the text ends in a point, e.g. "5." gives 2 - 1 = 1,
