@@ -133,9 +133,9 @@ namespace GARLADOR.DaldeVio
                 }
 
 
-                string query = "SELECT  ParentRxID = STUFF((SELECT ',' + convert(varchar(20),ParentRxID) FROM rx_process WHERE recordid in (" + multiRecordID + ") FOR XML PATH('')), 1, 1, '')";
+                string query = "SELECT  ParentRxID = STUFF((SELECT ',' + convert(varchar(20),ParentRxID) FROM rx_process WHERE recordid in (" + multiRecordID + ") ORDER BY CHARINDEX(',' + convert(varchar(20),recordid) + ',', '," + multiRecordID + ",') FOR XML PATH('')), 1, 1, '')";
 
-                string query1 = "SELECT  RxPrintID = STUFF((SELECT ',' + convert(varchar(20),RxPrintID) FROM rx_process WHERE recordid in (" + multiRecordID + ") FOR XML PATH('')), 1, 1, '')";
+                string query1 = "SELECT  RxPrintID = STUFF((SELECT ',' + convert(varchar(20),RxPrintID) FROM rx_process WHERE recordid in (" + multiRecordID + ") ORDER BY CHARINDEX(',' + convert(varchar(20),recordid) + ',', '," + multiRecordID + ",') FOR XML PATH('')), 1, 1, '')";
 
                 string[] arrParent = gen.ReturnDataTable(query).Rows[0][0].ToString().Trim().Split(',');
 
@@ -146,6 +146,7 @@ namespace GARLADOR.DaldeVio
                 string QTYRem = "0";
                 decimal qtyNeedToTransfer = 0;
                 string NewRXid = "0";
+                string TransferResult = "";
                 foreach (string s in multiRecordID.Split(','))
                 {
                     Rxid = s;
@@ -225,11 +226,12 @@ namespace GARLADOR.DaldeVio
                                 }
                             }
 
-                            return DaldeVioTransferRx(TransferUser, userbyrxcentral, Rxid, RxPrintid, FromPharmacyNCPDP, FromPharmacyID, "TransferRX", TransferToPharmID, NewRXid, QTYRem);
+                            TransferResult += DaldeVioTransferRx(TransferUser, userbyrxcentral, Rxid, RxPrintid, FromPharmacyNCPDP, FromPharmacyID, "TransferRX", TransferToPharmID, NewRXid, QTYRem);
                         }
                     }
                 }
 
+                if (TransferResult != "") return TransferResult;
                 return "No Refills left for this Rx# " + RxPrintid;
             }
             catch (Exception Ex)
@@ -623,12 +625,12 @@ namespace GARLADOR.DaldeVio
                 objPVD_P2.PlaceLocationIdentifier = "AD2";
                 objPVD_P2.PlaceLocation = dtPharmacy.Rows[0]["Address"].ToString().Replace("\r\n", "").ToUpper().Trim().Substring(35, 35);
             }
-            else if (dtPharmacy.Rows[0]["Address"].ToString().Trim().Length > 35 && dtPharmacy.Rows[0]["Address"].ToString().Trim().Length <= 70)
+            else if (dtPharmacy.Rows[0]["Address"].ToString().Replace("\r\n", "").Trim().Length > 35 && dtPharmacy.Rows[0]["Address"].ToString().Replace("\r\n", "").Trim().Length <= 70)
             {
                 objPVD_P2.StreetAndNumberPoBox = dtPharmacy.Rows[0]["Address"].ToString().Replace("\r\n", "").ToUpper().Trim().Substring(0, 35);
                 objPVD_P2.PlaceLocationIdentifier = "AD2";
 
-                objPVD_P2.PlaceLocation = dtPharmacy.Rows[0]["Address"].ToString().Replace("\r\n", "").ToUpper().Trim().Substring(35, dtPharmacy.Rows[0]["Address"].ToString().Replace("\r\n", "").Length - 35);
+                objPVD_P2.PlaceLocation = dtPharmacy.Rows[0]["Address"].ToString().Replace("\r\n", "").ToUpper().Trim().Substring(35, dtPharmacy.Rows[0]["Address"].ToString().Replace("\r\n", "").ToUpper().Trim().Length - 35);
             }
             else
             {
@@ -1065,7 +1067,7 @@ namespace GARLADOR.DaldeVio
 
             objDRU.DosageIdentification = "";
             string p;
-            p = RemoveSpecialCharac(dtRxDB.Rows[0]["SigInfo"].ToString().Trim().Replace("''","'"));
+            p = RemoveSigSpecialCharac(dtRxDB.Rows[0]["SigInfo"].ToString().Trim().Replace("''","'"));
             if (p.Length > 140)
             {
                 objDRU.Dosage = p.Substring(0, 70);
@@ -1541,6 +1543,13 @@ namespace GARLADOR.DaldeVio
             return Name.Trim();
         }
 
+        private static string RemoveSigSpecialCharac(string Name)
+        {
+            Name = Name.Replace("\r\n", "").Replace("\r", "").Replace("\n", "").Replace("*", "").Replace("(", "").Replace(")", "").Replace(",", "").Replace("%", "").Replace("`", "").Replace("~", "").Replace("^", "").Replace("&", "").Replace("$", "").Replace("!", "").Replace("@", "").Replace("'", "").Replace("\"", "").Replace(";", "").Replace(":", "").Replace("<", "").Replace(">", "").Replace("\\", "").Replace("{", "").Replace("}", "").Replace("[", "").Replace("]", "").Replace("|", "").Replace("=", "").Replace("+", "");
+
+            return Name.Trim();
+        }
+
         public string GenerateTransferRX(string To, string From, string RxID, string MsgID, string MsgType, string DosagCode, string UnitCode, string DAW, string Qty, string Refills, string Note, string UserID)
         {
             string Strrequest = string.Empty;
@@ -1733,7 +1742,7 @@ namespace GARLADOR.DaldeVio
             Req = "";
             _General = new General();
             gen = new ClsGeneral(ConnectionString);
-            dtRxDB = gen.ReturnDataTable("select top 1 * from rx_process where Parentrxid in ( select Parentrxid from rxv_process where rx_process.RecordID =  " + RxID + ") order by recordid desc ");
+            dtRxDB = gen.ReturnDataTable("select top 1 * from rx_process where Parentrxid in ( select Parentrxid from rxv_process where rxv_process.RecordID =  " + RxID + ") order by recordid desc ");
             if (dtRxDB.Rows.Count <= 0) return Req;
 
             dtPharmacy = gen.ReturnDataTable("select * from rx_pharmacy");

@@ -156,6 +156,18 @@ namespace GARLADOR.Tests
         }
 
         [Fact]
+        public void TransferOfTwoRxSelectedOutOfOrderTransfersEachUnderItsOwnNumberAndKeepsTheSigsFractions()
+        {
+            db.Execute("update rx_process set Siginfo = @p0 where RecordID = 2", "Take 1/2 tablet twice daily");
+
+            string xml = InDaldeVioDomain(TransferRx, db.ConnectionString, "7654321", "2, 1")[0];
+
+            Assert.Matches(@"UIH\+SCRIPT:010:006:TransferRX\+100102\+.*:Take 1/2 tablet twice daily\+", Decoded(xml));
+            Assert.Equal("3|2|100102,4|1|100101", string.Join(",", Array.ConvertAll(Query("select RecordID, ParentRxID, RxPrintID from rx_process where RecordID > 2 order by RecordID").Select(), r => string.Join("|", r.ItemArray))));
+            Assert.Equal("2,1", string.Join(",", Array.ConvertAll(Query("select RxID from DaldeVio_TransferOutRxRequest order by RecordID").Select(), r => r[0].ToString())));
+        }
+
+        [Fact]
         public void TransferIsRefusedForAnUnknownPharmacyAnRxInTQAndAnRxWithNothingLeft()
         {
             Assert.Equal("Invalid Transfer Out Pharmacy..!!", InDaldeVioDomain(TransferRx, db.ConnectionString, "1111111", "1")[0]);
