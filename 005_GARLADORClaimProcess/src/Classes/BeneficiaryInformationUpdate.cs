@@ -457,7 +457,7 @@ namespace GARLADOR.ClaimProcess.Classes
             // Joins the value properties as they currently hold. No padding or trimming is
             // applied, so each value must already be its field's width for the result to line up
             // with ReadSegment's offsets. A null value adds nothing to the string.
-            return (CarrierId) + (GroupNumorCode) + (ClientIdorCode) + (PatientCode) + (PatientCode) 
+            return (CarrierId) + (GroupNumorCode) + (ClientIdorCode) + (PatientCode) 
                 + (PatientDOB) + (CardHolderId) + (Relationship) + (PatientFirstName) + (PatientLastName) + (ProvincialHealthcareId) + 
                 (PatientGender) + (BeneficiaryAddressLine1) + (BeneficiaryAddressLine2) + (CityorMunicipality) + (ProvinceorStateCode) + 
                 (PostalZIPCode) + (CountryCode) + (AddressType);
