@@ -324,7 +324,7 @@ namespace GARLADOR.ClaimProcess.Classes
         {
             return (_AdjudicationDate + _TraceNumber + _TransactionCode + _ReferenceNumber + _ResponseStatus +
                 _ResponseCodes + _TotalClaimsApproved + _TotalPayablebyCarrier + _TotalReversals + _TotalValueofReversals +
-                _TotalPriorReversals + _AdjudicationDate + _TotalValueofPriorReversals +
+                _TotalPriorReversals + _TotalValueofPriorReversals +
                 _TotalClaimsCapturedforBatchProcessing + _TotalReversalsCapturedforBatchProcessing +
                 _DateofDeposit + _TransactionFees + _GSTChargedforTransactionFees + _AmountofDeposit + _TotalClaimsCapturedForReimbursementToCardholder +
                 _NumberofDetailRecords + _CurrentRxNumber + _AmountPayableReversed);
