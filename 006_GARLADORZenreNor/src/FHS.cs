@@ -74,7 +74,7 @@ namespace GARLADOR.ZenreNor
             // FileFieldSeparators is first and ReferenceFileCntrlID is last. The names otherwise
             // match the properties above in spelling, including FileRcvingApplication and
             // FileNameIDType. A renamed property must be renamed here too.
-            _Component_Sequence = " FileFieldSeparators#FileEncodingCharacters#FileSendingApplication#FileSendingFacility#FileRcvingApplication#FileReceivingFacility#FileCreationDateTime#FileSecurity#FileNameIDType#FileComment#FileControlID#ReferenceFileCntrlID";
+            _Component_Sequence = "FileFieldSeparators#FileEncodingCharacters#FileSendingApplication#FileSendingFacility#FileRcvingApplication#FileReceivingFacility#FileCreationDateTime#FileSecurity#FileNameIDType#FileComment#FileControlID#ReferenceFileCntrlID";
         }
     }
 }
