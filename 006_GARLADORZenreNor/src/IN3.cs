@@ -78,7 +78,7 @@ namespace GARLADOR.ZenreNor
             // including case. Reordering this list changes the order the values are listed in, and
             // a property left out of the list is not named here even though it exists on the
             // class.
-            _Component_Sequence = "SetID#CertificationNumber#CertifiedBy#CertificationRequired#Penalty#CertificationDateTime#Operator#CertificationBeginDate#CertificationEndDate#Days#NonConcurCodeDescription#NonConcurEffectiveDateTime#PhysicianReviewer#CertificationContact#CertificationContactPhoneNumber#AppealReason#CertificationAgency#CertificationAgencyPhoneNumber#PreCertificationReqWindow#CaseManager#SecondOpinionDate#SecondOpinionStatus#SecondOpinionDocumentationReceived#SecondOpinionPhysician";
+            _Component_Sequence = "SetID#CertificationNumber#CertifiedBy#CertificationRequired#Penalty#CertificationDateTime#CertificationModifyDateTime#Operator#CertificationBeginDate#CertificationEndDate#Days#NonConcurCodeDescription#NonConcurEffectiveDateTime#PhysicianReviewer#CertificationContact#CertificationContactPhoneNumber#AppealReason#CertificationAgency#CertificationAgencyPhoneNumber#PreCertificationReqWindow#CaseManager#SecondOpinionDate#SecondOpinionStatus#SecondOpinionDocumentationReceived#SecondOpinionPhysician";
         }
         /// <summary>
         /// Set to the default list in the constructor. Any later assignment replaces it with no
