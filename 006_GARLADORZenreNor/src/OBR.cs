@@ -77,10 +77,10 @@ namespace GARLADOR.ZenreNor
             _ComponentSeperator = _General.ReadConfig("ComponentSep");
             _SubComponentSeperator = _General.ReadConfig("SubComponentSep");
             _RepetitionSeperator = _General.ReadConfig("RepetitionSep");
-            // Thirty-five names joined by '#', while the class declares thirty-six value
-            // properties. ObservationEndDateTime is declared above but is not named in this list.
+            // Thirty-six names joined by '#', one for each of the thirty-six value
+            // properties the class declares. ObservationEndDateTime follows ObservationDateTime in this list.
             // Each name in the list must match a property exactly.
-            _Component_Sequence = "SetID#PlacerOrders#FillersOrder#UniversalServiceID#Priority#RequestedDateTime#ObservationDateTime#CollectionVolume#CollectorIdentifier#SpecimenActionCode#DangerCode#RelevantClinicalInfo#SpecimenRcvdDateTime#SpecimenSource#OrderingProvider#OrderCallBackPhoneNum#PlacersField1#PlacersField2#FillersField1#FillersField2#ResultsRptStatusChgdt#ChargeToPractice#DiagnosticServSectID#ResultStatus#LinkedResults#QuantityTiming#ResultCopiesTo#ParentAccession#TransportationMode#ReasonForStudy#PrinResultInterpreter#AsstResultInterpreter#Technician#Transcriptionist#ScheduledDateTime";
+            _Component_Sequence = "SetID#PlacerOrders#FillersOrder#UniversalServiceID#Priority#RequestedDateTime#ObservationDateTime#ObservationEndDateTime#CollectionVolume#CollectorIdentifier#SpecimenActionCode#DangerCode#RelevantClinicalInfo#SpecimenRcvdDateTime#SpecimenSource#OrderingProvider#OrderCallBackPhoneNum#PlacersField1#PlacersField2#FillersField1#FillersField2#ResultsRptStatusChgdt#ChargeToPractice#DiagnosticServSectID#ResultStatus#LinkedResults#QuantityTiming#ResultCopiesTo#ParentAccession#TransportationMode#ReasonForStudy#PrinResultInterpreter#AsstResultInterpreter#Technician#Transcriptionist#ScheduledDateTime";
         }
         /// <summary>
         /// Replaced wholesale on set. The default comes only from the constructor.
