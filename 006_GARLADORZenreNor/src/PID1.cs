@@ -4,7 +4,7 @@ namespace GARLADOR.ZenreNor
 {
 
     /// <summary>
-    /// Extra patient details segment with twelve fields. Its segment code is "PID1", not a
+    /// Extra patient details segment with twelve fields. Its segment code is "PD1", a
     /// three-letter code.
     /// </summary>
     public class PID1
@@ -66,9 +66,8 @@ namespace GARLADOR.ZenreNor
         public PID1()
         {
             _General = new General();
-            // This code is four characters long, unlike the three-letter codes of the other
-            // segments. Any receiver that expects a fixed-width code would see it differently.
-            _SegmentCode = "PID1";
+            // This code is three characters long, like the codes of the other segments.
+            _SegmentCode = "PD1";
             _SegmentSeperator = _General.ReadConfig("SegmentSep");
             _FieldSeperator = _General.ReadConfig("FieldSep");
             _ComponentSeperator = _General.ReadConfig("ComponentSep");

@@ -196,7 +196,7 @@ namespace GARLADOR.Tests
             db.Execute("insert into rx_insurance (plancode, Plan_bin, Processor_Control) values ('PLAN1', '610014', 'PCN9')");
             Assert.Equal("IN1|1|1^PLAN1^610014^PCN9|610014" + string.Concat(Enumerable.Repeat("|<BLANK>", 41)) + "<CR>", process.GenerateIN1("1"));
             Assert.Equal("", process.GenerateIN1("2"));
-            Assert.Equal("PID1" + string.Concat(Enumerable.Repeat("|<BLANK>", 12)) + "<CR>", process.GeneratePID1("1"));
+            Assert.Equal("PD1" + string.Concat(Enumerable.Repeat("|<BLANK>", 12)) + "<CR>", process.GeneratePID1("1"));
             // OBX's fourth field is a public field, not a property.
             Assert.Equal("OBX" + string.Concat(Enumerable.Repeat("|<BLANK>", 12)) + "<CR>", process.GenerateOBX());
             Assert.Equal("", process.GenerateNK1());
