@@ -1788,7 +1788,7 @@ namespace GARLADOR.ZenreNor
                 // A scheduled order gets one TQ1 per DtMARTime row, that is one per distinct
                 // days/quantity group, with that group's comma-joined times. This relies on
                 // GetDistinctTimeFormatQuickMar having refilled DtMARTime earlier in this call.
-                if (dtRx.Rows[0]["timings"].ToString().Replace("-", "").Trim() != "")
+                if (dtRx.Rows[0]["timings"].ToString().Replace("-", "").Trim() != "" && dtRx.Rows[0]["isprn"].ToString().Replace("-", "").Trim() != "1" && dtRx.Rows[0]["isOtherTime"].ToString().Replace("-", "").Trim() != "1")
                 {
                     string OutputValue = "";
                     int j = 1;
@@ -2433,8 +2433,8 @@ namespace GARLADOR.ZenreNor
         /// <summary>
         /// Groups the timings by days code and quantity. Each group is qty~times~days, with the
         /// times joined by commas and the groups joined by '#'. For example, 08:00 AM and 08:00 PM
-        /// both qty 1 daily give "1~8:00 AM,8:00 PM~QD". The entries come from the QUICKMAR
-        /// formatter, so the times keep their original text. DtMARTime is rebuilt as a side effect.
+        /// both qty 1 daily give "1~0800,2000~D^1". The entries come from the HL7
+        /// formatter, so the times are HHmm. DtMARTime is rebuilt as a side effect.
         /// </summary>
         private string GetDistinctTimeFormat(string Timings, string martexttiming, string dispillqty, DataTable dtDispillDays)
         {
@@ -2442,7 +2442,7 @@ namespace GARLADOR.ZenreNor
             {
 
                 bool IsFound = false;
-                List<string> TimeStamps = GetMyTimeFormatQuickMar(Timings, martexttiming, dispillqty, dtDispillDays);
+                List<string> TimeStamps = GetMyTimeFormat(Timings, martexttiming, dispillqty, dtDispillDays);
                 if (DtMARTime == null)
                 {
                     DtMARTime = new DataTable();
@@ -2518,7 +2518,7 @@ namespace GARLADOR.ZenreNor
             }
         }
         /// <summary>
-        /// Same grouping, but built from the HL7 formatter (HHmm times). Only the times are
+        /// Same grouping, also built from the HL7 formatter (HHmm times). Only the times are
         /// returned, with groups joined by '~', for example "0800,2000~1200" for two groups.
         /// </summary>
         private string GetDistinctTimeFormatYardi(string Timings, string martexttiming, string dispillqty, DataTable dtDispillDays)

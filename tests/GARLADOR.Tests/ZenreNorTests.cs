@@ -146,8 +146,8 @@ namespace GARLADOR.Tests
                 "RXR|PO|Oral route||",
                 "NTE|1|P|",
                 "RXD|1|000931111|20240301093000|60.00|TAB|TABLET|1002|2||1112223330^RPH1|N|60.00||N|Take 1 tablet twice daily|10|TAB|L123|20240301|Teva||100|TAB|",
-                "TQ1|1|60.00|TABLET||1~08:00 AM~QW2,4|30|00093111101^Lisinopril 10 MG Tablet|20240301093000|20240601000000|T|T|||Take 1 tablet twice daily|C||1",
-                "TQ1|2|60.00|TABLET||2~08:00 PM~Q3D|30|00093111101^Lisinopril 10 MG Tablet|20240301093000|20240601000000|T|T|||Take 1 tablet twice daily|C||1");
+                "TQ1|1|60.00|TABLET||1~0800~W^MON,WED|30|00093111101^Lisinopril 10 MG Tablet|20240301093000|20240601000000|T|T|||Take 1 tablet twice daily|C||1",
+                "TQ1|2|60.00|TABLET||2~2000~D^3|30|00093111101^Lisinopril 10 MG Tablet|20240301093000|20240601000000|T|T|||Take 1 tablet twice daily|C||1");
         }
 
         [Fact]
@@ -169,6 +169,15 @@ namespace GARLADOR.Tests
             Assert.Equal(new[] {
                 "TQ1|1|1|QD|08:00 AM|||20240301000000|20240315000000|||Take 1 in the morning",
                 "TQ1|2|2|QHS|09:00 PM|||20240316000000|20240401000000|||Take 2 at bedtime" }, lines.Where(l => l.StartsWith("TQ1")));
+        }
+
+        [Fact]
+        public void QuickMarPrnOrderWithTimingsSendsOnePrnTimingSegment()
+        {
+            db.Execute("update rx_process set IsPRN = 1 where RecordID = 1");
+            string[] lines = process.GenerateRDE("1", "M1", "RPH1", "I", "NW", "PO", "", "C1", "").Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+
+            Assert.Equal(new[] { "TQ1|1|1||PRN|||20240301093000|20240601000000|||Take 1 tablet twice daily ( Brand - ZESTRIL )" }, lines.Where(l => l.StartsWith("TQ1")));
         }
 
         [Fact]
