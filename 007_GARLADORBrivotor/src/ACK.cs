@@ -17,7 +17,7 @@
 
             // Comma-separated property names in the order their values appear in the segment; each
             // name must match a property of this class exactly.
-            _Component_Sequence = "LineItemStatusCode,Quantity,UnitOrBasisForMesurmentCode,DateTimeQualifier,Date,RequestReferenceNumber,ProductServiceIDQualifier,ProductServiceID,ProductServiceID,AgencyQualifierCode,SorceSubqualifier,IndusteryCode1,IndusteryCode2";
+            _Component_Sequence = "LineItemStatusCode,Quantity,UnitOrBasisForMesurmentCode,DateTimeQualifier,Date,RequestReferenceNumber,ProductServiceIDQualifier,ProductServiceID,AgencyQualifierCode,SorceSubqualifier,IndusteryCode1,IndusteryCode2";
         }
         #endregion
 
