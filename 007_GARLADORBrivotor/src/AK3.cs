@@ -17,7 +17,7 @@
 
             // Field order for the segment; each entry must be spelled exactly like its property,
             // so the names must not be corrected here alone.
-            _Component_Sequence = "SegmentIDCode,SegmentPositionInTranscationSet,SegementSyntaxErrorCode";
+            _Component_Sequence = "SegmentIDCode,SegmentPositionInTranscationSet,LoopIdentifierCode,SegementSyntaxErrorCode";
         }
         #endregion
 
