@@ -53,7 +53,7 @@ namespace GARLADOR.Brivotor
             _SegmentSeperator = "\\";
             _DataSeperator = "*";
             // Names this class's properties in the order their fields appear in the segment.
-            _Component_Sequence = "NumberOfUnitsShipped,UnitOrBasisForMeasurementCode,WeightUnitOrBasisForMeasurementCode1,Volume,UnitOrBasisForMeasurementCode2,Quantity,Weight1";
+            _Component_Sequence = "NumberOfUnitsShipped,UnitOrBasisForMeasurementCode,Weight,UnitOrBasisForMeasurementCode1,Volume,UnitOrBasisForMeasurementCode2,Quantity,Weight1";
 
         }
 
