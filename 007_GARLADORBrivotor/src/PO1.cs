@@ -55,7 +55,7 @@ namespace GARLADOR.Brivotor
             _SegmentSeperator = "\\";
             _DataSeperator = "*";
             // The list has fifteen entries: five line fields, then qualifier and ID pairs.
-            _Component_Sequence = "AssignedIdentification,QuantityOrdered,UnitORBasisForMesurmentCode,UnitPrice,BasisOfUnitPriceCode,ProductServiceIDQualifier,ProductServiceID,ProductServiceIDQualifier08,ProductServiceID08,ProductServiceIDQualifier09,ProductServiceID09,ProductServiceIDQualifier10,ProductServiceID10,ProductServiceIDQualifier101,ProductServiceID11";
+            _Component_Sequence = "AssignedIdentification,QuantityOrdered,UnitORBasisForMesurmentCode,UnitPrice,BasisOfUnitPriceCode,ProductServiceIDQualifier,ProductServiceID,ProductServiceIDQualifier08,ProductServiceID08,ProductServiceIDQualifier09,ProductServiceID09,ProductServiceIDQualifier10,ProductServiceID10,ProductServiceIDQualifier11,ProductServiceID11";
 
         }
 
