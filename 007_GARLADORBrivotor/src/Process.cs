@@ -226,7 +226,8 @@ namespace GARLADOR.Brivotor
             objISA.InterchangeTime = CurrentDate.ToString("HHmm");
             objISA.InterchangeControlStandardsIdentifier = "U";
             objISA.InterchangeControlVersionNumber = "00401";
-            objISA.InterchangeControlNumber = "000000058";
+            string controlNo = Math.Abs(GenerateUniqueIntegerID() % 1000000000).ToString("D9");
+            objISA.InterchangeControlNumber = controlNo;
             objISA.AcknowledgmentRequested = "1";
             // The usage indicator is "P" only when islive is exactly "1". Any other value,
             // including empty, gives "T".
@@ -248,7 +249,7 @@ namespace GARLADOR.Brivotor
             objGS.ApplicationReceiversCode = dtSetting.Rows[0]["VendorISAID"].ToString().Trim();
             objGS.Date = CurrentDate.ToString("yyyyMMdd");
             objGS.Time = CurrentDate.ToString("HHmm");
-            objGS.GroupControlNumber = "000000058";
+            objGS.GroupControlNumber = controlNo;
             objGS.ResponsibleAgencyCode = "X";
             objGS.VersionReleaseIndustryIdentifierCode = "004010";
             Gs = objGS.GetSegment(objGS.GetType());
@@ -257,7 +258,7 @@ namespace GARLADOR.Brivotor
             // makes 5, plus one PO1 per row. Three rows give 8. Adding a segment to this chain
             // means raising the 5 to match. CTT and SE use dt.Rows.Count, and the loop adds
             // exactly one PO1 for every row, so those counts agree.
-            _String = Isa + Gs + ST("0001") + BEG(orderNO, CurrentDate.ToString("yyyyMMdd")) + N1(dtSetting.Rows[0]["N1Qualifier"].ToString().Trim(), dtPhmDetails.Rows[0]["Name"].ToString().Trim(), "91", dtSetting.Rows[0]["CustomerAccountNumber"].ToString().Trim()) + strPO1 + CTT(dt.Rows.Count.ToString().Trim()) + SE((dt.Rows.Count + 5).ToString().Trim(), "0001") + GE("000000058") + IEA("000000058");
+            _String = Isa + Gs + ST("0001") + BEG(orderNO, CurrentDate.ToString("yyyyMMdd")) + N1(dtSetting.Rows[0]["N1Qualifier"].ToString().Trim(), dtPhmDetails.Rows[0]["Name"].ToString().Trim(), "91", dtSetting.Rows[0]["CustomerAccountNumber"].ToString().Trim()) + strPO1 + CTT(dt.Rows.Count.ToString().Trim()) + SE((dt.Rows.Count + 5).ToString().Trim(), "0001") + GE(controlNo) + IEA(controlNo);
                       
 
             // GetSegment output still holds the placeholders. "<BLANK>" is removed so an unused

@@ -54,7 +54,13 @@ namespace GARLADOR.Tests
                 "GE*1*000000058~" +
                 "IEA*1*000000058~")
                 .Replace("YYYYMMDD", @"\d{8}").Replace("YYMMDD", @"\d{6}").Replace("HHMM", @"\d{4}");
+            // One control number, new for each interchange, stands in ISA, GS, GE and IEA.
+            int first = expected.IndexOf("000000058");
+            expected = expected.Substring(0, first) + @"(?<control>\d{9})" + expected.Substring(first + 9).Replace("000000058", @"\k<control>");
             Assert.Matches("^" + expected + "$", x12);
+            string again = process.GeneratePurchaseOrderRequest(order, "ORDER1234567", Settings(islive));
+            Assert.Matches("^" + expected + "$", again);
+            Assert.DoesNotContain("*" + Regex.Match(x12, "^" + expected).Groups["control"].Value + "*", again);
         }
 
         [Fact]
