@@ -37,9 +37,9 @@ namespace SqlServerStandIn
             s = Regex.Replace(s, @"\bscope_identity\s*\(\s*\)", "last_insert_rowid()", IC);
             s = Top(s);
             s = Convert(s);
-            // [name =] STUFF((SELECT 'c' + x FROM ... FOR XML PATH('')), 1, 1, ''): x of the rows joined by c.
+            // [name =] STUFF((SELECT 'c' + x FROM ... [ORDER BY ...] FOR XML PATH('')), 1, 1, ''): x of the rows, in their order, joined by c.
             s = Regex.Replace(s, @"(?:\b(\w+)\s*=\s*)?\bstuff\s*\(\s*\(\s*select\s+(\u0001\d+\u0002)\s*\+\s*(.+?)\s+from\s+(.+?)\s+for\s+xml\s+path\s*\(\s*\u0001\d+\u0002\s*\)\s*\)\s*,\s*1\s*,\s*1\s*,\s*\u0001\d+\u0002\s*\)",
-                m => "(select group_concat(" + m.Groups[3].Value + ", " + m.Groups[2].Value + ") from " + m.Groups[4].Value + ")" + (m.Groups[1].Success ? " as " + m.Groups[1].Value : ""), IC | RegexOptions.Singleline);
+                m => "(select group_concat(v, " + m.Groups[2].Value + ") from (select " + m.Groups[3].Value + " as v from " + m.Groups[4].Value + "))" + (m.Groups[1].Success ? " as " + m.Groups[1].Value : ""), IC | RegexOptions.Singleline);
             // + beside a string literal joins strings.
             s = Regex.Replace(s, @"\+(?=\s*\u0001)|(?<=\u0002\s*)\+", "||");
 
@@ -97,6 +97,7 @@ namespace SqlServerStandIn
         internal static void RegisterFunctions()
         {
             SqliteFunction.RegisterFunction(typeof(GetDate));
+            SqliteFunction.RegisterFunction(typeof(CharIndex));
             SqliteFunction.RegisterFunction(typeof(TsqlConvert2));
             SqliteFunction.RegisterFunction(typeof(TsqlConvert3));
         }
@@ -150,6 +151,19 @@ namespace SqlServerStandIn
         public class TsqlConvert3 : SqliteFunction
         {
             public override object Invoke(object[] args) { return ConvertValue((string)args[0], args[1], System.Convert.ToInt32(args[2])); }
+        }
+
+        /// <summary>
+        /// CHARINDEX(find, text): where find first starts in text, from 1, case aside; 0 if it is not there.
+        /// </summary>
+        [SqliteFunction(Name = "charindex", Arguments = 2, FuncType = FunctionType.Scalar)]
+        public class CharIndex : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                if (args[0] == null || args[0] is DBNull || args[1] == null || args[1] is DBNull) return DBNull.Value;
+                return (long)System.Convert.ToString(args[1], Invariant).IndexOf(System.Convert.ToString(args[0], Invariant), StringComparison.OrdinalIgnoreCase) + 1;
+            }
         }
 
         /// <summary>
