@@ -600,6 +600,8 @@ namespace GARLADOR.PMP
             }
             catch (Exception Ex)
             {
+                TPSegmentCount = 2;
+                TTSegmentCount = 5;
                 throw Ex;
             }
             finally { }

@@ -599,7 +599,7 @@ namespace GARLADOR.PMP
                 }
             }
             catch (Exception excp)
-            { throw excp; }
+            { TPSegmentCount = 2; TTSegmentCount = 5; throw excp; }
             finally
             { }
         }

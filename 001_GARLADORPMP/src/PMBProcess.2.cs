@@ -771,7 +771,8 @@ namespace GARLADOR.PMP
             }
             catch (Exception ex)
             {
-
+                TPSegmentCount = 2;
+                TTSegmentCount = 5;
                 throw (ex);
             }
             finally

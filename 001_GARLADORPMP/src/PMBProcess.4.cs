@@ -687,6 +687,8 @@ namespace GARLADOR.PMP
 
             catch (Exception be)
             {
+                TPSegmentCount = 2;
+                TTSegmentCount = 5;
                 throw be;
             }
             finally

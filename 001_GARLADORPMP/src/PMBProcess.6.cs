@@ -534,6 +534,8 @@ namespace GARLADOR.PMP
 			}
 			catch (Exception ex)
 			{
+				TPSegmentCount = 2;
+				TTSegmentCount = 5;
 				throw ex;
 			}
 			finally

@@ -563,6 +563,8 @@ namespace GARLADOR.PMP
             }
             catch (Exception ex)
             {
+                TPSegmentCount = 2;
+                TTSegmentCount = 5;
                 // Rethrowing with throw ex resets the stack trace to this method.
                 throw ex;
             }

@@ -635,6 +635,8 @@ namespace GARLADOR.PMP
             {
                 // Every failure, including the date-of-birth and date checks above, reaches the
                 // caller as an exception, and no partial file is generated.
+                TPSegmentCount = 2;
+                TTSegmentCount = 5;
                 throw ex;
             }
             finally

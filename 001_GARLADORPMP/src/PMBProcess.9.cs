@@ -676,6 +676,8 @@ namespace GARLADOR.PMP
             }
             catch (Exception exp)
             {
+                this.TPSegmentCount = 2;
+                this.TTSegmentCount = 5;
                 throw exp;
             }
             finally
