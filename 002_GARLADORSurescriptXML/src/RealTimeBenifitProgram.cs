@@ -1025,7 +1025,7 @@ namespace GARLADOR.SurescriptXML
         /// </summary>
         public string GenerateUniqueStringId()
         {
-            CurrentDate = gen.ServerDate();
+            CurrentDate = gen.ServerDate().ToUniversalTime();
             try
             {
                 long i = 1;

@@ -117,10 +117,9 @@ namespace GARLADOR.SurescriptXML
         }
         public string GenerateUniqueStringId()
         {           
-            // This overwrites CurrentDate with server time that is not converted to UTC. Calling
-            // it between a Create* refresh and AddXMLWrapper changes the SentTime written in the
-            // header.
-            CurrentDate = gen.ServerDate();
+            // This refreshes CurrentDate with the server time converted to UTC, as the Create*
+            // methods do, so the SentTime written in the header stays in UTC.
+            CurrentDate = gen.ServerDate().ToUniversalTime();
             try
             {
                 long i = 1;
