@@ -89,6 +89,27 @@ namespace GARLADOR.Tests
         }
 
         /// <summary>
+        /// Without the send flag the report is only built: no file, and the log is not flagged sent. A
+        /// report that fails on a bad date leaves the next one's segment counts as they were.
+        /// </summary>
+        [Fact]
+        public void UnsentAndFailedReportsLeaveTheNextOneAsItWas()
+        {
+            string revisePrefix = "REV", voidPrefix = "VOID";
+            Assert.StartsWith("TH|4.2|", process.GenerateReverseRequest("4.2", 1, ref revisePrefix, dir, false));
+            Assert.StartsWith("TH|4.2|", process.GenerateVoidRequest("4.2", 1, ref voidPrefix, dir, false, false));
+            Assert.Empty(Directory.GetFiles(dir));
+            Assert.Empty(new ClsGeneral(db.ConnectionString).ReturnDataTable("select * from RX_PMPProcess where IsSent = 1").Rows);
+
+            db.Execute("update rx_process set Written_Date = '1899-12-31 00:00:00'");
+            Assert.Throws<Exception>(() => process.GenerateReverseRequest("4.2", 1, ref revisePrefix, dir, true));
+            Assert.Throws<Exception>(() => process.GenerateVoidRequest("4.2", 1, ref voidPrefix, dir, true, false));
+            db.Execute("update rx_process set Written_Date = '2024-03-01 00:00:00'");
+            Assert.Matches(@"~TP\|5~TT\|[^|]+\|8~$", process.GenerateReverseRequest("4.2", 1, ref revisePrefix, dir, true));
+            Assert.Matches(@"~TP\|5~TT\|[^|]+\|8~$", process.GenerateVoidRequest("4.2", 1, ref voidPrefix, dir, true, false));
+        }
+
+        /// <summary>
         /// A deleted Rx is gone from rx_process and stands in rx_history, one row a change: the void
         /// reports its latest row; its pharmacist, read from rx_process, is no longer known.
         /// </summary>
