@@ -117,10 +117,9 @@ namespace GARLADOR.SurescriptXML
         }
         public string GenerateUniqueStringId()
         {           
-            // This overwrites CurrentDate with server time that is not converted to UTC. Calling
-            // it between a Create* refresh and AddXMLWrapper changes the SentTime written in the
-            // header.
-            CurrentDate = gen.ServerDate();
+            // This refreshes CurrentDate with the server time converted to UTC, as the Create*
+            // methods do, so the SentTime written in the header stays in UTC.
+            CurrentDate = gen.ServerDate().ToUniversalTime();
             try
             {
                 long i = 1;
@@ -1555,7 +1554,8 @@ namespace GARLADOR.SurescriptXML
                     // Strips trailing zero decimals so the Quantity value carries no redundant
                     // fraction, e.g. "10.00" becomes "10". "12.50" has no ".00" and stays "12.50"
                     // here.
-                    string Qty = dtRxDB.Rows[0]["Orderedqty"].ToString().Replace(".00", "");
+                    string Qty = dtRxDB.Rows[0]["Orderedqty"].ToString();
+                    if (Qty.EndsWith(".00", StringComparison.Ordinal)) Qty = Qty.Remove(Qty.Length - 3);
                     // Distance from the decimal point to the end of the stored quantity. If there
                     // is no point, IndexOf gives -1 and this is the full length plus one. It
                     // equals 1 only when the text ends in a point, e.g. "5." gives 2 - 1 = 1,
