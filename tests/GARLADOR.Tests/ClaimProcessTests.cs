@@ -108,7 +108,6 @@ namespace GARLADOR.Tests
             return new ClaimBillingProcess(BillingType.Billing, cs).GenerateRequestForDetailRecords("1", "", "240305", "7");
         }
 
-        // Job 1
         [Fact]
         public void ClaimRequestIsTheFramedFixedWidthRecordOfTheRx()
         {
@@ -143,7 +142,6 @@ namespace GARLADOR.Tests
             Assert.Equal(code, request.Substring(1 + 22 + 22 + 85 + 7, 1));
         }
 
-        // Job 2
         [Fact]
         public void ReversalRequestCarriesCode11TheTraceAndTheAdjudicationDate()
         {
@@ -151,7 +149,6 @@ namespace GARLADOR.Tests
                 new ClaimBillingProcess(BillingType.Billing, cs).GenerateRequestForReverse(new[] { "1" }, "42"));
         }
 
-        // Job 3
         [Theory]
         [InlineData("ClaimsOnly", SS + FS + "AM04" + FS + "C2CARD67890" + FS + "C1GRP200" + FS + "C3001" + FS + "C61" + FS + "N5MCD5566" + GS + SS + FS + "AM07" + FS + "N4ICN77" + SS + FS + "EY05" + SS + FS + "AM03" + FS + "EZ01" + FS + "DB1234567890"
             + SS + FS + "AM05" + FS + "4C1" + FS + "5C01" + FS + "6C03" + FS + "7C610415" + FS + "E820240304" + FS + "A7ICN1" + FS + "HB1" + FS + "HC07" + FS + "DV102E" + FS + "NR1" + FS + "NP05" + FS + "NQ22E"
@@ -176,7 +173,6 @@ namespace GARLADOR.Tests
             Assert.Equal(171L, new ClsGeneral(cs).ReturnDataTable("select Other_cov_Code from rx_process where RecordID = 1").Rows[0][0]);
         }
 
-        // Job 4
         [Fact]
         public void DetailRecordsRequestIsTheInsurersRecordWithCode30()
         {
@@ -184,7 +180,6 @@ namespace GARLADOR.Tests
             Assert.Equal("", new ClaimBillingProcess(BillingType.Billing, cs).GenerateRequestForDetailRecords("9", "", "240305", "7"));
         }
 
-        // Job 5
         [Fact]
         public void EligibilityRequestIsThePatientsRecordWithCode40()
         {
@@ -192,7 +187,6 @@ namespace GARLADOR.Tests
                 + "1 Main St".PadRight(32) + new string(' ', 32) + "Albany".PadRight(30) + "NY" + "12207     " + "USA" + "H", EligibilityRequest());
         }
 
-        // Job 6
         [Fact]
         public void TransmissionSendsTheRequestThroughTheRelayAndReturnsItsReply()
         {
@@ -225,7 +219,6 @@ namespace GARLADOR.Tests
             }
         }
 
-        // Job 7
         [Fact]
         public void FixedWidthRepliesAreReadIntoTheirFields()
         {
@@ -266,7 +259,6 @@ namespace GARLADOR.Tests
             }
         }
 
-        // Job 8
         [Theory]
         [InlineData("A", true)]
         [InlineData("R", false)]
@@ -278,7 +270,6 @@ namespace GARLADOR.Tests
             Assert.Equal(accepted, process.CheckResponseStatus(process.ExtactResponse(reply), "", "1", false, "1"));
         }
 
-        // Job 9
         [Fact]
         public void RequestsAreReadBackIntoTheirRecords()
         {
@@ -297,7 +288,6 @@ namespace GARLADOR.Tests
             Assert.Equal(new[] { "30", "000007", "GRP1      ", "240305", "000000000" }, new[] { detail.TransactionCode, detail.TraceNumber, detail.GroupNumberOrCode, detail.AdjudicationDate, detail.EndofRecord });
         }
 
-        // Job 10
         [Fact]
         public void MultiRxReplyGivesEachRxTheClaimReply()
         {
@@ -307,7 +297,6 @@ namespace GARLADOR.Tests
                 Assert.Equal("123456789", ((ResponseClaimElements)Assert.Single((ArrayList)perRx[rx])).REFERENCENUMBER);
         }
 
-        // Job 11
         [Fact]
         public void FilledSegmentsGiveTheirNcpdpText()
         {
