@@ -1545,7 +1545,7 @@ namespace GARLADOR.ZenreNor
             {
                 objTQ1.SequenceNumber = "1";
                 string myTime = "";
-                string strccccss = "";
+                string OtherTimeDescription = "";
                 // For other-time orders, each format is turned into readable text, for example 0
                 // with Days=3 gives " Every 3 Days". An unknown format leaves the time as PRN with
                 // no extra text.
@@ -1557,46 +1557,46 @@ namespace GARLADOR.ZenreNor
                     {
                         if (OtherTimeFormat == "0")
                         {
-                            strccccss = " Every " + dtRx.Rows[0]["Days"].ToString().Trim() + " Days";
+                            OtherTimeDescription = " Every " + dtRx.Rows[0]["Days"].ToString().Trim() + " Days";
                         }
                         else if (OtherTimeFormat == "1")
                         {
-                            strccccss = " Alternate Days";
+                            OtherTimeDescription = " Alternate Days";
                         }
                         else if (OtherTimeFormat == "2")
                         {
-                            strccccss = " Bi- Weekly";
+                            OtherTimeDescription = " Bi- Weekly";
                         }
                         else if (OtherTimeFormat == "3")
                         {
-                            strccccss = " Monthly";
+                            OtherTimeDescription = " Monthly";
                         }
                         else if (OtherTimeFormat == "4")
                         {
-                            strccccss = " Every 3 Days";
+                            OtherTimeDescription = " Every 3 Days";
                         }
                         else if (OtherTimeFormat == "5")
                         {
-                            strccccss = " Weekly";
+                            OtherTimeDescription = " Weekly";
                         }
                         else if (OtherTimeFormat == "6")
                         {
-                            strccccss = " Monthly Titrating";
+                            OtherTimeDescription = " Monthly Titrating";
                         }
                         else if (OtherTimeFormat == "7")
                         {
-                            strccccss = " Weekly Titrating";
+                            OtherTimeDescription = " Weekly Titrating";
                         }
                         else if (OtherTimeFormat == "8")
                         {
-                            strccccss = " Sequential";
+                            OtherTimeDescription = " Sequential";
                         }
                         else
                         {
-                            strccccss = "";
+                            OtherTimeDescription = "";
                             myTime = "PRN";
                         }
-                        if (strccccss != "")
+                        if (OtherTimeDescription != "")
                         {
                             try
                             {
@@ -1610,13 +1610,13 @@ namespace GARLADOR.ZenreNor
                                 DateTime t = Convert.ToDateTime("01/01/2000 " + dtRxOther.Rows[0]["OtherTimeInfo"].ToString());
                                 // "HHmm tt" writes a 24-hour time followed by AM/PM, for example
                                 // 2000 PM. The same text starts the instruction suffix.
-                                strccccss = t.ToString("HHmm tt") + " - " + strccccss + "";
+                                OtherTimeDescription = t.ToString("HHmm tt") + " - " + OtherTimeDescription + "";
                                 myTime = t.ToString("HHmm tt") + "";
                             }
                             catch
                             {
                                 if (dtRx.Rows[0]["PrnType"].ToString().Trim() != "")
-                                    strccccss = strccccss + " - " + dtRx.Rows[0]["PrnType"].ToString().Trim() + "";
+                                    OtherTimeDescription = OtherTimeDescription + " - " + dtRx.Rows[0]["PrnType"].ToString().Trim() + "";
                             }
                         }
                         if (dtRxOther.Rows[0]["OtherTimeQty"].ToString().Trim() != "")
@@ -1636,8 +1636,8 @@ namespace GARLADOR.ZenreNor
                     // method.
                     DataTable DtDispillTime2 = GetDistinctTimeFormatQuickMar(dtRx.Rows[0]["timings"].ToString().Replace("-", "").Trim(), dtRx.Rows[0]["martexttiming"].ToString().Trim(), dtRx.Rows[0]["dispillqty"].ToString().Trim(), DtDispillTime);
                     string Timing = "";
-                    string Itme_dat = "";
-                    string back_date = "";
+                    string MarDaysList = "";
+                    string MarQtyList = "";
                     foreach (DataRow row in DtMARTime.Rows)
                     {
                         try
@@ -1652,9 +1652,9 @@ namespace GARLADOR.ZenreNor
                                 Timing = Timing + row["MarTime"].ToString().Trim() + ",";
 
                             if (row["MarQty"].ToString().Trim() != "")
-                                back_date = back_date + row["MarQty"].ToString().Trim() + ",";
+                                MarQtyList = MarQtyList + row["MarQty"].ToString().Trim() + ",";
                             if (row["MarDays"].ToString().Trim() != "")
-                                Itme_dat = Itme_dat + row["MarDays"].ToString().Trim() + ",";
+                                MarDaysList = MarDaysList + row["MarDays"].ToString().Trim() + ",";
                         }
                         catch
                         {
@@ -1680,18 +1680,18 @@ namespace GARLADOR.ZenreNor
                     }
                 }
                 // The other-time description is appended to the sig text in upper case. For plain
-                // PRN orders strccccss stays empty, so only the sig is sent.
+                // PRN orders OtherTimeDescription stays empty, so only the sig is sent.
                 if (dtRx.Rows[0]["isOtherTime"].ToString().Replace("-", "").Trim() == "1")
                 {
-                    if (strccccss.Trim() != "")
-                        objTQ1.Instructions = dtRx.Rows[0]["Siginfo"].ToString().Trim() + " - " + strccccss.ToUpper().Trim() + "";
+                    if (OtherTimeDescription.Trim() != "")
+                        objTQ1.Instructions = dtRx.Rows[0]["Siginfo"].ToString().Trim() + " - " + OtherTimeDescription.ToUpper().Trim() + "";
                     else
                         objTQ1.Instructions = dtRx.Rows[0]["Siginfo"].ToString().Trim();
                 }
                 else if (dtRx.Rows[0]["isprn"].ToString().Replace("-", "").Trim() == "1")
                 {
-                    if (strccccss.Trim() != "")
-                        objTQ1.Instructions = dtRx.Rows[0]["Siginfo"].ToString().Trim() + " - " + strccccss.ToUpper().Trim() + "";
+                    if (OtherTimeDescription.Trim() != "")
+                        objTQ1.Instructions = dtRx.Rows[0]["Siginfo"].ToString().Trim() + " - " + OtherTimeDescription.ToUpper().Trim() + "";
                     else
                         objTQ1.Instructions = dtRx.Rows[0]["Siginfo"].ToString().Trim();
                 }
