@@ -234,7 +234,7 @@ namespace GARLADOR.PMP
                         TTSegmentCount += 1;
 
                         // A reporting status of "00" marks each record as a new addition.
-                        PatDetails.DispensingRecord.ReportingStatus = this._General.AddStringToLeft((0).ToString(), 2, "0"); //Add
+                        PatDetails.DispensingRecord.ReportingStatus = this._General.AddStringToLeft(((int)ReportingStatus.NewRecord).ToString(), 2, "0"); //Add
                         PatDetails.DispensingRecord.PrescriptionNumber = _General.GetDataField(DtRx, "RxPrintID", i).Trim();
                         PatDetails.DispensingRecord._RXID = _General.GetDataField(DtRx, "RxId", i).Trim();
 

@@ -251,7 +251,7 @@ namespace GARLADOR.PMP
                         TTSegmentCount += 1;
 
                         //Create Dispensing Record
-                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(Convert.ToString(0), 2, "0");
+                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(((int)ReportingStatus.NewRecord).ToString(), 2, "0");
                         PatDetails.DispensingRecord.PrescriptionNumber = _General.GetDataField(DtRx, "RxPrintID", i).Trim();
                         PatDetails.DispensingRecord._RXID = _General.GetDataField(DtRx, "RxId", i).Trim();
                         // Written and fill dates before 1900 also throw and stop the whole report.

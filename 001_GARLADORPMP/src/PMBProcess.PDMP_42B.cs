@@ -206,7 +206,7 @@ namespace GARLADOR.PMP
                         #endregion "PATIENT DETAILS"
 
                         #region "DISPENSING RECORD"
-                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(Convert.ToString(0), 2, "0");
+                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(((int)ReportingStatus.NewRecord).ToString(), 2, "0");
                         // The printed Rx number is reported, while the internal record ID is kept
                         // separately in _RXID.
                         PatDetails.DispensingRecord.PrescriptionNumber = _General.GetDataField(DtRx, "RxPrintID", j).Trim();

@@ -269,7 +269,7 @@ namespace GARLADOR.PMP
 
                         //Dispensing records
 
-                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft((1).ToString().ToString(), 2, "0");
+                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(((int)ReportingStatus.Revise).ToString(), 2, "0");
                         PatDetails.DispensingRecord.PrescriptionNumber = _General.GetDataField(DtRx, "RxPrintID", RecordCount).Trim();
                         PatDetails.DispensingRecord._RXID = _General.GetDataField(DtRx, "RxId", RecordCount).Trim();
                         dt = Convert.ToDateTime(_General.GetDataField(DtRx, "Written_Date", RecordCount), _General.Culture);

@@ -180,7 +180,7 @@ namespace GARLADOR.PMP
 						TPSegmentCount = TPSegmentCount + 1;
 						TTSegmentCount = TTSegmentCount + 1;
 
-						PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(1.ToString(), 2, "0");
+						PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(((int)ReportingStatus.Revise).ToString(), 2, "0");
 						PatDetails.DispensingRecord.PrescriptionNumber = _General.GetDataField(DtRx, "RxPrintID", i1).Trim();
 						PatDetails.DispensingRecord._RXID = _General.GetDataField(DtRx, "RxId", i1).Trim();
 						DateTime RxDate = Convert.ToDateTime(_General.GetDataField(DtRx, "Written_Date", i1), _General.Culture);

@@ -196,7 +196,7 @@ namespace GARLADOR.PMP
                         // built must add to both, or the trailer counts will not match the file.
                         TPSegmentCount++;
                         TTSegmentCount++;
-                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft((1).ToString(), 2, "0"); ;
+                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(((int)ReportingStatus.Revise).ToString(), 2, "0"); ;
                         PatDetails.DispensingRecord.PrescriptionNumber = _General.GetDataField(DtRx, "RxPrintID", i).Trim();
                         PatDetails.DispensingRecord._RXID = _General.GetDataField(DtRx, "RxId", i).Trim();
                         PDate = Convert.ToDateTime(_General.GetDataField(DtRx, "Written_Date", i), _General.Culture);

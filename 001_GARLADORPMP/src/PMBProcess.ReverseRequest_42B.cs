@@ -202,7 +202,7 @@ namespace GARLADOR.PMP
                         #endregion
 
                         #region DispensingRecord
-                        this.PatDetails.DispensingRecord.ReportingStatus = this._General.AddStringToLeft("1", 2, "0");
+                        this.PatDetails.DispensingRecord.ReportingStatus = this._General.AddStringToLeft(((int)ReportingStatus.Revise).ToString(), 2, "0");
                         this.PatDetails.DispensingRecord.PrescriptionNumber = this._General.GetDataField(DtRx, "RxPrintID", i).Trim();
                         this.PatDetails.DispensingRecord._RXID = this._General.GetDataField(DtRx, "RxId", i).Trim();
                         

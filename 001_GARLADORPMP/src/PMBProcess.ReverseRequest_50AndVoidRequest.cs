@@ -169,7 +169,7 @@ namespace GARLADOR.PMP
                         TPSegmentCount++;
                         TTSegmentCount++;
 
-                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft((1).ToString(), 2, "0");
+                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(((int)ReportingStatus.Revise).ToString(), 2, "0");
                         PatDetails.DispensingRecord.PrescriptionNumber = _General.GetDataField(DtRx, "RxPrintID", j).Trim();
                         PatDetails.DispensingRecord._RXID = _General.GetDataField(DtRx, "RxId", j).Trim();
                         d = Convert.ToDateTime(_General.GetDataField(DtRx, "Written_Date", j), _General.Culture);

@@ -201,7 +201,7 @@ namespace GARLADOR.PMP
 
                         #region "Dispensing Record"
                         // This pads to "02" the same way as the transaction type.
-                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft("2", 2, "0");
+                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(((int)ReportingStatus.Void).ToString(), 2, "0");
                         PatDetails.DispensingRecord.PrescriptionNumber = _General.GetDataField(DtRx, "RxPrintID", i).Trim();
                         PatDetails.DispensingRecord._RXID = _General.GetDataField(DtRx, "RxId", i).Trim();
                         DateTime _writtenDate= Convert.ToDateTime(_General.GetDataField(DtRx, "Written_Date", i), _General.Culture);

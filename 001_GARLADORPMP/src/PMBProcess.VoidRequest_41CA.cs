@@ -181,7 +181,7 @@ namespace GARLADOR.PMP
                         TTSegmentCount = TTSegmentCount + 1;
 
                         // Gives "02" as the reporting status of this detail record.
-                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft((2).ToString(), 2, "0");
+                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(((int)ReportingStatus.Void).ToString(), 2, "0");
                         PatDetails.DispensingRecord.PrescriptionNumber = _General.GetDataField(DtRx, "RxPrintID", i).Trim();
                         PatDetails.DispensingRecord._RXID = _General.GetDataField(DtRx, "RxId", i).Trim();
                         dtdt = Convert.ToDateTime(_General.GetDataField(DtRx, "Written_Date", i), _General.Culture);

@@ -189,7 +189,7 @@ namespace GARLADOR.PMP
 
                         // The reporting status is "02" on every record of this void report. It is
                         // padded on the left to two digits.
-                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft((2).ToString(), 2, "0");
+                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(((int)ReportingStatus.Void).ToString(), 2, "0");
                         PatDetails.DispensingRecord.PrescriptionNumber = _General.GetDataField(DtRx, "RxPrintID", i).Trim();
                         PatDetails.DispensingRecord._RXID = _General.GetDataField(DtRx, "RxId", i).Trim();                      
                         // The written date and the fill date share the same year-before-1900

@@ -199,7 +199,7 @@ namespace GARLADOR.PMP
                         TTSegmentCount = TTSegmentCount + 1;
 
 
-                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft((2).ToString(), 2, "0");
+                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(((int)ReportingStatus.Void).ToString(), 2, "0");
                         PatDetails.DispensingRecord.PrescriptionNumber = _General.GetDataField(DtRx, "RxPrintID", i).Trim();
                         PatDetails.DispensingRecord._RXID = _General.GetDataField(DtRx, "RxId", i).Trim();
                         DateTime dt = Convert.ToDateTime(_General.GetDataField(DtRx, "Written_Date", i), _General.Culture);

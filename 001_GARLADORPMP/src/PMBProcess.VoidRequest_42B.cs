@@ -190,7 +190,7 @@ namespace GARLADOR.PMP
 
                         // The value 2 is padded on the left to width 2 with "0", giving "02".
                         // Every row in this void report carries this reporting status.
-                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft((2).ToString(), 2, "0");
+                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(((int)ReportingStatus.Void).ToString(), 2, "0");
                         PatDetails.DispensingRecord.PrescriptionNumber = _General.GetDataField(DtRx, "RxPrintID", j).Trim();
                         PatDetails.DispensingRecord._RXID = _General.GetDataField(DtRx, "RxId", j).Trim();
                         

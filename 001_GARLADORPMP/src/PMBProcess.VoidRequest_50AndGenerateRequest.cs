@@ -191,7 +191,7 @@ namespace GARLADOR.PMP
                         // keep the trailer counts right.
                         TPSegmentCount++; TTSegmentCount++;
                         // "2" left-padded to two digits, which gives "02".
-                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(Convert.ToInt32(2).ToString(), 2, "0");
+                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(((int)ReportingStatus.Void).ToString(), 2, "0");
                         PatDetails.DispensingRecord.PrescriptionNumber = _General.GetDataField(DtRx, "RxPrintID", i).Trim();
                         PatDetails.DispensingRecord._RXID = _General.GetDataField(DtRx, "RxId", i).Trim();
                         DateTime oldDate;

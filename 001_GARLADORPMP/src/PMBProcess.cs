@@ -230,7 +230,7 @@ namespace GARLADOR.PMP
                         TTSegmentCount++;
                         // This is a padded zero. For example, "0" left-padded to width 2 gives
                         // "00".
-                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(0.ToString(), 2, "0");
+                        PatDetails.DispensingRecord.ReportingStatus = _General.AddStringToLeft(((int)ReportingStatus.NewRecord).ToString(), 2, "0");
                         PatDetails.DispensingRecord.PrescriptionNumber = _General.GetDataField(DtRx, "RxPrintID", irow).Trim();
                         PatDetails.DispensingRecord._RXID = _General.GetDataField(DtRx, "RxId", irow).Trim();
                         DtVal = Convert.ToDateTime(_General.GetDataField(DtRx, "Written_Date", irow), _General.Culture);

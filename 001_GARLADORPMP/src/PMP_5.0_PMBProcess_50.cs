@@ -255,7 +255,7 @@ namespace GARLADOR.PMP
                         TPSegmentCount++;
                         TTSegmentCount++;
 
-                        PatDetails.DispensingRecord.ReportingStatus=_General.AddStringToLeft((0).ToString(),2,"0");	// 0-> For Original Reporting, 2 -> For Modifications.
+                        PatDetails.DispensingRecord.ReportingStatus=_General.AddStringToLeft(((int)ReportingStatus.NewRecord).ToString(),2,"0");	// 0-> For Original Reporting, 2 -> For Modifications.
                         PatDetails.DispensingRecord.PrescriptionNumber=_General.GetDataField(DtRx,"RxPrintID",i).Trim();
                         PatDetails.DispensingRecord._RXID=_General.GetDataField(DtRx,"RxId",i).Trim();
                         // Written and fill dates before 1900 abort the report, like the DOB check.
