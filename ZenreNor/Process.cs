@@ -1344,7 +1344,7 @@ namespace GARLADOR.ZenreNor
                 objTQ.ServiceEndDateTime = Convert.ToDateTime(dtRx.Rows[0]["DiscontinueDate"].ToString().Trim()).ToString("yyyyMMdd") + Convert.ToDateTime(dtRx.Rows[0]["DiscontinueDate"].ToString().Trim()).ToString("HHmmss");
                 if (OrderControl.ToLower() == "dc")
                 {
-                    objTQ.ServiceEndDateTime = Convert.ToDateTime(System.DateTime.Now).ToString("yyyyMMdd") + Convert.ToDateTime(System.DateTime.Now).ToString("HHmmss");
+                    objTQ.ServiceEndDateTime = System.DateTime.Now.ToString("yyyyMMdd") + System.DateTime.Now.ToString("HHmmss");
                 }
                 objTQ.PriorityCriticalityUnits = BlankField;
                 objTQ.ServiceConditionText = BlankField;
@@ -1707,7 +1707,7 @@ namespace GARLADOR.ZenreNor
             objTQ1.EndDateTime = Convert.ToDateTime(dtRx.Rows[0]["DiscontinueDate"].ToString().Trim()).ToString("yyyyMMdd") + Convert.ToDateTime(dtRx.Rows[0]["DiscontinueDate"].ToString().Trim()).ToString("HHmmss");
             if (OrderControl.ToLower() == "dc")
             {
-                objTQ1.EndDateTime = Convert.ToDateTime(System.DateTime.Now).ToString("yyyyMMdd") + Convert.ToDateTime(System.DateTime.Now).ToString("HHmmss");
+                objTQ1.EndDateTime = System.DateTime.Now.ToString("yyyyMMdd") + System.DateTime.Now.ToString("HHmmss");
             }
 
             if (dtSplit.Rows.Count > 0)
