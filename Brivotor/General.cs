@@ -242,6 +242,7 @@ namespace GARLADOR.Brivotor
             string FieldSep = ReadConfig("FieldSep");
 
             int j = 0;
+            int Pos = 0;
             #region Logic for Request
             string ClsName;
             string[] ResArr = PMPSegments.Split(Convert.ToChar(","));//Will extract all segments from config file
@@ -269,10 +270,11 @@ namespace GARLADOR.Brivotor
                         }
                         else
                         {
-                            // IndexOf finds the first occurrence of the piece, so if the same text
-                            // occurs earlier in the request, the name is read from the wrong
-                            // place.
-                            ClsName = SegmentRequest.Substring(SegmentRequest.IndexOf(MyClass) - ResArr[j].Length, ResArr[j].Length);
+                            // The piece is looked for after the previous one, so the same text
+                            // earlier in the request is not taken for it.
+                            Pos = SegmentRequest.IndexOf(MyClass, Pos);
+                            ClsName = SegmentRequest.Substring(Pos - ResArr[j].Length, ResArr[j].Length);
+                            Pos = Pos + MyClass.Length;
                         }
                         Classes.Add(CreateClass(ClsName.Replace(Segsep, "").Replace(FieldSep, ""), ClsName + MyClass));
                         // j counts only non-blank pieces, which keeps piece and code positions
@@ -833,9 +835,8 @@ namespace GARLADOR.Brivotor
                                 UnknownfieldCode = UnknownfieldCode + Prop.Name.Replace("_FieldPrefix", "").Replace("_", "") + ValueSeperator;
 
                             MyProp1 = MyType.GetProperty(Prop.Name.Replace("_FieldPrefix", "").Replace("_", ""));
-                            // Replace removes every occurrence of the two-character prefix in the
-                            // piece, not only the leading one.
-                            MyProp1.SetValue(MyObj, ClassPropValue.Replace(ClassPropValue.Substring(0, 2), "").ToString(), null);
+                            // The value is the piece after its two-character prefix.
+                            MyProp1.SetValue(MyObj, ClassPropValue.Substring(2), null);
                         }
                     }
                 }
@@ -853,7 +854,7 @@ namespace GARLADOR.Brivotor
         /// <summary>
         /// Parses prefix-tagged text without separators. Each found prefix is swapped for the
         /// "#_F_S_#" marker, and the text between markers is assigned to properties in the order
-        /// the prefixes were found.
+        /// the prefixes stand in the text.
         /// </summary>
         public object CreateClassByName(string ClassName, string ClassPrperties)
         {
@@ -863,6 +864,7 @@ namespace GARLADOR.Brivotor
             PropertyInfo[] MyProp = MyType.GetProperties();
             PropertyInfo MyProp1;
             ArrayList Properties = new ArrayList();
+            ArrayList Positions = new ArrayList();
             string[] propValues;
             string prefixValue = "";
             string UnknownfieldCode = "";
@@ -883,17 +885,20 @@ namespace GARLADOR.Brivotor
                             UnknownfieldCode = UnknownfieldCode + P.Name.Replace("_FieldPrefix", "").Replace("_", "") + ValueSeperator;
 
                         Properties.Add(P.Name.Replace("_FieldPrefix", "").Replace("_", ""));
+                        Positions.Add(ClassPrperties.ToUpper().IndexOf(prefixValue.ToUpper()));
                         Prop = ReplaceFirstOccurance(Prop, prefixValue, ResOneDelimiterArr[0]);
                     }
                 }
             }
 
-            // The piece before the first marker is skipped, hence the i + 1 offset. The pairing
-            // holds only if the prefixes occur in the text in property order.
+            // The piece before the first marker is skipped, hence the i + 1 offset. The properties
+            // are paired with the pieces in the order their prefixes occur in the text.
             propValues = Prop.Split(ResOneDelimiterArr, StringSplitOptions.None);
+            object[] PropertiesInText = Properties.ToArray();
+            Array.Sort(Positions.ToArray(), PropertiesInText);
             for (int i = 0; i < Properties.Count; i++)
             {
-                MyProp1 = MyType.GetProperty(Properties[i].ToString());
+                MyProp1 = MyType.GetProperty(PropertiesInText[i].ToString());
                 MyProp1.SetValue(MyObj, propValues[i + 1].ToString(), null);
             }
             if (!string.IsNullOrEmpty(UnknownfieldCode))

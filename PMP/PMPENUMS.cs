@@ -75,11 +75,7 @@ namespace GARLADOR.PMP
 	    // hospitals,nursing homes and supply catalogues are the source of HRI.
 	    UPN = 4,  // Universal Product Number - Universal code for medical/Surgical products
         DIN = 5,  // Drug identification number 
-        /// <summary>
-        /// Compound shares the value 5 with DIN, so a stored 5 cannot tell them apart, and ToString
-        /// of 5 may return either name.
-        /// </summary>
-        Compound= 5
+        Compound= 6 // Compound, the "06" that a compound's dispensing record carries
     }
     public enum DispenseTransmissionStatus // Status of a dispense record sent again
     {

@@ -92,6 +92,15 @@ namespace GARLADOR.Tests
             Assert.StartsWith("CTP*<BLANK>*CHG*9.99*<BLANK>*<BLANK>*CSD*2*", process.CTP("XX", "9.99", "XX", "2"));
         }
 
+        [Fact]
+        public void TaggedFieldsAreReadByTheirTags()
+        {
+            General general = new General();
+            GARLADOR.ClaimProcess.ResponsePricing pricing = (GARLADOR.ClaimProcess.ResponsePricing)general.CreateClassByName("ResponsePricing", "F6100{F5250{");
+            Assert.Equal(new[] { "250{", "100{" }, new[] { pricing.PATIENTPAYAMOUNT, pricing.INGREDIENTCOSTPAID });
+            Assert.Equal("F4 FORM NEEDED", ((GARLADOR.ClaimProcess.ResponseMessage)general.CreateClassByName2("ResponseMessage", "*F4F4 FORM NEEDED", "~", "*", "^")).MESSAGE);
+        }
+
         public class Item
         {
             public string NDC { get; set; }

@@ -116,6 +116,7 @@ namespace GARLADOR.Tests
             string request = process.GeneratePDMP_41CA("1", new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), false, dir, ref prefix);
 
             Assert.Contains("DSP|00|RX1001|20240301|2|20240305|0|06|99999678901|12.500|10|", request);
+            Assert.Equal("06", ((int)ProductIDQualifier.Compound).ToString("00"));
             Assert.Contains("~CDI|1|01|22222222222|12.500|03~CDI|2|01|11111111111|5.000|02~", request);
             Assert.EndsWith("TP|7~TT|PMP0302|10~", request);
         }
@@ -154,6 +155,8 @@ namespace GARLADOR.Tests
             Assert.Contains("PaymentType : Medicaid\r\n", text);
             ArrayList footer = process.ExtractSegmentRequest("TP|5~TT|PMP0301|8~", "FooterRequest");
             Assert.Equal("PMP0301", ((TransactionTrailer)footer[1]).TransactionControlNo);
+            footer = process.ExtractSegmentRequest("TP|1234~TT|1234~", "FooterRequest");
+            Assert.Equal(new[] { "PharmacyTrailer", "TransactionTrailer" }, footer.ToArray().Select(s => s.GetType().Name));
 
             Assert.Equal("1", process.Process("PMPProcess.Add", "0", "TCN9", "7", "RX7", "H~", "D~", "S~", "", "01", "0"));
             Assert.Equal("H~D~S~", process.ReadData("TCN9", "CompleteRequest"));
