@@ -1154,7 +1154,7 @@ namespace GARLADOR.DaldeVio
                 objDRU.PrescriptionReferenceQualifier = "G1";
             }
 
-            objDRU.FreeText = Note;
+            objDRU.PrescriptionFreeText = Note;
             objDRU.DueReasonForServiceCode = "";
             objDRU.DueProfessionalServiceCode = "";
             objDRU.DueResultOfServiceCode = "";

@@ -111,7 +111,7 @@ namespace GARLADOR.Tests
                 + "BIL+1+RICHARD ROE+4111111111111111+123+12/31/2027+CC+301+5 PINE RD:TROY:NY:12180+518-555-0130:TE*RR@EXAMPLE.COM:EM++1+Visa+1'"
                 + "INS+1+MEDICAID+MCD+610415+PCN1+C123+01+103+G1+1+RICHARD ROE++1'"
                 + "PVD+SK++++Sunny Acres+++1 Lake Rd Wing B:Albany:NY:12207+5185550150:TE'"
-                + "DRU+P:Metformin 500 MG Tablet:00093104801:ND::" + note + ":::::::AA:C42998:AB:500 MG+:" + qty + ":38:AC:C48542+:Take 1 tablet twice daily"
+                + "DRU+P:Metformin 500 MG Tablet:00093104801:ND:::::::::AA:C42998:AB:500 MG+:" + qty + ":38:AC:C48542+:Take 1 tablet twice daily"
                 + "+85:20240301:102*ZDS:30:804*LD:20240302:102+0+P:" + refills + "+++" + note + "'"
                 + "UIT+100101+7'UIZ++1'").Replace("DATE", @"\d{8}").Replace("TIME", @"\d{6}").Replace("MSGID", @"-?\d+");
         }
