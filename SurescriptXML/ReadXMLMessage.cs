@@ -219,14 +219,14 @@ namespace GARLADOR.SurescriptXML
             // the default code. For anything not listed, the units table is searched with a LIKE
             // match on the definition, and if nothing matches the default is returned again.
             if (Qualifier == "") return "C38046";
-            else if (Qualifier.ToLower().Contains("mg")) return "C42576";
+            else if (Qualifier.ToLower().Contains("mg")) return "C28253";
             else if (Qualifier.ToLower().Contains("milligram")) return "C28253";
-            else if (Qualifier.ToLower().Contains("ml")) return "C42576";
+            else if (Qualifier.ToLower().Contains("ml")) return "C28254";
             else if (Qualifier.ToLower().Contains("milliliter")) return "C28254";
             else if (Qualifier.ToLower().Contains("unit")) return "C44278";
             else if (Qualifier.ToLower().Contains("microgram")) return "C48152";
-            else if (Qualifier.ToLower().Contains("gm") || Qualifier.ToLower().Contains("gram")) return "C48155";
             else if (Qualifier.ToLower().Contains("kilogram") || Qualifier.ToLower().Contains("kg")) return "C28252";
+            else if (Qualifier.ToLower().Contains("gm") || Qualifier.ToLower().Contains("gram")) return "C48155";
             else if (Qualifier.ToLower().Contains("liter") || Qualifier.ToLower().Contains("lt")) return "C48505";
             else if (Qualifier.ToLower().Contains("capsule") || Qualifier.ToLower().Contains("capsule")) return "C25158";
             else

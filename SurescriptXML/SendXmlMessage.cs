@@ -228,15 +228,15 @@ namespace GARLADOR.SurescriptXML
         {
             // The order of the tests matters because of substring matches. "milligram" and
             // "microgram" both contain "gram", and "milliliter" contains "liter", so the more
-            // specific units must be tested before "gram" and "liter". "mg" is also tested before
-            // "gm". Empty or unmatched input gives the same default code.
+            // specific units, and "kilogram", must be tested before "gram" and "liter". "mg" is also
+            // tested before "gm". Empty or unmatched input gives the same default code.
             if (Qualifier == "") return "C38046";
             else if (Qualifier.ToLower().Contains("milligram") || Qualifier.ToLower().Contains("mg")) return "C28253";
             else if (Qualifier.ToLower().Contains("milliliter") || Qualifier.ToLower().Contains("ml")) return "C28254";
             else if (Qualifier.ToLower().Contains("unit")) return "C44278";
             else if (Qualifier.ToLower().Contains("microgram")) return "C48152";
-            else if (Qualifier.ToLower().Contains("gm") || Qualifier.ToLower().Contains("gram")) return "C48155";
             else if (Qualifier.ToLower().Contains("kilogram") || Qualifier.ToLower().Contains("kg")) return "C28252";
+            else if (Qualifier.ToLower().Contains("gm") || Qualifier.ToLower().Contains("gram")) return "C48155";
             else if (Qualifier.ToLower().Contains("liter") || Qualifier.ToLower().Contains("lt")) return "C48505";
             else if (Qualifier.ToLower().Contains("capsule") || Qualifier.ToLower().Contains("capsule")) return "C25158";
             else return "C38046";

@@ -293,6 +293,16 @@ namespace GARLADOR.Tests
             Assert.Equal(expected, new ReadXMLMessage().WasMessageSentSuccessfully(sent, reply));
         }
 
+        [Theory]
+        [InlineData("mg", "C28253")]
+        [InlineData("ml", "C28254")]
+        [InlineData("kilogram", "C28252")]
+        public void StrengthQualifierGivesItsUnitCode(string qualifier, string code)
+        {
+            Assert.Equal(code, new ReadXMLMessage().GetStrengthDescription(qualifier));
+            Assert.Equal(code, new SendXMLMessage(cs).GetStrengthDescription(qualifier));
+        }
+
         [Fact]
         public void SignatureOfANewRxIsMadeAndVerified()
         {
