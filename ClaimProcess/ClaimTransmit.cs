@@ -147,10 +147,10 @@ namespace GARLADOR.ClaimProcess
         }
 
         /// <summary>
-        /// Polls, pausing briefly between polls and with no timeout, until FilePath + filename + ".txt"
-        /// exists, can be opened exclusively and no longer holds Request, the request written under
-        /// that name. It then empties the whole folder and returns the reply. If the reply never
-        /// comes, this never returns.
+        /// Polls, pausing briefly between polls, until FilePath + filename + ".txt" exists, can be
+        /// opened exclusively and no longer holds Request, the request written under that name. It
+        /// then empties the whole folder and returns the reply. If no reply comes within a minute,
+        /// it throws a TimeoutException.
         /// </summary>
         public string GetRSIResponse(string FilePath, string filename, string Request)
         {
@@ -159,9 +159,12 @@ namespace GARLADOR.ClaimProcess
             try
             {
                 filename = FilePath + filename + ".txt";
+                DateTime WaitUntil = DateTime.Now.AddMinutes(1);
                 while (true)
                 {
                     System.Threading.Thread.Sleep(100);
+                    if (DateTime.Now > WaitUntil)
+                        throw new TimeoutException("No reply in " + filename + " within a minute");
                     if (File.Exists(filename))
                     {
                         if (!IsFileLocked(filename))

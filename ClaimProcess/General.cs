@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Data;
@@ -227,7 +228,8 @@ namespace GARLADOR.ClaimProcess
 
                 if (decvalF == "+")
                     decvalF = "";
-                return prefix + " $ " + Convert.ToDecimal(decvalF + strLastChar);
+                // The one character is the cents digit, as in the longer form, so "E" gives 0.05.
+                return prefix + " $ " + Convert.ToDecimal(decvalF + ".0" + strLastChar);
             }
             else if (str == "")
                 return "";
@@ -830,26 +832,27 @@ namespace GARLADOR.ClaimProcess
                 }
             }
             i = 0;
+            int iq = 0;
             strContent = "";
 
             if (strQD != null)
             {
                 foreach (String s in strQD)
                 {
-                    // Empty question entries are skipped and do not advance i. A later entry is
-                    // therefore paired with answers at the index of its position among non-empty
-                    // entries.
+                    // Empty question entries are skipped and not counted in i, while iq walks
+                    // every entry, so each question is paired with the answers at its own index.
                     if (!String.IsNullOrEmpty(s))
                     {
                         strContent = strContent
                                     + s
-                                    + GetArrayValue(strPR, i)
-                                    + GetArrayValue(strDAR, i)
-                                    + GetArrayValue(strAR, i)
-                                    + GetArrayValue(strA, i)
-                                    + GetArrayValue(stra, i);
+                                    + GetArrayValue(strPR, iq)
+                                    + GetArrayValue(strDAR, iq)
+                                    + GetArrayValue(strAR, iq)
+                                    + GetArrayValue(strA, iq)
+                                    + GetArrayValue(stra, iq);
                         i++;
                     }
+                    iq++;
                 }
             }
 
@@ -1107,18 +1110,21 @@ namespace GARLADOR.ClaimProcess
                 }
             }
             i = 0;
+            int idq = 0;
             strTemp = "";
             if (strDQ != null)
             {
                 foreach (String s in strDQ)
                 {
                     // Empty qualifier entries are skipped. i counts the qualifiers actually
-                    // written and becomes the diagnosis count value.
+                    // written and becomes the diagnosis count value; idq walks every entry, so
+                    // each qualifier is paired with the diagnosis code at its own index.
                     if (s.Trim() != "")
                     {
-                        strTemp = strTemp + s + GetArrayValue(strMD, i);
+                        strTemp = strTemp + s + GetArrayValue(strMD, idq);
                         i++;
                     }
+                    idq++;
                 }
             }
             if (i > 0)
@@ -2059,10 +2065,12 @@ namespace GARLADOR.ClaimProcess
         {
             if (ClassName.Trim() == "")
                 return null;
-            // The segment id is mapped to a class name through the resources. An unknown id leaves
-            // Type.GetType with no type to create.
+            // The segment id is mapped to a class name through the resources. An unknown id has
+            // no type to create and gives null, as a blank one does.
             ClassName = ReadConfig(ClassName.ToUpper());
             Type MyType = Type.GetType("GARLADOR.ClaimProcess." + ClassName);
+            if (MyType == null)
+                return null;
             object ObjTemp1 = Activator.CreateInstance(MyType);
             return ObjTemp1;
         }
@@ -2317,8 +2325,8 @@ namespace GARLADOR.ClaimProcess
                 {
                     if (singleClass != mclassName)
                     {
-                        // The segment's body ends where the next other known segment id begins.
-                        if (x.Contains(mclassName))
+                        // The segment's body ends where the nearest other known segment id begins.
+                        if (x.Contains(mclassName) && !ClassName.Cast<String>().Any(o => o != singleClass && x.Contains(o) && x.IndexOf(o) < x.IndexOf(mclassName)))
                         {
                             y = x.Substring(x.IndexOf(mclassName));
                             z = ReplaceFirstOccurance(x, y, "");
@@ -2377,7 +2385,7 @@ namespace GARLADOR.ClaimProcess
                             if (!IsValidTag(strTemp, ClassPrperties))
                                 IsLngRes = IsLngRes + pops.Name.Replace("_FieldPrefix", "").Replace("_", "") + ValueSeperator;
                             _FieldPrefixop = MyType.GetProperty(pops.Name.Replace("_FieldPrefix", "").Replace("_", ""));
-                            _FieldPrefixop.SetValue(ObjTemp, s.Replace(s.Substring(0, 2), "").ToString(), null);
+                            _FieldPrefixop.SetValue(ObjTemp, s.Substring(2), null);
                         }
                     }
                 }
@@ -2401,6 +2409,7 @@ namespace GARLADOR.ClaimProcess
             PropertyInfo[] MyPops = MyType.GetProperties();
             PropertyInfo prop;
             System.Collections.ArrayList colname = new System.Collections.ArrayList();
+            System.Collections.ArrayList colpos = new System.Collections.ArrayList();
             String[] FldArr;
             String strFieldPrefix = "";
             String strTemp = "";
@@ -2421,17 +2430,19 @@ namespace GARLADOR.ClaimProcess
                         if (!IsValidTag(strFieldPrefix, ClassPrperties))
                             IsLngRes = IsLngRes + pops.Name.Replace("_FieldPrefix", "").Replace("_", "") + ValueSeperator;
                         colname.Add(pops.Name.Replace("_FieldPrefix", "").Replace("_", ""));
+                        colpos.Add(ClassPrperties.ToUpper().IndexOf(strFieldPrefix.ToUpper()));
                         strClassPrperties = ReplaceFirstOccurance(strClassPrperties, strFieldPrefix, SchArr[0]);
                     }
                 }
             }
             FldArr = strClassPrperties.Split(SchArr, StringSplitOptions.None);
-            // Values are assigned by position after the split. This assumes the prefixes appear in
-            // the text in the same order as GetProperties lists them. Piece 0 is the text before
-            // the first marker.
+            // Values are assigned by position after the split, the properties taken in the order
+            // their prefixes stand in the text. Piece 0 is the text before the first marker.
+            object[] colnames = colname.ToArray();
+            Array.Sort(colpos.ToArray(), colnames);
             for (int i = 0; i < colname.Count; i++)
             {
-                prop = MyType.GetProperty(colname[i].ToString());
+                prop = MyType.GetProperty(colnames[i].ToString());
                 // The separators before the next prefix (control characters, or the <1C>, <1D>
                 // and <1E> tags) are not part of the value.
                 prop.SetValue(ObjTemp, Regex.Replace(FldArr[i + 1].ToString(), @"[\x1C-\x1E]|<1[CDE]>", ""), null);
@@ -2555,12 +2566,13 @@ namespace GARLADOR.ClaimProcess
             {
                 if (Dt != null && Dt.Rows.Count > 0)
                 {
+                    // A null or blank cell gives 0, and so does a missing or empty table.
                     if (Dt.Rows[rowindex][Field] == System.DBNull.Value)
-                        return Convert.ToDouble(String.Empty);
-                    return Convert.ToDouble(Dt.Rows[rowindex][Field].ToString().Trim() == String.Empty ? String.Empty : Dt.Rows[rowindex][Field].ToString().Trim());
+                        return 0;
+                    return Convert.ToDouble(Dt.Rows[rowindex][Field].ToString().Trim() == String.Empty ? "0" : Dt.Rows[rowindex][Field].ToString().Trim());
                 }
                 else
-                    return Convert.ToDouble(String.Empty);
+                    return 0;
             }
             catch
             {

@@ -6,8 +6,8 @@ namespace GARLADOR.ClaimProcess
 	public class Pharmacy
 	{
 		/// <summary>
-		/// Segment identification value. This constructor sets it to an empty string, unlike the
-		/// DUR/PPS classes, which fix their own segment code.
+		/// Segment identification value. The constructor sets it to the pharmacy segment code "02",
+		/// as the DUR/PPS classes fix their own segment code.
 		/// </summary>
 		string _SEGMENTIDENTIFICATION;
 		string _PROVIDERIDQUALIFIER;
@@ -40,9 +40,7 @@ namespace GARLADOR.ClaimProcess
 			_SEGMENTIDENTIFICATION_FieldPrefix = "AM";
 			_PROVIDERIDQUALIFIER_FieldPrefix = "EY";
 			_PROVIDERID_FieldPrefix = "E9";
-			// The segment identification starts empty, so a caller must assign it before
-			// GetSegment if the segment code should appear.
-			this.SEGMENTIDENTIFICATION = "";
+			this.SEGMENTIDENTIFICATION = "02";
 			_General = new General();
 			// Stored upper-cased, as "PHARMACY".
 			_ClassName = "Pharmacy".ToUpper();

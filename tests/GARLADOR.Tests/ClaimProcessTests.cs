@@ -112,6 +112,8 @@ namespace GARLADOR.Tests
         public void ClaimRequestIsTheFramedFixedWidthRecordOfTheRx()
         {
             Assert.Equal(ClaimRequest, new ClaimBillingProcess(BillingType.Billing, cs).GenerateRequest(new[] { "1" }, ""));
+            db.Execute("update rx_process set SSfee = null");
+            Assert.Equal(ClaimRequest, new ClaimBillingProcess(BillingType.Billing, cs).GenerateRequest(new[] { "1" }, ""));
         }
 
         [Theory]
@@ -150,7 +152,7 @@ namespace GARLADOR.Tests
         }
 
         [Theory]
-        [InlineData("ClaimsOnly", SS + FS + "AM04" + FS + "C2CARD67890" + FS + "C1GRP200" + FS + "C3001" + FS + "C61" + FS + "N5MCD5566" + GS + SS + FS + "AM07" + FS + "N4ICN77" + SS + FS + "EY05" + SS + FS + "AM03" + FS + "EZ01" + FS + "DB1234567890"
+        [InlineData("ClaimsOnly", SS + FS + "AM04" + FS + "C2CARD67890" + FS + "C1GRP200" + FS + "C3001" + FS + "C61" + FS + "N5MCD5566" + GS + SS + FS + "AM07" + FS + "N4ICN77" + SS + FS + "AM02" + FS + "EY05" + SS + FS + "AM03" + FS + "EZ01" + FS + "DB1234567890"
             + SS + FS + "AM05" + FS + "4C1" + FS + "5C01" + FS + "6C03" + FS + "7C610415" + FS + "E820240304" + FS + "A7ICN1" + FS + "HB1" + FS + "HC07" + FS + "DV102E" + FS + "NR1" + FS + "NP05" + FS + "NQ22E"
             + SS + FS + "AM09" + FS + "KE01" + FS + "MECPN1" + FS + "NE52E")]
         [InlineData("HeaderOnly", "0043360301PX01     " + "PCN0001240305" + "1" + "01GRP100CARD1234500119800115JSMIT1JohnSmith123456789M"
@@ -220,6 +222,17 @@ namespace GARLADOR.Tests
         }
 
         [Fact]
+        public void RelayHealthTransmissionWithoutAReplyGivesUpAfterAMinute()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "garlador-relay-" + Guid.NewGuid().ToString("N"))).FullName + Path.DirectorySeparatorChar;
+            string reply = null;
+            System.Threading.Thread send = new System.Threading.Thread(() => reply = new ClaimTransmit().TransmitRSIClaim(EligibilityRequest(), folder, "RelayHealth")) { IsBackground = true };
+            send.Start();
+            Assert.True(send.Join(TimeSpan.FromSeconds(90)));
+            Assert.StartsWith("Refresh RSI : ", reply);
+        }
+
+        [Fact]
         public void FixedWidthRepliesAreReadIntoTheirFields()
         {
             ClaimBillingProcess process = new ClaimBillingProcess(BillingType.Billing, cs);
@@ -239,6 +252,10 @@ namespace GARLADOR.Tests
             string repeat = "000100045".PadRight(205, '9');
             ResponseOfDetailedRecordRecords detailed = (ResponseOfDetailedRecordRecords)Assert.Single(process.ExtactResponseForDetailedRecord("240310" + "000007" + "31" + "123456789" + "A" + "          " + "0001" + repeat));
             Assert.Equal(new[] { "31", "0001", repeat }, new[] { detailed.TransactionCode, detailed.NumberOfDetailRecords, detailed.Repeat });
+
+            DataTable master = new ClsGeneral(cs).ReturnDataTable("select * from rx_master");
+            Assert.Equal("Cost $ 0.05", new General().FormatamountForRead("E", "Cost", master));
+            Assert.Equal("Cost $ 12.35", new General().FormatamountForRead("123E", "Cost", master));
         }
 
         [Fact]
@@ -257,6 +274,13 @@ namespace GARLADOR.Tests
                 Assert.Equal("250{", ((ResponsePricing)parsed[3]).PATIENTPAYAMOUNT);
                 Assert.Contains("ResponsePricing : \r\n\r\nSEGMENTIDENTIFICATION : 23\r\n", general.WriteResponse(parsed));
             }
+
+            // Segments in another order than the segment id list, and fields in another order than the class's.
+            ArrayList reordered = general.ExtactResponse2(STX + "D0B11A011234567890     20240305" + SS + FS + "AM21" + FS + "ANA" + FS + "F3AUTH123"
+                + SS + FS + "AM23" + FS + "F6100{" + FS + "F5250{" + SS + FS + "AM20" + FS + "F4PLAN MESSAGE" + ETX);
+            Assert.Equal("AUTH123", ((ResponseStatus)reordered[2]).AUTHORIZATIONNUMBER);
+            Assert.Equal(new[] { "250{", "100{" }, new[] { ((ResponsePricing)reordered[3]).PATIENTPAYAMOUNT, ((ResponsePricing)reordered[3]).INGREDIENTCOSTPAID });
+            Assert.Equal("F4 FORM NEEDED", ((ResponseMessage)general.CreateClassByName2("ResponseMessage", FS + "F4F4 FORM NEEDED", SS, FS, GS)).MESSAGE);
         }
 
         [Theory]
@@ -278,6 +302,8 @@ namespace GARLADOR.Tests
             Assert.Equal(new[] { typeof(MessageDestination), typeof(ProviderInfo), typeof(BeneficiaryInfo), typeof(PrescriptionAndProfessionalService) }, Array.ConvertAll(claim.ToArray(), o => o.GetType()));
             Assert.Equal("John        ", ((BeneficiaryInfo)claim[2]).PatientFirstName);
             Assert.Equal("001250", ((PrescriptionAndProfessionalService)claim[3]).DrugCost);
+            ArrayList unmapped = process.ExtactRequest(STX + Header("01") + Provider("240305", "000001") + Beneficiary + SS + FS + "AM17" + FS + "XX1" + SS + FS + "AM07" + FS + "D2123" + ETX);
+            Assert.Equal("123", ((Claim)unmapped[3]).PRESCRIPTIONSERVICEREFERENCENUMBER);
 
             ArrayList eligibility = new EligibilityVerificationProcess(cs).ExtactRequest1(EligibilityRequest());
             Assert.Equal(new[] { typeof(MessageDestination), typeof(ProviderInfo), typeof(BeneficiaryInformationUpdate) }, Array.ConvertAll(eligibility.ToArray(), o => o.GetType()));
@@ -310,9 +336,19 @@ namespace GARLADOR.Tests
 
             Assert.Equal("<1e><1c>AM07<1c>D2123<1c>E730000<1c>DK01<1c>DK02", claim.Claim.GetSegment(claim.Claim.GetType()));
             Assert.Equal("<1e><1c>AM03<1c>EZ01<1c>DB1234567890", claim.Prescriber.GetSegment(claim.Prescriber.GetType()));
-            Assert.Equal("<1e><1c>EY05", claim.Pharmacy.GetSegment(claim.Pharmacy.GetType()));
+            Assert.Equal("<1e><1c>AM02<1c>EY05", claim.Pharmacy.GetSegment(claim.Pharmacy.GetType()));
             Assert.Equal("", claim.Pricing.GetSegment(claim.Pricing.GetType()));
             Assert.Equal("<1e><1c>AM08<1c>7E1<1c>E4DD<1c>7E2<1c>E4ER", claim.DURPPS.GetSegment(typeof(DUR_PPS)));
+
+            // A list with an empty entry before a filled one pairs each entry with the values at its own index.
+            claim.Clinical.DIAGNOSISCODECOUNT = "1";
+            claim.Clinical.DIAGNOSISCODEQUALIFIER = "#_V_S_#02";
+            claim.Clinical.DIAGNOSISCODE = "A10#_V_S_#E11";
+            Assert.Equal("<1e><1c>AM13<1c>VE1<1c>WE02<1c>DOE11", claim.Clinical.GetSegment(typeof(Clinical)));
+            claim.AdditionalDocInfo.QUESTIONNUMBERLETTERCOUNT = "1";
+            claim.AdditionalDocInfo.QUESTIONNUMBERLETTER = "#_V_S_#B";
+            claim.AdditionalDocInfo.QUESTIONALPHANUMERICRESPONSE = "NO#_V_S_#YES";
+            Assert.Equal("<1e><1c>AM14<1c>2Z1<1c>4BB<1c>4KYES", claim.AdditionalDocInfo.GetSegment(typeof(AdditionalDocInfo)));
         }
     }
 }
